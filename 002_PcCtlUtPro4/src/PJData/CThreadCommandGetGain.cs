@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace PJData
+{
+    /// <summary>
+    /// IDで指定したゲインを連続取得する
+    /// </summary>
+    public class CThreadCommandGetGain: CThreadCommandBase
+    {
+        /// <summary>ゲイン値調整ゲイン明細No</summary>
+        private List<GAIN_DETAIL_NO> m_gainIDList;
+        /// <summary>3Dゲイン</summary>
+        private bool m_3DGain;
+
+        /// <summary>
+        /// ゲイン値調整ゲイン明細No
+        /// </summary>
+        public List<GAIN_DETAIL_NO> GainIDList
+        {
+            // The property has no setter, and nothing shown assigns the field. The list stays null
+            // unless it is created elsewhere.
+            get
+            {
+                return m_gainIDList;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace PcCtlUtPro4
+{
+    /// <summary>
+    /// スケジュールログファイル出力先変更・メッセージ
+    /// </summary>
+    public class CDataThreadEventScheduleChangeLogPath : CDataThreadEventBase
+    {
+        // メンバ変数
+        /// <summary>
+        /// ログの出力先
+        /// </summary>
+        protected string m_strPath = "";
+        /// <summary>
+        /// ログの出力先
+        /// </summary>
+        public string Path
+        {
+            get { return m_strPath; }
+            set { m_strPath = value; }
+        }
+    }
+}
