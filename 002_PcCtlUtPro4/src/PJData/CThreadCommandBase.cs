@@ -8,7 +8,7 @@ namespace PJData
     /// always equals the number of real commands. The Abort member is listed between SendCommand
     /// and GetMacAddress.
     /// </summary>
-    public class CThreadCommandBase
+    public class CThreadCommandBase : System.IDisposable
     {
         /// <summary>ゲイン値調整ゲイン明細No</summary>
         public enum GAIN_DETAIL_NO
@@ -178,6 +178,13 @@ namespace PJData
                 // here.
                 m_command = value;
             }
+        }
+
+        /// <summary>
+        /// A command holds no unmanaged resource; this lets callers scope one with using.
+        /// </summary>
+        public virtual void Dispose()
+        {
         }
     }
 }

@@ -6,6 +6,11 @@ namespace PJData
     /// <summary>接続</summary>
     public class CThreadCommandConnect: CThreadCommandBase
     {
+        public CThreadCommandConnect()
+        {
+            m_command = ThreadCommand.Connect;
+        }
+
         /// <summary>
         /// Name and Number start as empty strings, never null. A caller that leaves them unset
         /// still passes non-null strings to the worker.

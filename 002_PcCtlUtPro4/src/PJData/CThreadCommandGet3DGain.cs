@@ -5,6 +5,11 @@ namespace PJData
     /// </summary>
     public class CThreadCommandGet3DGain : CThreadCommandBase
     {
+        public CThreadCommandGet3DGain()
+        {
+            m_command = ThreadCommand.Get3DGain;
+        }
+
         /// <summary>3Dゲイン明細No</summary>
         private int m_Id;
         /// <summary>サブ番号</summary>

@@ -5,6 +5,11 @@ namespace PJData
     /// </summary>
     public class CThreadCommandGet3DOption: CThreadCommandBase
     {
+        public CThreadCommandGet3DOption()
+        {
+            m_command = ThreadCommand.Get3DOption;
+        }
+
         /// <summary>3Dオプションゲイン明細No</summary>
         private int m_Id;
 

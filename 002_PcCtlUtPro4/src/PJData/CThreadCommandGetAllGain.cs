@@ -5,6 +5,11 @@ namespace PJData
     /// </summary>
     public class CThreadCommandGetAllGain : CThreadCommandBase
     {
+        public CThreadCommandGetAllGain()
+        {
+            m_command = ThreadCommand.GetAllGain;
+        }
+
         /// <summary>3Dゲイン</summary>
         private bool m_3DGain;
 

@@ -7,6 +7,12 @@ namespace PJData
     /// </summary>
     public class CThreadCommandGetGain: CThreadCommandBase
     {
+        public CThreadCommandGetGain()
+        {
+            m_command = ThreadCommand.GetGain;
+            m_gainIDList = new List<GAIN_DETAIL_NO>();
+        }
+
         /// <summary>ゲイン値調整ゲイン明細No</summary>
         private List<GAIN_DETAIL_NO> m_gainIDList;
         /// <summary>3Dゲイン</summary>

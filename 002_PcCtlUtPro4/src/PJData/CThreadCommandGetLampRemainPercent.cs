@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>GetLampRemainPercent</summary>
     public class CThreadCommandGetLampRemainPercent : CThreadCommandBase
     {
+        public CThreadCommandGetLampRemainPercent()
+        {
+            m_command = ThreadCommand.GetLampRemainPercent;
+        }
+
         /// <summary>対象ランプ（0:全ランプ 1:ランプ1 ...）</summary>
         private byte m_Lamp;
 

@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>GetLampRemainPercent2</summary>
     public class CThreadCommandGetLampRemainPercent2 : CThreadCommandBase
     {
+        public CThreadCommandGetLampRemainPercent2()
+        {
+            m_command = ThreadCommand.GetLampRemainPercent2;
+        }
+
         /// <summary>対象ランプ（0:全ランプ 1:ランプ1 ...）</summary>
         private byte m_Lamp;
 

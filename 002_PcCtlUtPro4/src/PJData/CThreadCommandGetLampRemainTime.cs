@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>GetLampRemainTime</summary>
     public class CThreadCommandGetLampRemainTime : CThreadCommandBase
     {
+        public CThreadCommandGetLampRemainTime()
+        {
+            m_command = ThreadCommand.GetLampRemainTime;
+        }
+
         /// <summary>対象ランプ（0:全ランプ 1:ランプ1 ...）</summary>
         private byte m_Lamp;
 

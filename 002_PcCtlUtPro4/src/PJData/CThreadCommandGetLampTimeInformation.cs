@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>GetLampTimeInformation</summary>
     public class CThreadCommandGetLampTimeInformation : CThreadCommandBase
     {
+        public CThreadCommandGetLampTimeInformation()
+        {
+            m_command = ThreadCommand.GetLampTimeInformation;
+        }
+
         /// <summary>対象ランプ（0:全ランプ 1:ランプ1 ...）</summary>
         private byte m_Lamp;
 

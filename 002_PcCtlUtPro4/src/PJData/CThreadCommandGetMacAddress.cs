@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>GetMacAddress</summary>
     public class CThreadCommandGetMacAddress: CThreadCommandBase
     {
+        public CThreadCommandGetMacAddress()
+        {
+            m_command = ThreadCommand.GetMacAddress;
+        }
+
         /// <summary>ネットワーク種別（0:内臓LAN 3:外付けLAN）</summary>
         private byte m_bytNetwork;
 

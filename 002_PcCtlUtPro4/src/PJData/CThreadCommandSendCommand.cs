@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>SendCommand</summary>
     public class CThreadCommandSendCommand: CThreadCommandBase
     {
+        public CThreadCommandSendCommand()
+        {
+            m_command = ThreadCommand.SendCommand;
+        }
+
         /// <summary>送出コマンド列</summary>
         private byte[] m_SendCommand;
 

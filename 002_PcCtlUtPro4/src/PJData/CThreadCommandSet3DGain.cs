@@ -7,6 +7,11 @@ namespace PJData
     /// </summary>
     public class CThreadCommandSet3DGain: CThreadCommandBase
     {
+        public CThreadCommandSet3DGain()
+        {
+            m_command = ThreadCommand.Set3DGain;
+        }
+
         /// <summary>オプションID</summary>
         private int m_Id;
         /// <summary>サブ番号</summary>

@@ -5,6 +5,11 @@ namespace PJData
     /// </summary>
     public class CThreadCommandSet3DOption: CThreadCommandBase
     {
+        public CThreadCommandSet3DOption()
+        {
+            m_command = ThreadCommand.Set3DOption;
+        }
+
         /// <summary>
         /// This pair holds the option id and the value to write for it.
         /// </summary>

@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>SetFreeze</summary>
     public class CThreadCommandSetFreeze : CThreadCommandBase
     {
+        public CThreadCommandSetFreeze()
+        {
+            m_command = ThreadCommand.SetFreeze;
+        }
+
         /// <summary>静止画(OFF(0)/ON(1))</summary>
         private int m_state;
 

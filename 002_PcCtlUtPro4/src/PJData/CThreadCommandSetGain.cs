@@ -5,6 +5,11 @@ namespace PJData
     /// <summary>SetGain</summary>
     public class CThreadCommandSetGain: CThreadCommandBase
     {
+        public CThreadCommandSetGain()
+        {
+            m_command = ThreadCommand.SetGain;
+        }
+
         /// <summary>ゲイン値調整ゲイン明細No. (GDN_BRIGHT(0)/GDN_CONTRAST(1)/GDN_COLOR(2)/GDN_HUE(3)/GDN_SHARP(4)/GDN_VOLUME(5))</summary>
         private GAIN_DETAIL_NO m_GainID;
         /// <summary>サブ番号</summary>

@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>SetInputTerminal</summary>
     public class CThreadCommandSetInputTerminal : CThreadCommandBase
     {
+        public CThreadCommandSetInputTerminal()
+        {
+            m_command = ThreadCommand.SetInputTerminal;
+        }
+
         /// <summary>選択端子(DEVICE_SIGNAL_VIDEO(0)/DEVISE_SIGNAL_SVIDEO(1)/DEVISE_SIGNAL_COMPONENT(2)/DEVISE_SIGNAL_RGB(3)/DEVISE_SIGNAL_DVI(4)/DEVISE_SIGNAL_HDMI(6)/DEVISE_SIGNAL_RGB2(7)/DEVISE_SIGNAL_DVI2(8)/DEVISE_SIGNAL_HDMI2(9)/DEVISE_SIGNAL_LAN(13))</summary>
         private int m_Signal;
 

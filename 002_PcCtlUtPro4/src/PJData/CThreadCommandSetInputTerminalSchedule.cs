@@ -5,6 +5,11 @@ namespace PJData
     /// <summary>SetInputTerminal</summary>
     public class CThreadCommandSetInputTerminalSchedule : CThreadCommandBase
     {
+        public CThreadCommandSetInputTerminalSchedule()
+        {
+            m_command = ThreadCommand.SetInputTerminalSchedule;
+        }
+
         /// <summary>選択端子</summary>
         private int m_Signal;
         /// <summary>(短縮形1～4) </summary>

@@ -7,6 +7,11 @@ namespace PJData
     /// </summary>
     public class CThreadCommandSetKeyston : CThreadCommandBase
     {
+        public CThreadCommandSetKeyston()
+        {
+            m_command = ThreadCommand.SetKeyston;
+        }
+
         /// <summary>3Dゲイン明細No</summary>
         private int m_Id;
         /// <summary>サブ番号</summary>

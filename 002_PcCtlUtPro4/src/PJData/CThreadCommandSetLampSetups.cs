@@ -7,6 +7,11 @@ namespace PJData
     /// </summary>
     public class CThreadCommandSetLampSetups : CThreadCommandBase
     {
+        public CThreadCommandSetLampSetups()
+        {
+            m_command = ThreadCommand.SetLampSetups;
+        }
+
         /// <summary>追加引数リスト</summary>
         private ArrayList m_Args;
 

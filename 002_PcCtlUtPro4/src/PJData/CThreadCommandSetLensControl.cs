@@ -5,6 +5,11 @@ namespace PJData
     /// </summary>
     public class CThreadCommandSetLensControl : CThreadCommandBase
     {
+        public CThreadCommandSetLensControl()
+        {
+            m_command = ThreadCommand.SetLensControl;
+        }
+
         /// <summary>コントロール値</summary>
         private int m_Control;
         /// <summary>方向</summary>

@@ -5,6 +5,11 @@ namespace PJData
     /// </summary>
     public class CThreadCommandSetLensShutter : CThreadCommandBase
     {
+        public CThreadCommandSetLensShutter()
+        {
+            m_command = ThreadCommand.SetLensShutter;
+        }
+
         /// <summary>コントロール値</summary>
         private int m_Control;
 

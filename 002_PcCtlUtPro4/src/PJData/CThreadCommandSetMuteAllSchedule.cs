@@ -5,6 +5,11 @@ namespace PJData
     /// <summary>SetMuteAll</summary>
     public class CThreadCommandSetMuteAllSchedule : CThreadCommandBase
     {
+        public CThreadCommandSetMuteAllSchedule()
+        {
+            m_command = ThreadCommand.SetMuteAllSchedule;
+        }
+
 // <summary>全消音(EN_ST_OFF:OFF, EN_ST_ON:ON)</summary>
         private int m_State;
         /// <summary>(短縮形1～4) </summary>

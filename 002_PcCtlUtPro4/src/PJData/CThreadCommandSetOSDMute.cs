@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>SetOSDMute</summary>
     public class CThreadCommandSetOSDMute : CThreadCommandBase
     {
+        public CThreadCommandSetOSDMute()
+        {
+            m_command = ThreadCommand.SetOSDMute;
+        }
+
         /// <summary>OSD表示消音(OFF(0)/ON(1))</summary>
         private int m_state;
 

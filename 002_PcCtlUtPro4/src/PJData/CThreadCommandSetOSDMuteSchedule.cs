@@ -5,6 +5,11 @@ namespace PJData
     /// <summary>SetOSDMute</summary>
     public class CThreadCommandSetOSDMuteSchedule : CThreadCommandBase
     {
+        public CThreadCommandSetOSDMuteSchedule()
+        {
+            m_command = ThreadCommand.SetOSDMuteSchedule;
+        }
+
 /// <summary>OSD表示消音(EN_ST_OFF:ON, EN_ST_ON:OFF) </summary>
         private int m_state;
         /// <summary>(短縮形1～4) </summary>

@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>SetPictureMute</summary>
     public class CThreadCommandSetPictureMute : CThreadCommandBase
     {
+        public CThreadCommandSetPictureMute()
+        {
+            m_command = ThreadCommand.SetPictureMute;
+        }
+
         /// <summary>投写画面消音(OFF(0)/Video(17)/Black(32)/AV-mute(33)/HDMF1(49)/HDMF2(50)/HDMF3(51))</summary>
         private int m_State;
 

@@ -5,6 +5,11 @@ namespace PJData
     /// <summary>SetPictureMute</summary>
     public class CThreadCommandSetPictureMuteSchedule : CThreadCommandBase
     {
+        public CThreadCommandSetPictureMuteSchedule()
+        {
+            m_command = ThreadCommand.SetPictureMuteSchedule;
+        }
+
         /// <summary>投写画面消音(EN_ST_OFF:OFF, EN_ST_ON:ON) </summary>
         private int m_State;
         /// <summary>(短縮形1～4) </summary>

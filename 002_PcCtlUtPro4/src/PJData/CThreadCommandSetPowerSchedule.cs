@@ -5,6 +5,11 @@ namespace PJData
     /// <summary>SetPower</summary>
     public class CThreadCommandSetPowerSchedule : CThreadCommandBase
     {
+        public CThreadCommandSetPowerSchedule()
+        {
+            m_command = ThreadCommand.SetPowerSchedule;
+        }
+
         /// <summary>動作状態(EN_ST_OFF:ON, EN_ST_ON/READY:待機, EN_ST_OFF:OFF) </summary>
         private int m_State;
         /// <summary>(短縮形1～4)</summary>

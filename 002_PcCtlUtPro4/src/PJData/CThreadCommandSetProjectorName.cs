@@ -5,6 +5,11 @@ namespace PJData
     /// <summary>SetProjectorName</summary>
     public class CThreadCommandSetProjectorName : CThreadCommandBase
     {
+        public CThreadCommandSetProjectorName()
+        {
+            m_command = ThreadCommand.SetProjectorName;
+        }
+
         /// <summary>プロジェクタ名</summary>
         private String m_ProjectorName;
 

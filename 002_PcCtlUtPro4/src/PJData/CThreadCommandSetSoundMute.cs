@@ -3,6 +3,11 @@ namespace PJData
     /// <summary>SetSoundMute</summary>
     public class CThreadCommandSetSoundMute : CThreadCommandBase
     {
+        public CThreadCommandSetSoundMute()
+        {
+            m_command = ThreadCommand.SetSoundMute;
+        }
+
         /// <summary>スピーカー音消音(OFF(0)/ON(1))</summary>
         private int m_State;
 

@@ -5,6 +5,11 @@ namespace PJData
     /// <summary>SetSoundMute</summary>
     public class CThreadCommandSetSoundMuteSchedule : CThreadCommandBase
     {
+        public CThreadCommandSetSoundMuteSchedule()
+        {
+            m_command = ThreadCommand.SetSoundMuteSchedule;
+        }
+
         /// <summary>スピーカー音(EN_ST_OFF:OFF, EN_ST_ON:ON) </summary>
         private int m_State;
         /// <summary>(短縮形1～4) </summary>

@@ -1,0 +1,11 @@
+namespace PJData
+{
+    /// <summary>GetVolume</summary>
+    public class CThreadCommandGetVolume : CThreadCommandBase
+    {
+        public CThreadCommandGetVolume()
+        {
+            m_command = ThreadCommand.GetVolume;
+        }
+    }
+}
