@@ -82,3 +82,14 @@ namespace PcCtlUtPro4
 
     }
 }
+
+namespace PcCtlUtPro4
+{
+    public class CLogThreadCommandAbort : CLogThreadCommandBase
+    {
+        public CLogThreadCommandAbort()
+        {
+            m_command = ThreadCommand.Abort;
+        }
+    }
+}

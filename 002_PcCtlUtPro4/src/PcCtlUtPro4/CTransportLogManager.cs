@@ -78,6 +78,7 @@ namespace PcCtlUtPro4
             if (disposing)
             {
                 // Dispose managed resource
+                CommandAbort();
                 ThreadAbort();
             }
             else
