@@ -672,6 +672,20 @@ namespace PJData
             get { return m_lngModelCode; }
         }
         /// <summary>
+        /// The model byte of the model code (its first two hex digits).
+        /// </summary>
+        public byte Model
+        {
+            get { return (byte)(m_lngModelCode >> 24); }
+        }
+        /// <summary>
+        /// The type byte of the model code (its third and fourth hex digits).
+        /// </summary>
+        public byte Type
+        {
+            get { return (byte)(m_lngModelCode >> 16); }
+        }
+        /// <summary>
         /// 現在の機種の「機種コード」の年度を参照する読取り専用プロパティです。
         /// </summary>
         public byte Year

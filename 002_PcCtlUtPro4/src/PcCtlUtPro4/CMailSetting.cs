@@ -19,6 +19,16 @@ namespace PcCtlUtPro4
 	public class CMailSetting : IDisposable
 	{
 		/// <summary>
+		/// Values of nAuthorityMethod: how the sender authenticates before sending.
+		/// </summary>
+		public enum AuthorityMethod
+		{
+			NONE = 0,
+			POP_BEFORE_SMTP,
+			SMTP_AUTH,
+		}
+
+		/// <summary>
 		/// Resource strings used for the result message and the message box title.
 		/// </summary>
 		public CResourceAccess		m_Resources;
