@@ -864,9 +864,9 @@ namespace PcCtlUtPro4
 			//プロジェクタ情報を作成
 			strTopSection = "Group";
 			m_ProjectorGroups.Clear();
-			// Group names are read from the [Group] keys "000" to "255". Empty values mean the ID
-			// is unused.
-			for(Num = 0;Num < CPcCtlUtPro4Data.MAX_GROUPNUM;Num++)
+			// Group names are read from the [Group] keys "001" to "256", the group IDs. Empty
+			// values mean the ID is unused.
+			for(Num = 1;Num <= CPcCtlUtPro4Data.MAX_GROUPNUM;Num++)
 			{
 				m_UserList.GetIniString(strTopSection, string.Format("{0:D3}",Num), "", ref strComment);
 				if(strComment.Length != 0)
