@@ -15,6 +15,13 @@ namespace PcCtlUtPro4
 			get {return m_dtDate;}
 			set {m_dtDate = value;}
 		}
+		/// <summary>
+		/// Days from 2000-01-01 to the date, the time of day left out.
+		/// </summary>
+		public int DayOffset
+		{
+			get {return (((System.DateTime)m_dtDate).Date - new System.DateTime(2000,1,1)).Days;}
+		}
 
 		protected System.ValueType m_dtDate;
 	}

@@ -5,7 +5,7 @@ namespace PcCtlUtPro4
 	/// <summary>
 	/// CScheduleData ‚Ì äT Ž¾Å‚·B
 	/// </summary>
-	public class CScheduleData : IDisposable
+	public partial class CScheduleData : IDisposable
 	{
 		//‘ÎÛ‹æ•ª
 		public enum TARGET_TYPE{ TT_GROUP, TT_PROJECTOR };
@@ -65,7 +65,7 @@ namespace PcCtlUtPro4
 			DBIT_SATURDAY = 64
 		};
 		//s ó Â
-		public enum STATUS_TYPE{ ST_COMPLETED = 1, ST_FAILED = 2, ST_NOACTION = 3, ST_UNEXECUTION = 0 };
+		public enum STATUS_TYPE{ ST_COMPLETED = 1, ST_FAILED = 2, ST_NOACTION = 3, ST_UNEXECUTION = 0, ST_BLANK = ST_UNEXECUTION };
 		protected TARGET_TYPE m_TargetType;
 		protected string m_strTargetName;
 		protected FUNCTION_ID m_Function;

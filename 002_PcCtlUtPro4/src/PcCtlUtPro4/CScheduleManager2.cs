@@ -113,7 +113,7 @@ namespace PcCtlUtPro4
 		protected UInt32 f_MakeScheduleKey( SortedList data, bool EmptyCheck )
 		{
 			UInt32 ulKey;
-			if(true == EmptyCheck)
+			if(true == EmptyCheck || data.ContainsKey((UInt32)data.Count))
 			{
 				// Finds the lowest free key below 1000. If all 1000 keys are in use, it returns
 				// 1000.
@@ -127,8 +127,8 @@ namespace PcCtlUtPro4
 			}
 			else
 			{
-				// Using Count as the key works only while keys are exactly 0..Count-1. After a
-				// removal, it can give a key that already exists, and Add then throws.
+				// Count is free while keys are exactly 0..Count-1. After a removal it can be taken,
+				// and then the search above gives the lowest free key.
 				ulKey = (uint)data.Count;
 			}
 			return ulKey;
@@ -247,11 +247,11 @@ namespace PcCtlUtPro4
 		public void f_AddSchedule(CScheduleData data, bool EmptyCheck)
 		{
 			string strTarget = data.TargetName;
-			// Because of <=, adding still happens when the list holds exactly 1000, which lets it
-			// reach 1001. When over the limit, nothing is added and no error is reported.
-			if( this.m_colScheduleData.Count <= SCHEDULECOUNT_MAX )
+			// The list stops at 1000 entries. When at the limit, nothing is added and no error is
+			// reported.
+			if( this.m_colScheduleData.Count < SCHEDULECOUNT_MAX )
 			{
-				if( this.f_GetSchedulesCount( strTarget ) <= SCHEDULECOUNT_ONETARGETMAX )
+				if( this.f_GetSchedulesCount( strTarget ) < SCHEDULECOUNT_ONETARGETMAX )
 				{
 					m_colScheduleData.Add( f_MakeScheduleKey( m_colScheduleData, EmptyCheck ), data );
 				}

@@ -176,6 +176,7 @@ namespace PcCtlUtPro4
             m_ThreadWait = new ManualResetEvent(false);
             // ワークスレッドを起動する
             m_WorkThread = new Thread(new ThreadStart(this.ScheduleThreadProc));
+            m_WorkThread.IsBackground = true;
 
             m_WorkThread.Start();
         }
@@ -402,9 +403,8 @@ namespace PcCtlUtPro4
             //ログ保存が有効で保存先が指定されている場合のみ
             if (m_LogEnable)
             {
-                // A null path passes this check, since it compares only against the empty string;
-                // the constructor and ThreadAbort both leave the path null.
-                if (m_LogPath != "")
+                // The constructor and ThreadAbort both leave the path null, which counts as unset.
+                if (!String.IsNullOrEmpty(m_LogPath))
                 {
                     // ログファイルを保存する。
                     f_AddLogProc(cmd.CommID, cmd.ScheduleData, cmd.dtTime, cmd.Status, cmd.ErrorMsg);
@@ -482,6 +482,12 @@ namespace PcCtlUtPro4
                                         ExecuteSchedule(data.ScheduleKey, data.CommID);
                                     }
                                     //リトライキューから削除し
+                                    m_RetryData.RemoveAt(loop1);
+                                }
+                                else if (subData.IsRetryMax())
+                                {
+                                    // No retry is left: the entry leaves the queue instead of
+                                    // re-arming the timer; the result handler sets EX_ERROR.
                                     m_RetryData.RemoveAt(loop1);
                                 }
                             }
@@ -748,25 +754,37 @@ namespace PcCtlUtPro4
         {
             string strRet;
             byte chrRet;
-            // Code page 932 is used, so len counts bytes in that encoding, not characters; len
-            // larger than the encoded byte count throws.
+            // Code page 932 is used, so len counts bytes in that encoding, not characters.
             System.Text.Encoding enc = Encoding.GetEncoding(LOG_ENCODING_NUM);
             //文字バイトを配列に取り出し
-            byte[] data = enc.GetBytes(Src);
+            // Spaces pad a short or empty text to len bytes.
+            byte[] data = enc.GetBytes(Src + new String(' ', len));
             //文字長バイト数を取得
             enc.GetCharCount(data, 0, len);
             //文字長をバイト数に指定し文字列のバイトを取得
             strRet = enc.GetString(data, 0, len);
             //末尾の一文字が２バイト文字の先頭バイト（81～9f、又は、e0～fc）だったら置き換える
             //バイトにキャスト
-            chrRet = (byte)strRet[strRet.Length - 1];
+            // The bytes are walked from the start, since a trail byte can lie in the lead-byte
+            // range too; chrRet keeps the last byte only when a character begins there.
+            int intPos = 0;
+            chrRet = 0;
+            while (intPos < len)
+            {
+                chrRet = data[intPos];
+                intPos += (chrRet >= 0x81 && (chrRet <= 0x9f || (chrRet >= 0xe0 && chrRet <= 0xfc))) ? 2 : 1;
+            }
+            if (intPos == len)
+            {
+                chrRet = 0;
+            }
             if(chrRet >= 0x81)
             {
                 if(chrRet <= 0x9f ||
                     (chrRet >= 0xe0 && chrRet <= 0xfc)
                    )
                 {
-                    strRet = strRet.Substring(0,strRet.Length - 1) + ",";
+                    strRet = enc.GetString(data, 0, len - 1) + ",";
                 }
             }
             return strRet;

@@ -4,6 +4,8 @@ namespace PcCtlUtPro4
 {
     public class CScheduleThreadCommandExecute : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandExecute() { m_command = ThreadCommand.Execute; }
+
         protected System.ValueType m_Date;
 
         public System.ValueType Date
@@ -15,6 +17,8 @@ namespace PcCtlUtPro4
 
     public class CScheduleThreadCommandSetLogPath : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandSetLogPath() { m_command = ThreadCommand.SetLogPath; }
+
         protected string m_strLogPath;
 
         public string LogPath
@@ -26,6 +30,8 @@ namespace PcCtlUtPro4
 
     public class CScheduleThreadCommandSetLogEnable : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandSetLogEnable() { m_command = ThreadCommand.SetLogEnable; }
+
         protected Boolean m_blnLogEnable;
 
         public Boolean LogEnable
@@ -37,6 +43,8 @@ namespace PcCtlUtPro4
 
     public class CScheduleThreadCommandSetResult : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandSetResult() { m_command = ThreadCommand.SetResult; }
+
         protected uint m_IdxKey;
 
         public uint IdxKey
@@ -56,6 +64,8 @@ namespace PcCtlUtPro4
 
     public class CScheduleThreadCommandDateTimeUpdate : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandDateTimeUpdate() { m_command = ThreadCommand.DateTimeUpdate; }
+
         protected Boolean m_DateUpdate;
 
         public Boolean DateUpdate
@@ -75,6 +85,8 @@ namespace PcCtlUtPro4
 
     public class CScheduleThreadCommandAddLog : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandAddLog() { m_command = ThreadCommand.AddLog; }
+
         protected Int32 m_CommID;
 
         public Int32 CommID
@@ -116,6 +128,8 @@ namespace PcCtlUtPro4
 
     public class CScheduleThreadCommandExcuteRetry : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandExcuteRetry() { m_command = ThreadCommand.ExcuteRetry; }
+
         protected UInt32 m_IdxKey;
 
         public uint IdxKey
@@ -131,6 +145,11 @@ namespace PcCtlUtPro4
             get { return (m_CommID); }
             set { m_CommID = value; }
         }
+    }
+
+    public class CScheduleThreadCommandExcuteRetryCheck : CScheduleThreadCommandBase
+    {
+        public CScheduleThreadCommandExcuteRetryCheck() { m_command = ThreadCommand.ExcuteRetryCheck; }
     }
 
     public class SCHEDULE_EXCUTE_RETRY_INFO

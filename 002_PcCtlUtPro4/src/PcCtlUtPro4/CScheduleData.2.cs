@@ -1,0 +1,95 @@
+using System;
+
+namespace PcCtlUtPro4
+{
+	public partial class CScheduleData
+	{
+		/// <summary>
+		/// Other names of the FUNCTION_ID values, kept as constants of that type so that a switch
+		/// on Function can use them.
+		/// </summary>
+		public static class FUNCTION_TYPE
+		{
+			public const FUNCTION_ID FT_POWERON = FUNCTION_ID.FID_POWERON;
+			public const FUNCTION_ID FT_POWEROFF = FUNCTION_ID.FID_POWEROFF;
+			public const FUNCTION_ID FT_PMUTEON = FUNCTION_ID.FID_PICMUTEON;
+			public const FUNCTION_ID FT_PMUTEOFF = FUNCTION_ID.FID_PICMUTEOFF;
+			public const FUNCTION_ID FT_SMUTEON = FUNCTION_ID.FID_SNDMUTEON;
+			public const FUNCTION_ID FT_SMUTEOFF = FUNCTION_ID.FID_SNDMUTEOFF;
+			public const FUNCTION_ID FT_OMUTEON = FUNCTION_ID.FID_OSDMUTEON;
+			public const FUNCTION_ID FT_OMUTEOFF = FUNCTION_ID.FID_OSDMUTEOFF;
+			public const FUNCTION_ID FT_UMUTEON = FUNCTION_ID.FID_ALLMUTEON;
+			public const FUNCTION_ID FT_UMUTEOFF = FUNCTION_ID.FID_ALLMUTEOFF;
+			public const FUNCTION_ID FT_INPUT = FUNCTION_ID.FID_INPUTCHANGE;
+		}
+
+		/// <summary>
+		/// Other names of the INPUTTERMINAL_ID values, kept as constants of that type so that a
+		/// switch on InputTerminal can use them.
+		/// </summary>
+		public static class INPTERM
+		{
+			public const INPUTTERMINAL_ID INP_COMP1 = INPUTTERMINAL_ID.IID_COMPUTER1;
+			public const INPUTTERMINAL_ID INP_COMP2 = INPUTTERMINAL_ID.IID_COMPUTER2;
+			public const INPUTTERMINAL_ID INP_COMP3 = INPUTTERMINAL_ID.IID_COMPUTER3;
+			public const INPUTTERMINAL_ID INP_VIDEO1 = INPUTTERMINAL_ID.IID_VIDEO1;
+			public const INPUTTERMINAL_ID INP_SVIDEO1 = INPUTTERMINAL_ID.IID_SVIDEO1;
+			public const INPUTTERMINAL_ID INP_COMP3SC = INPUTTERMINAL_ID.IID_COMPONENT3;
+			public const INPUTTERMINAL_ID INP_DIGITAL_RGB = INPUTTERMINAL_ID.IID_DIGITAL;
+			public const INPUTTERMINAL_ID INP_DIGITAL_RGB2 = INPUTTERMINAL_ID.IID_DIGITAL2;
+			public const INPUTTERMINAL_ID INP_DIGITAL_RGB3 = INPUTTERMINAL_ID.IID_DIGITAL3;
+			public const INPUTTERMINAL_ID INP_VIEWER = INPUTTERMINAL_ID.IID_VIEWER;
+			public const INPUTTERMINAL_ID INP_LAN1 = INPUTTERMINAL_ID.IID_LAN1;
+			public const INPUTTERMINAL_ID INP_LAN2 = INPUTTERMINAL_ID.IID_LAN2;
+			public const INPUTTERMINAL_ID INP_USBDISPLAY = INPUTTERMINAL_ID.IID_USBDISPLAY;
+			public const INPUTTERMINAL_ID INP_APPS = INPUTTERMINAL_ID.IID_APPS;
+			public const INPUTTERMINAL_ID INP_STEREO_DVI = INPUTTERMINAL_ID.IID_STEREO_DVI;
+		}
+
+		/// <summary>
+		/// Values of the edit dialog's detail list: a function item has the FUNCTION_ID value, an
+		/// input item the INPUTTERMINAL_ID value (so ID_POWERON and ID_INPUT_COMPUTER1 are both 1).
+		/// </summary>
+		public enum ADVANCED_ID
+		{
+			ID_POWERON = (int)FUNCTION_ID.FID_POWERON,
+			ID_POWEROFF = (int)FUNCTION_ID.FID_POWEROFF,
+			ID_PICMUTEON = (int)FUNCTION_ID.FID_PICMUTEON,
+			ID_PICMUTEOFF = (int)FUNCTION_ID.FID_PICMUTEOFF,
+			ID_SOUNDMUTEON = (int)FUNCTION_ID.FID_SNDMUTEON,
+			ID_SOUNDMUTEOFF = (int)FUNCTION_ID.FID_SNDMUTEOFF,
+			ID_OSDMUTEON = (int)FUNCTION_ID.FID_OSDMUTEON,
+			ID_OSDMUTEOFF = (int)FUNCTION_ID.FID_OSDMUTEOFF,
+			ID_ALLMUTEON = (int)FUNCTION_ID.FID_ALLMUTEON,
+			ID_ALLMUTEOFF = (int)FUNCTION_ID.FID_ALLMUTEOFF,
+			ID_INPUT_COMPUTER1 = (int)INPUTTERMINAL_ID.IID_COMPUTER1,
+			ID_INPUT_COMPUTER2 = (int)INPUTTERMINAL_ID.IID_COMPUTER2,
+			ID_INPUT_COMPUTER3 = (int)INPUTTERMINAL_ID.IID_COMPUTER3,
+			ID_INPUT_DIGITAL = (int)INPUTTERMINAL_ID.IID_DIGITAL,
+			ID_INPUT_DIGITAL2 = (int)INPUTTERMINAL_ID.IID_DIGITAL2,
+			ID_INPUT_DIGITAL3 = (int)INPUTTERMINAL_ID.IID_DIGITAL3,
+			ID_INPUT_VIDEO = (int)INPUTTERMINAL_ID.IID_VIDEO1,
+			ID_INPUT_SVIDEO = (int)INPUTTERMINAL_ID.IID_SVIDEO1,
+			ID_INPUT_COMPONENT3 = (int)INPUTTERMINAL_ID.IID_COMPONENT3,
+			ID_INPUT_VIEWER = (int)INPUTTERMINAL_ID.IID_VIEWER,
+			ID_INPUT_LAN1 = (int)INPUTTERMINAL_ID.IID_LAN1,
+			ID_INPUT_LAN2 = (int)INPUTTERMINAL_ID.IID_LAN2,
+			ID_INPUT_USBDISPLAY = (int)INPUTTERMINAL_ID.IID_USBDISPLAY,
+			ID_INPUT_STEREODVI = (int)INPUTTERMINAL_ID.IID_STEREO_DVI,
+			ID_INPUT_APPS = (int)INPUTTERMINAL_ID.IID_APPS
+		};
+
+		/// <summary>
+		/// Same defaults as the default constructor, but the date, time and weekday bit describe
+		/// one hour after the given (virtual) time, a boxed DateTime.
+		/// </summary>
+		public CScheduleData(ValueType dtNow) : this()
+		{
+			DateTime dtDefault = ((DateTime)dtNow).AddHours(1);
+			m_dtStartDay = dtDefault;
+			m_dtFinishDay = dtDefault;
+			m_tsTime = dtDefault.TimeOfDay;
+			m_bytDayOfWeekBits = (byte)(1 << (int)dtDefault.DayOfWeek);
+		}
+	}
+}
