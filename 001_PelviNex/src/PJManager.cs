@@ -14,7 +14,8 @@ namespace PelviNex
 			EC_NONE = 0,
 			EC_CREATEDEVICE,
 			EC_DEVICECOUNT,
-			EC_CONNECTERROR
+			EC_CONNECTERROR,
+			OK = EC_NONE
 		}
 
 		/// <summary>
@@ -152,6 +153,7 @@ namespace PelviNex
 				if (blDevIdUsed[devid])
 				{
 					blDevIdUsed[devid] = false;
+					ports[devid] = null;
 					count--;
 				}
 			}
