@@ -196,7 +196,15 @@ namespace PcCtlUtPro4
 			// 
 			// imgSearchIcons
 			// 
-			this.imgSearchIcons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgSearchIcons.ImageStream")));
+			this.imgSearchIcons.Images.AddRange(new System.Drawing.Image[] {
+				((System.Drawing.Image)(resources.GetObject("PJ1"))),
+				((System.Drawing.Image)(resources.GetObject("PJ2"))),
+				((System.Drawing.Image)(resources.GetObject("PJ3"))),
+				((System.Drawing.Image)(resources.GetObject("PJ4"))),
+				((System.Drawing.Image)(resources.GetObject("PJ5"))),
+				((System.Drawing.Image)(resources.GetObject("PJ6"))),
+				((System.Drawing.Image)(resources.GetObject("PJ7"))),
+				((System.Drawing.Image)(resources.GetObject("PJ8")))});
 			this.imgSearchIcons.TransparentColor = System.Drawing.Color.Transparent;
 			this.imgSearchIcons.Images.SetKeyName(0, "PJ1.ico");
 			this.imgSearchIcons.Images.SetKeyName(1, "PJ2.ico");

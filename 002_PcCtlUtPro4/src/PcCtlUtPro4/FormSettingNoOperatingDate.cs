@@ -446,7 +446,7 @@ namespace PcCtlUtPro4
             // 
             // imgNoOperatingDate
             // 
-            this.imgNoOperatingDate.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgNoOperatingDate.ImageStream")));
+            this.imgNoOperatingDate.Images.Add(((System.Drawing.Image)(resources.GetObject("NoOperationDate12"))));
             this.imgNoOperatingDate.TransparentColor = System.Drawing.Color.Transparent;
             this.imgNoOperatingDate.Images.SetKeyName(0, "NoOperationDate12.ico");
             // 
