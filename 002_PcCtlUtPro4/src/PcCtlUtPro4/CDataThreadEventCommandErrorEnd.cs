@@ -17,8 +17,20 @@ namespace PcCtlUtPro4
         /// エラーコード
         /// </summary>
         private int m_ErrorCode;
+        /// <summary>
+        /// コマンドＩＤ
+        /// </summary>
+        private PJData.CThreadCommandBase.ThreadCommand m_cmdID;
         #region  インターフェイス設計
         #region プロパティ
+        /// <summary>
+        /// コマンドＩＤ: which projector-thread command ended, so the window can route the reply.
+        /// </summary>
+        public PJData.CThreadCommandBase.ThreadCommand CmdId
+        {
+            get { return m_cmdID; }
+            set { m_cmdID = value; }
+        }
         /// <summary>
         /// 命令ＩＤ
         /// </summary>
