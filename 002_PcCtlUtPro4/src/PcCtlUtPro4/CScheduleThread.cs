@@ -632,7 +632,7 @@ namespace PcCtlUtPro4
             }
         }
 
-        private string f_GetScheduleTaskString(CScheduleData data)
+        internal string f_GetScheduleTaskString(CScheduleData data)
         {
             // Returns null for a function or input terminal not listed here.
             string strTask = null;
@@ -726,7 +726,7 @@ namespace PcCtlUtPro4
             } //switch(data.Function)
             return strTask;
         }
-        private string f_GetScheduleStatusString(CScheduleData.STATUS_TYPE Status)
+        internal string f_GetScheduleStatusString(CScheduleData.STATUS_TYPE Status)
         {
             string strStatus;
             switch (Status)
