@@ -446,7 +446,7 @@ namespace PcCtlUtPro4
 
       // ProductVersion normally uses dots, so splitting on commas leaves a single element and
       // strVer[1] throws; the catch then returns an empty string.
-      string	[] strVer = System.Windows.Forms.Application.ProductVersion.Split(',');//	2004.10.04 [Mod]
+      string	[] strVer = System.Windows.Forms.Application.ProductVersion.Split(',', '.');//	2004.10.04 [Mod]
       try
       {
         int nMajor = Int32.Parse(strVer[0]);	//	2004.10.04 [Mod]
