@@ -203,13 +203,12 @@ namespace PcCtlUtPro4
 		/// <summary>
 		/// Blocks the calling thread, polling every 100 ms, until ProcessEndHanler stores a final
 		/// result, then shows a message for it. There is no timeout, so if the handler is never
-		/// called the wait never ends. The state is reset to SR_EXECUTING first, so a result stored
-		/// before this call is overwritten and lost.
+		/// called the wait never ends. The caller stores SR_EXECUTING through ProcessEndHanler
+		/// before it queues the send, so a result that comes before this call is kept.
 		/// </summary>
 		public void SendMailProcessEndWait()
 		{
 			Cursor.Current = Cursors.WaitCursor;
-			m_ExecStatus = SMTP_RESULT.SR_EXECUTING;
 			while (m_ExecStatus == SMTP_RESULT.SR_EXECUTING)
 			{
 				Thread.Sleep(100);

@@ -47,7 +47,7 @@ namespace PcCtlUtPro4
 
                 string strBuf = null;
 
-                if (ReadLine(strm, ref strBuf) > 0 &&
+                if (ReadLine(strm, ref strBuf) == SMTP_RESULT.SR_COMPLETED &&
                     strBuf.StartsWith("+OK", StringComparison.CurrentCultureIgnoreCase))
                 {
                     stRet = SMTP_RESULT.SR_COMPLETED;
@@ -92,7 +92,7 @@ namespace PcCtlUtPro4
                 string strBuf = null;
                 stRet = WriteLine(netStream, "USER " + strUserName);
 
-                if (ReadLine(netStream, ref strBuf) < 0 &&
+                if (ReadLine(netStream, ref strBuf) != SMTP_RESULT.SR_COMPLETED ||
                     !strBuf.StartsWith("+OK", StringComparison.CurrentCultureIgnoreCase))
                 {
                     stRet = SMTP_RESULT.SR_POP3_NOT_USERNAME;
@@ -103,13 +103,13 @@ namespace PcCtlUtPro4
                     //  Password Request
                     stRet = WriteLine(netStream, "PASS " + strPassword);
 
-                    if (ReadLine(netStream, ref strBuf) > 0)
+                    if (ReadLine(netStream, ref strBuf) == SMTP_RESULT.SR_COMPLETED)
                     {
                         if (strBuf.StartsWith("+OK", StringComparison.CurrentCultureIgnoreCase))
                         {
                             stRet = SMTP_RESULT.SR_COMPLETED;
                         }
-                        else if (strBuf.StartsWith("-ERR", StringComparison.CurrentCultureIgnoreCase))
+                        else    // -ERR, or a reply that is neither: not logged in
                         {
                             stRet = SMTP_RESULT.SR_POP3_NOT_PASSWORD;
                             System.Diagnostics.Debug.Print("POP3 Login Error:Password={0}", strBuf);
@@ -189,7 +189,8 @@ namespace PcCtlUtPro4
                 strText = str;
 
                 System.Diagnostics.Debug.Print("POP3 ReadLine:{0}", str);
-                stRet = (SMTP_RESULT)intSize;
+                // A reply was read, or the server closed the connection.
+                stRet = intSize > 0 ? SMTP_RESULT.SR_COMPLETED : SMTP_RESULT.SR_POP3_NOT_RESPONSE;
             }
             catch (System.Net.Sockets.SocketException ex)
             {
@@ -227,7 +228,7 @@ namespace PcCtlUtPro4
                 // Quit
                 WriteLine(netStream, "QUIT");
 
-                if (ReadLine(netStream, ref strBuf) > 0 &&
+                if (ReadLine(netStream, ref strBuf) == SMTP_RESULT.SR_COMPLETED &&
                     strBuf.StartsWith("+OK", StringComparison.CurrentCultureIgnoreCase))
                 {
                     stRet = SMTP_RESULT.SR_COMPLETED;

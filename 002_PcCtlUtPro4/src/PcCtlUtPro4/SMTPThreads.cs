@@ -369,6 +369,11 @@ namespace PcCtlUtPro4
 				Debug.Print("The Process Failed :{0}", param);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
 			}
+			catch (ArgumentException param)	// an empty sender address or server
+			{
+				Debug.Print("The Process Failed :{0}", param);
+				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
+			}
 			catch (ObjectDisposedException param)
 			{
 				Debug.Print("The Process Failed :{0}", param);
