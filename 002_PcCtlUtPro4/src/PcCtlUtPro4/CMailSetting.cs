@@ -191,6 +191,38 @@ namespace PcCtlUtPro4
 		}
 
 		/// <summary>
+		/// Composes the alert mail for a projector whose error status has gained errors: one mail
+		/// to the recipients with the projector's setting name, the text of each new error on a
+		/// line of its own, and the comment. The main window hands the result to the data thread.
+		/// </summary>
+		/// <param name="settingName">the projector's setting name</param>
+		/// <param name="remarks">the new errors only, as the projector thread reports them
+		/// (GetPjErrMessage(0, true))</param>
+		/// <returns>the mail request, or null when sending is off or stopped or no error is
+		/// new</returns>
+		public CDataThreadEventSMTPSend f_CreateAlert(string settingName, PJData.CPJErrorStatusList remarks)
+		{
+			if (!m_blnSendEnable || m_blnStop || remarks.ErrorsList.Count == 0)
+			{
+				return null;
+			}
+			StringBuilder sbBody = new StringBuilder(String.Format(m_Resources.GetString("MailAlertBody"), settingName));
+			sbBody.Append("\r\n\r\n");
+			foreach (PJData.CPJErrorStatus objError in remarks.ErrorsList)
+			{
+				sbBody.Append(objError.ErrorString).Append("\r\n");
+			}
+			sbBody.Append("\r\n").Append(m_strComment);
+			CDataThreadEventSMTPSend evt = new CDataThreadEventSMTPSend();
+			evt.ThreadEvent = CDataThreadEventBase.DataThreadEvent.SMTPSend;
+			// The sender reads its own copy, so a later change of the settings leaves a queued mail alone.
+			evt.MailSetting = new CMailSetting(this);
+			evt.Subject = String.Format(m_Resources.GetString("MailAlertSubject"), settingName);
+			evt.Body = sbBody.ToString();
+			return evt;
+		}
+
+		/// <summary>
 		/// Called by the sending side when it finishes; storing any value other than SR_EXECUTING
 		/// releases the wait loop.
 		/// </summary>
