@@ -148,7 +148,7 @@ namespace PcCtlUtPro4
 				Label lbl = new Label();
 				lbl.Name = "lbl" + strName.Substring(3);
 				lbl.Text = m_Resources.GetString(strKey);
-				lbl.SetBounds(MARGIN, intY + 3, LABEL_WIDTH - 6, ROW_HEIGHT);
+				lbl.SetBounds(MARGIN, intY + 3, LABEL_WIDTH - 6, ROW_HEIGHT * intLines);
 				this.Controls.Add(lbl);
 				ctl.SetBounds(MARGIN + LABEL_WIDTH, intY, EDIT_WIDTH, ROW_HEIGHT * intLines);
 			}
