@@ -446,9 +446,9 @@ namespace PJData
             {
                 if (TmpGain.ID == GainID && TmpGain.SubCat == SubCat)
                 {
-                    // Both bounds are exclusive, so a value equal to intMin or intMax is ignored
-                    // without notice and the current value stays.
-                    if (TmpGain.intMin < intValue && TmpGain.intMax > intValue)
+                    // Both bounds are inclusive; a value outside them is ignored without notice
+                    // and the current value stays.
+                    if (TmpGain.intMin <= intValue && TmpGain.intMax >= intValue)
                     {
                         TmpGain.intCurrent = intValue;
                     }

@@ -170,6 +170,14 @@ namespace PJData
 			LFE_LAMP2ERROR		= 0x02,	/// Lamp時間超過エラー(2灯目)
 			LFE_FILTERERROR		= 0x04	/// Filter時間超過エラー
 		};
+
+		/// <summary>
+		/// Status values of a GAIN_INFO2 entry; NOT_SUPPORT is _3D_ADJ_STATUS.NOT_ADJUSTABLE.
+		/// </summary>
+		public static class STSVALUE
+		{
+			public const byte NOT_SUPPORT = (byte)_3D_ADJ_STATUS.NOT_ADJUSTABLE;
+		}
 		#endregion	// ------ ***** ------
 
 		#region Protected Member	// --------------------------------------------------
@@ -189,45 +197,45 @@ namespace PJData
 		protected string		m_ConnectName;		///< LANなら"192.168.2.10" or "pj_name"
 		protected string		m_ConnectNumber;	///< "7142" TCPポート
 		//--- プロジェクタ Identification
-		protected byte		m_bytModelID;
-		protected byte		m_bytModelType;
-		protected byte		m_bytModelYear;
-		protected byte		m_bytModelBase;
+		protected internal byte		m_bytModelID;
+		protected internal byte		m_bytModelType;
+		protected internal byte		m_bytModelYear;
+		protected internal byte		m_bytModelBase;
 
-		protected string	m_LastProjectorName;	///< PROJECTOR_NAME_INFO(ASCIIDATA[16])
-		protected string	m_LastSignalName;		///< SIGNAL_NAME_INFO(ASCIIDATA[9])
-		protected string	m_LastFreqH;			///< SIGNAL_FREQ_INFO(ASCIIDATA[6])
-		protected string	m_LastFreqV;
-		protected string	m_LastSyncPol;
-		protected int		m_LastInputSlot;		///< INPUT_SLOT_INFO(UBYTE),0以上
-		protected int		m_LastInputSource;		///< INPUT_SOURCE_INFO(UBYTE),0以上
-		protected int		m_LastInputSignal;		///< INPUT_SIGNAL_INFO(UBYTE),0以上
+		protected internal string	m_LastProjectorName;	///< PROJECTOR_NAME_INFO(ASCIIDATA[16])
+		protected internal string	m_LastSignalName;		///< SIGNAL_NAME_INFO(ASCIIDATA[9])
+		protected internal string	m_LastFreqH;			///< SIGNAL_FREQ_INFO(ASCIIDATA[6])
+		protected internal string	m_LastFreqV;
+		protected internal string	m_LastSyncPol;
+		protected internal int		m_LastInputSlot;		///< INPUT_SLOT_INFO(UBYTE),0以上
+		protected internal int		m_LastInputSource;		///< INPUT_SOURCE_INFO(UBYTE),0以上
+		protected internal int		m_LastInputSignal;		///< INPUT_SIGNAL_INFO(UBYTE),0以上
 		protected int		m_LastInputTerminal;	///< INPUT_TERMINAL_INFO(UBYTE),0以上
-		protected int		m_LastPictureMuteState;	///< PICTURE_MUTE_INFO(0:off state, 1:on state),0以上
-		protected int		m_LastSoundMuteState;	///< SOUND_MUTE_INFO(0:off state, 1:on state),0以上
-		protected int		m_LastOSDMuteState;		///< OSD_MUTE_INFO(0:off state, 1:on state),0以上
-		protected int		m_LastRunningState;		///< RUNNING_STATE_INFO(UBYTE),0以上
+		protected internal int		m_LastPictureMuteState;	///< PICTURE_MUTE_INFO(0:off state, 1:on state),0以上
+		protected internal int		m_LastSoundMuteState;	///< SOUND_MUTE_INFO(0:off state, 1:on state),0以上
+		protected internal int		m_LastOSDMuteState;		///< OSD_MUTE_INFO(0:off state, 1:on state),0以上
+		protected internal int		m_LastRunningState;		///< RUNNING_STATE_INFO(UBYTE),0以上
 		protected int		m_LastConnectState;		///< LAN接続状態を表す,0:未接続、1:接続中
-		protected int		m_LastExMode;			///< EXECUTION_MODE_INFO(0:conmunication, 1:Presentation),0以上
+		protected internal int		m_LastExMode;			///< EXECUTION_MODE_INFO(0:conmunication, 1:Presentation),0以上
 
-		protected ArrayList	m_GainCollection;		/// 調整表（明るさ/コントラスト/ガンマ/鮮鋭度/白バランス）
-		protected int		m_lngLampHourMeter;	
+		protected internal ArrayList	m_GainCollection;		/// 調整表（明るさ/コントラスト/ガンマ/鮮鋭度/白バランス）
+		protected internal int		m_lngLampHourMeter;	
 		protected int		m_lngLampWarnTime;	
 		protected int		m_lngLampProtectTime;
-		protected int		m_lngFilterUsage;
-		protected int		m_lngFilterWarnTime;
-		protected int		m_lngLampRemainTime;
-		protected int		m_lngLampRemainPercent;
-		protected byte		m_bytDspLamp2Type;
-		protected int		m_lngLamp2HourMeter;
+		protected internal int		m_lngFilterUsage;
+		protected internal int		m_lngFilterWarnTime;
+		protected internal int		m_lngLampRemainTime;
+		protected internal int		m_lngLampRemainPercent;
+		protected internal byte		m_bytDspLamp2Type;
+		protected internal int		m_lngLamp2HourMeter;
 		protected int		m_lngLamp2WarnTime;
 		protected int		m_lngLamp2ProtectTime;
-		protected int		m_lngLamp2RemainTime;
-		protected int		m_lngLamp2RemainPercent;
-		protected byte		m_bytDspLampType;
-		protected byte		m_bytDspFilterType;
+		protected internal int		m_lngLamp2RemainTime;
+		protected internal int		m_lngLamp2RemainPercent;
+		protected internal byte		m_bytDspLampType;
+		protected internal byte		m_bytDspFilterType;
 
-		protected string	m_LastModelName;		///< MODEL_NAME_INFO(ASCIIDATA[51])
+		protected internal string	m_LastModelName;		///< MODEL_NAME_INFO(ASCIIDATA[51])
 
 		protected int		m_lngErrorSts;			///< Protector:アンドセーフ温度上昇警告
 		protected short		m_srtDmdErrorSts;		///< DMD Error Status
@@ -248,14 +256,14 @@ namespace PJData
 		protected int			m_LampSwitchingTime;	///< Lamp Operation Time Setting
 		protected int			m_LampSwitchingDay;		///< Lamp Operation Day Setting
 		protected LENSCOVER_STATE	m_LensCoverState;		///< LENSCOVER_STATE
-		protected byte		m_bytRunningSense;		///< フィルタ時計通知間隔
+		protected internal byte		m_bytRunningSense;		///< フィルタ時計通知間隔
 		protected byte		m_bytScnNo;				///< スケジュールＮｏ: 1 ～ 10 
-		protected bool		m_blnFreezed;			///< Freezed 状態
+		protected internal bool		m_blnFreezed;			///< Freezed 状態
 		protected bool		m_blnProjectorIDValidate;///< プロジェクタＩＤ有効
 
-		protected byte[]	m_MacAddress;			///< Mac address
-		protected byte[]	m_MacAddress2;			///< Mac address 2（有線/無線LAN）
-		protected byte[]	m_MacAddress3;			///< Mac address 3（無線LANワンタイムパスワード認証方式）
+		protected internal byte[]	m_MacAddress;			///< Mac address
+		protected internal byte[]	m_MacAddress2;			///< Mac address 2（有線/無線LAN）
+		protected internal byte[]	m_MacAddress3;			///< Mac address 3（無線LANワンタイムパスワード認証方式）
 		protected bool		m_blnMacAddressAvailable;	///< Mac address 有効
 		protected bool		m_blnMacAddress2Available;	///< Mac address 2 有効
 		protected bool		m_blnMacAddress3Available;	///< Mac address 3 有効

@@ -19,9 +19,9 @@ namespace PJData
 		protected void SetProjectorNameProc( CThreadCommandBase command )
 		{
 			// Profiles flagged for the new name command are handed off completely. Nothing below
-			// runs for them, offline saving included. m_CurrentProfile is read here without a null
-			// check, unlike the input and mute paths.
-			if( m_CurrentProfile.UseNewCommandProjectorName )
+			// runs for them, offline saving included. Without a profile (never connected) the
+			// old command is used.
+			if( m_CurrentProfile != null && m_CurrentProfile.UseNewCommandProjectorName )
 			{
 				this.SetProjectorNameProc2( command );
 
@@ -67,7 +67,7 @@ namespace PJData
 					{
 						return;
 					}
-					else if( !this.m_CurrentProfile.SetProjectorNameEnabled )
+					else if( this.m_CurrentProfile != null && !this.m_CurrentProfile.SetProjectorNameEnabled )
 					{
 						this.f_ProcessError(
 							this.m_Resources.GetString("MsgCommandNotSupport"),
@@ -183,9 +183,9 @@ namespace PJData
 						// command object itself is changed, so the caller's command carries
 						// Computer1 until the success branch swaps it back; on failure it keeps
 						// Computer1.
-						if (this.f_NeedExchangeComponentTerminal() && lcCommand.Signal == (int)InputTerminal.ComponentOrYPbPr)
+						if (this.f_NeedExchangeComponentTerminal() && lcCommand.Signal == (int)PJData.InputTerminal.ComponentOrYPbPr)
 						{
-							lcCommand.Signal = (int)InputTerminal.Computer1;
+							lcCommand.Signal = (int)PJData.InputTerminal.Computer1;
 						}
 					}
 
@@ -203,20 +203,13 @@ namespace PJData
 						// Code 0 means success; any nonzero LastError code is a failure unless the
 						// exception below applies.
 						bool blnSucceeded = (this.m_Transport.LastError.Code == 0);
-						// For the profile with Model 6, Type 0 and Year 5, setting the PjLink
-						// input returns error -111, and that case counts as success. Any other
-						// error, or the same error on other profiles or inputs, still goes to
-						// f_ProcessError.
-						if (!blnSucceeded && -111 == (int)this.m_Transport.LastError.Code)
+						// The models that refuse an input they have with error -111 count it as
+						// success, by the same rule as the scheduled path. Any other error still
+						// goes to f_ProcessError.
+						if (!blnSucceeded && this.f_IsIgnoredInputTerminalError(lcCommand.Signal))
 						{
-							if (6 == m_CurrentProfile.Model &&
-								0 == m_CurrentProfile.Type &&
-								5 == m_CurrentProfile.Year &&
-								(int)InputTerminal.PjLink == lcCommand.Signal)
-							{
-								//該当機種ではこのエラーを正常終了として扱う
-								blnSucceeded = true;
-							}
+							//該当機種ではこのエラーを正常終了として扱う
+							blnSucceeded = true;
 						}
 
 						if (!blnSucceeded)
@@ -232,9 +225,9 @@ namespace PJData
 						{
 							// This undoes the earlier swap, so the stored last input is the
 							// terminal the caller asked for, not the one sent on the wire.
-							if (this.f_NeedExchangeComponentTerminal() && lcCommand.Signal == (int)InputTerminal.Computer1)
+							if (this.f_NeedExchangeComponentTerminal() && lcCommand.Signal == (int)PJData.InputTerminal.Computer1)
 							{
-								lcCommand.Signal = (int)InputTerminal.ComponentOrYPbPr;
+								lcCommand.Signal = (int)PJData.InputTerminal.ComponentOrYPbPr;
 							}
 							intInputSignal = lcCommand.Signal;
 							//OK
@@ -541,10 +534,7 @@ namespace PJData
 					lcCommand = ( CThreadCommandSetGain )command;
 
 					//オフラインシートへ保存
-					this.m_opOfflineProjector.CommandSetGain(
-						(GAIN_ID)(lcCommand.GainID) ,
-						(GAIN_SUBCAT)(lcCommand.SubNumber) ,
-						lcCommand.Value );
+					this.f_OfflineSetGain( lcCommand );
 
 					//プログレスバー処理
 					this.m_intMaxProgress = 128;
@@ -589,7 +579,7 @@ namespace PJData
 						// gain ID goes straight to the transport.
 						switch( lcCommand.GainID )
 						{
-							case CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHTNESS:
+							case CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHT:
 							case CThreadCommandBase.GAIN_DETAIL_NO.GDN_CONTRAST:
 							case CThreadCommandBase.GAIN_DETAIL_NO.GDN_COLOR:
 							case CThreadCommandBase.GAIN_DETAIL_NO.GDN_HUE:
@@ -766,7 +756,7 @@ namespace PJData
 					{
 						// The name read uses the new command only when the profile asks for it,
 						// which matches the split in SetProjectorNameProc.
-						if( this.m_CurrentProfile.UseNewCommandProjectorName )
+						if( this.m_CurrentProfile != null && this.m_CurrentProfile.UseNewCommandProjectorName )
 						{
 							if( this._GetProjectorNameProc2( true , command ) < 0 )
 							{
@@ -1104,7 +1094,7 @@ namespace PJData
 				PelviNex.PjException loError = new PelviNex.PjException(PelviNex.PjException.ErrorCode.BusCommandInvalid);
 				this.f_ProcessError(this.f_CreateResultString(command, loError), this.m_DataID, command, null != loError ? (int)loError.Code : 0);
 			}
-			else if( this._GetSourceInformation2Proc( true , command ) >= 0 )
+			else if( this._GetErrorStatusProc( true , command ) >= 0 )
 			{
 				this.f_ProcessCompleted( null , this.m_DataID , command );
 			}
@@ -1207,6 +1197,18 @@ namespace PJData
 		/// <param name="command">スレッドコマンドクラス</param>
 		protected void SetPowerToggleProc( CThreadCommandBase command )
 		{
+			// Offline, the simulated projector is switched by the same rule as below: a powered
+			// state goes to standby, anything else to power on.
+			if( this.m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE )
+			{
+				this.m_opOfflineProjector.CommandSetPower( ( this.m_opOfflineProjector.PowerState == 1 ) ? 0 : 1 );
+				this.m_LastRunningState = this.m_opOfflineProjector.m_LastRunningState;
+				this.m_intMaxProgress = 128;
+				this.m_intValueProgress = 128;
+				this.f_ProcessCompleted( null , this.m_DataID , command );
+				return;
+			}
+
 			// 中止要求が来ているかどうか
 			if (this.CheckStop(true)) 
 			{

@@ -425,6 +425,8 @@ namespace PJData
 			//オフライン時
 			if(m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
+				// The simulated projector takes the input too, as in SetInputTerminalProc.
+				m_opOfflineProjector.CommandSetInputTerminal(c.Signal);
 				m_LastInputTerminal = c.Signal;
 				m_intMaxProgress = 128;
 				m_intValueProgress = 128;
@@ -463,11 +465,11 @@ namespace PJData
 					return;
 				}
 				// On models that need the terminal exchange, Component 1 is sent to the projector
-				// as HDMI 1. It is mapped back after the call, so the stored last-input values
-				// keep the number the caller asked for.
+				// as Computer 1, as in SetInputTerminalProc. It is mapped back after the call, so
+				// the stored last-input values keep the number the caller asked for.
 				if(f_NeedExchangeComponentTerminal() && c.Signal == (int)IMTYPE.IM_COMPONENT1)
 				{
-					c.Signal = (int)IMTYPE.IM_HDMI1;
+					c.Signal = (int)IMTYPE.IM_COMPUTER1;
 				}
 			}
 			
@@ -482,19 +484,8 @@ namespace PJData
 			m_Transport.SetInputTerminal(c.Signal,m_TimeOut);
 			if(m_Transport.LastError.Code != PjException.ErrorCode.SUCCESS)
 			{
-				bool ignoreError = false;
 				//Component非対応機材のチェック
-				if(m_Transport.LastError.Code == PjException.ErrorCode.ErrInvalidParam)
-				{
-					prof = m_CurrentProfile;
-					if(prof.Model == (uint)ModelConst.Fixed.NP_PX700 &&
-						prof.Type == (uint)ModelType.NP_PX700_FIX.NORMAL &&
-						prof.Year == (uint)Year.Y2005 &&
-						c.Signal == (int)IMTYPE.IM_COMPONENT3)
-					{
-						ignoreError = true;
-					}
-				}
+				bool ignoreError = f_IsIgnoredInputTerminalError(c.Signal);
 				if(!ignoreError)
 				{
 					f_ProcessError(f_CreateResultString(command, m_Transport.LastError), m_DataID, command, (int)(m_Transport.LastError == null ? 0 : m_Transport.LastError.Code));
@@ -502,10 +493,9 @@ namespace PJData
 				}
 			}
 
-			// This restores the caller's Component 1 number after the exchange above. It runs even
-			// when no profile is loaded. In that case a request for HDMI 1 that was never
-			// exchanged is also recorded as Component 1.
-			if(f_NeedExchangeComponentTerminal() && c.Signal == (int)IMTYPE.IM_HDMI1)
+			// This restores the caller's Component 1 number after the exchange above. On those
+			// models a request for Computer 1 is recorded as Component 1 too.
+			if(f_NeedExchangeComponentTerminal() && c.Signal == (int)IMTYPE.IM_COMPUTER1)
 			{
 				c.Signal = (int)IMTYPE.IM_COMPONENT1;
 			}
@@ -807,9 +797,9 @@ namespace PJData
 			}
 
 			//映像ミュート
-			if(targetProf.SetPicMuteOnEnabled || c.State != DevicePowerStatus.PowerOn)
+			if(targetProf == null || targetProf.SetPicMuteOnEnabled || c.State != DevicePowerStatus.PowerOn)
 			{
-				if(targetProf.SetPicMuteOffEnabled || c.State == DevicePowerStatus.PowerOn)
+				if(targetProf == null || targetProf.SetPicMuteOffEnabled || c.State == DevicePowerStatus.PowerOn)
 				{
 					m_Transport.SetPictureMute(c.State,m_TimeOut);
 					if(m_Transport.LastError.Code != PjException.ErrorCode.SUCCESS)
@@ -822,9 +812,9 @@ namespace PJData
 			
 			//音声ミュート
 			targetProf = m_CurrentProfile;
-			if(targetProf.SetSndMuteOnEnabled || c.State != DevicePowerStatus.PowerOn)
+			if(targetProf == null || targetProf.SetSndMuteOnEnabled || c.State != DevicePowerStatus.PowerOn)
 			{
-				if(targetProf.SetSndMuteOffEnabled || c.State == DevicePowerStatus.PowerOn)
+				if(targetProf == null || targetProf.SetSndMuteOffEnabled || c.State == DevicePowerStatus.PowerOn)
 				{
 					m_Transport.SetSoundMute(c.State,m_TimeOut);
 					if(m_Transport.LastError.Code != PjException.ErrorCode.SUCCESS)
@@ -837,9 +827,9 @@ namespace PJData
 			
 			//ＯＳＤミュート
 			targetProf = m_CurrentProfile;
-			if(targetProf.SetOsdMuteOnEnabled || c.State != DevicePowerStatus.PowerOn)
+			if(targetProf == null || targetProf.SetOsdMuteOnEnabled || c.State != DevicePowerStatus.PowerOn)
 			{
-				if(targetProf.SetOsdMuteOffEnabled || c.State == DevicePowerStatus.PowerOn)
+				if(targetProf == null || targetProf.SetOsdMuteOffEnabled || c.State == DevicePowerStatus.PowerOn)
 				{
 					m_Transport.SetOSDMute(c.State,m_TimeOut);
 					if(m_Transport.LastError.Code != PjException.ErrorCode.SUCCESS)

@@ -287,10 +287,8 @@ namespace PJData
 		/// <returns>成功：0以外 失敗：0以下(interger)</returns>
 		protected int _ConnectProc(bool blProcessError, CThreadCommandBase command)
 		{
-			// The cast requires a CThreadCommandConnect. Callers such as SetLampSetupsProc pass
-			// their own command here.
-			CThreadCommandConnect cnn = (CThreadCommandConnect)command;
-
+			// The connection data comes from the fields CommandConnect stored, so callers such as
+			// SetLampSetupsProc can pass their own command here when they leave OM_ONLINE_CHANGING.
 			if( CProjectorDataThread.OFFLINE_MODE.OM_OFFLINE != this.m_intOfflineMode ){
 				if( CProjectorDataThread.OFFLINE_MODE.OM_ONLINE_CHANGING == this.m_intOfflineMode )
 					this.m_intOfflineMode = CProjectorDataThread.OFFLINE_MODE.OM_ONLINE;
@@ -303,7 +301,7 @@ namespace PJData
 					m_Transport=null;
 				}
 
-				PjControl pjc = _Connect( blProcessError, cnn.Type, cnn.Name, cnn.Number, command );
+				PjControl pjc = _Connect( blProcessError, this.m_ConnectType, this.m_ConnectName, this.m_ConnectNumber, command );
 				this.m_Transport = pjc;
 				if( pjc == null ){
 					this.m_csConnectionStatus = CProjectorDataThread.CONNECTION_STATUS.CS_CONNECTFAILED;
@@ -410,16 +408,13 @@ namespace PJData
 						this.m_Transport.Reconnect();
 					}
 					// On failure, the profile and the ID validation flag are cleared and the
-					// transport is disposed, so the next call takes the null-transport path.
+					// transport is disposed, so the next call takes the null-transport path. The
+					// profile itself belongs to the profile list and stays undisposed.
 					if( this.m_Transport.LastError.Code != PjException.ErrorCode.None ){
 						this.f_ConnectFailedInit();
 						this.m_blnTransportError = true;
                         this.m_blnProjectorIDValidate = false;
-                        if (m_CurrentProfile != null)
-                        {
-                            m_CurrentProfile.Dispose();
-                            m_CurrentProfile = null;
-                        }
+                        m_CurrentProfile = null;
 
 		                //PJ異常通知(エラー文字列取得:スレッド処理可能)
 						if (blProcessError)
@@ -502,9 +497,10 @@ namespace PJData
 						return intConRet;
 				}
 
-                // This dereferences m_CurrentProfile with no null check, so a null profile throws
-                // here. The check just below and the later null branches never see a null profile.
-                if (!m_CurrentProfile.ReqSourceNameEnabled &&
+                // A profile with all four items disabled shows "---" without asking. Without a
+                // profile the request is sent and the null branches below decode every string.
+                if (m_CurrentProfile != null &&
+                    !m_CurrentProfile.ReqSourceNameEnabled &&
                     !m_CurrentProfile.ReqHFrequencyEnabled &&
                     !m_CurrentProfile.ReqVFrequencyEnabled &&
                     !m_CurrentProfile.ReqSyncPolarityEnabled)
@@ -673,6 +669,13 @@ namespace PJData
 		protected int _GetErrorStatusProc(bool blProcessError, CThreadCommandBase command)
 		{
 			byte[] bRemarks = null;
+			// The values of the previous read become the snapshot that GetPjErrMessage compares
+			// with when it is asked for new errors only.
+			this.m_lngErrorStsCurrent = this.m_lngErrorSts;
+			this.m_srtDmdErrorStsCurrent = this.m_srtDmdErrorSts;
+			this.m_bytSwErrorStsCurrent = this.m_bytSwErrorSts;
+			this.m_bytPcErrorStsCurrent = this.m_bytPcErrorSts;
+			this.m_lngOtherErrorStsCurrent = this.m_lngOtherErrorSts;
 			if( this.m_intOfflineMode != OFFLINE_MODE.OM_OFFLINE ){
 				if(m_intOfflineMode ==OFFLINE_MODE.OM_ONLINE_CHANGING){
 					m_intOfflineMode = OFFLINE_MODE.OM_ONLINE;
@@ -744,9 +747,9 @@ namespace PJData
 					if(0>intConRet)	// 2.136.38
 						return intConRet;
 				}
-                // Also dereferences m_CurrentProfile without a null check. When the name request
-                // is disabled, the name becomes empty rather than "---".
-                if (!m_CurrentProfile.ReqProjectorNameEnabled)
+                // When the profile disables the name request, the name becomes empty rather than
+                // "---". Without a profile the name is asked for.
+                if (m_CurrentProfile != null && !m_CurrentProfile.ReqProjectorNameEnabled)
                 {
                     m_LastProjectorName = "";
                     return 0;

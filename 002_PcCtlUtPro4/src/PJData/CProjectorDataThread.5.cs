@@ -232,6 +232,18 @@ namespace PJData
 		/// </summary>
 		protected void ThreadAbort()
 		{
+			// The worker runs on the thread pool, so WorkThread is normally null. The flags end
+			// its loop after the command it is running (whose next stop check ends it early),
+			// and the worker's own mutex, held for its whole run, tells when it has left.
+			m_blThreadAbort = true;
+			m_blnStop = true;
+			using (Mutex mutex1 = new Mutex(false, m_DataID.ToString()))
+			{
+				if (mutex1.WaitOne(m_TimeOut * 2, false))
+				{
+					mutex1.ReleaseMutex();
+				}
+			}
 			if (WorkThread != null)
 			{
 				try
@@ -286,7 +298,7 @@ namespace PJData
 		/// <param name="type">デバイスタイプ</param>
 		/// <param name="name">プロジェクタ名</param>
 		/// <param name="number">プロジェクタ番号</param>
-		protected void CommandConnect(PelviNex.DeviceType type, string name, string number)
+		public void CommandConnect(PelviNex.DeviceType type, string name, string number)
 		{
 			CThreadCommandConnect command = new CThreadCommandConnect();
 			command.Type = type;
@@ -313,7 +325,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 切断
 		/// </summary>
-		protected void CommandDisconnect()
+		public void CommandDisconnect()
 		{
 			CThreadCommandDisconnect command = new CThreadCommandDisconnect();
 
@@ -323,7 +335,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 再接続
 		/// </summary>
-		protected void CommandReConnect()
+		public void CommandReConnect()
 		{
 			CThreadCommandReConnect command = new CThreadCommandReConnect();
 			ThreadEnqueue(command);
@@ -333,7 +345,7 @@ namespace PJData
 		/// コマンド: 電源設定
 		/// </summary>
 		/// <param name="state">0:OFF 1:ON</param>
-		protected void CommandSetPower(int state)
+		public void CommandSetPower(int state)
 		{
 			CThreadCommandSetPower command = new CThreadCommandSetPower();
 			command.State = state;
@@ -344,7 +356,7 @@ namespace PJData
 		/// コマンド: プロジェクタ名設定
 		/// </summary>
 		/// <param name="name"></param>
-		protected void CommandSetProjectorName(string name)
+		public void CommandSetProjectorName(string name)
 		{
 			CThreadCommandSetProjectorName command = new CThreadCommandSetProjectorName();
 			command.ProjectorName = name;
@@ -355,7 +367,7 @@ namespace PJData
 		/// コマンド: 入力信号設定
 		/// </summary>
 		/// <param name="signal">入力信号</param>
-		protected void CommandSetInputTerminal(int signal)
+		public void CommandSetInputTerminal(int signal)
 		{
 			CThreadCommandSetInputTerminal command = new CThreadCommandSetInputTerminal();
 			command.Signal = signal;
@@ -366,7 +378,7 @@ namespace PJData
 		/// コマンド: ピクチャーミュート設定
 		/// </summary>
 		/// <param name="state">0:OFF 1:ON</param>
-		protected void CommandSetPictureMute(int state)
+		public void CommandSetPictureMute(int state)
 		{
 			CThreadCommandSetPictureMute command = new CThreadCommandSetPictureMute();
 			command.State = state;
@@ -377,7 +389,7 @@ namespace PJData
 		/// コマンド: サウンドミュート設定
 		/// </summary>
 		/// <param name="state">0:OFF 1:ON</param>
-		protected void CommandSetSoundMute(int state)
+		public void CommandSetSoundMute(int state)
 		{
 			CThreadCommandSetSoundMute command = new CThreadCommandSetSoundMute();
 			command.State = state;
@@ -388,7 +400,7 @@ namespace PJData
 		/// コマンド: OSD-ミュート設定
 		/// </summary>
 		/// <param name="state">0:OFF 1:ON</param>
-		protected void CommandSetOSDMute(int state)
+		public void CommandSetOSDMute(int state)
 		{
 			CThreadCommandSetOSDMute command = new CThreadCommandSetOSDMute();
 			command.State = state;
@@ -399,7 +411,7 @@ namespace PJData
 		/// コマンド: フリーズ設定
 		/// </summary>
 		/// <param name="state">0:OFF 1:ON</param>
-		protected void CommandSetFreeze(int state)
+		public void CommandSetFreeze(int state)
 		{
 			CThreadCommandSetFreeze command = new CThreadCommandSetFreeze();
 			command.State = state;
@@ -413,7 +425,7 @@ namespace PJData
 		/// <param name="subNo">サブナンバー</param>
 		/// <param name="mode">調整モード</param>
 		/// <param name="value">パラメータ</param>
-		protected void CommandSetGain(CThreadCommandBase.GAIN_DETAIL_NO gainID, int subNo, CThreadCommandBase.GAIN_ADJUST_MODE mode, short value)
+		public void CommandSetGain(CThreadCommandBase.GAIN_DETAIL_NO gainID, int subNo, CThreadCommandBase.GAIN_ADJUST_MODE mode, short value)
 		{
 			CThreadCommandSetGain command = new CThreadCommandSetGain();
 			command.GainID = gainID;
@@ -426,7 +438,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ステータス取得
 		/// </summary>
-		protected void CommandGetStatus()
+		public void CommandGetStatus()
 		{
 			CThreadCommandGetStatus command = new CThreadCommandGetStatus();
 			ThreadEnqueue(command);
@@ -435,7 +447,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: プロジェクタ名取得
 		/// </summary>
-		protected void CommandGetProjectorName()
+		public void CommandGetProjectorName()
 		{
 			CThreadCommandGetProjectorName command = new CThreadCommandGetProjectorName();
 			ThreadEnqueue(command);
@@ -444,7 +456,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ランニングステータス取得
 		/// </summary>
-		protected void CommandGetRunningStatus()
+		public void CommandGetRunningStatus()
 		{
 			CThreadCommandGetRunningStatus command = new CThreadCommandGetRunningStatus();
 			ThreadEnqueue(command);
@@ -453,7 +465,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 輝度取得
 		/// </summary>
-		protected void CommandGetBrightness()
+		public void CommandGetBrightness()
 		{
 			CThreadCommandGetBrightness command = new CThreadCommandGetBrightness();
 			ThreadEnqueue(command);
@@ -462,7 +474,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: コントラスト取得
 		/// </summary>
-		protected void CommandGetContrast()
+		public void CommandGetContrast()
 		{
 			CThreadCommandGetContrast command = new CThreadCommandGetContrast();
 			ThreadEnqueue(command);
@@ -471,7 +483,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 色の濃さ取得
 		/// </summary>
-		protected void CommandGetColor()
+		public void CommandGetColor()
 		{
 			CThreadCommandGetColor command = new CThreadCommandGetColor();
 			ThreadEnqueue(command);
@@ -480,7 +492,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 色あい取得
 		/// </summary>
-		protected void CommandGetHue()
+		public void CommandGetHue()
 		{
 			CThreadCommandGetHue command = new CThreadCommandGetHue();
 			ThreadEnqueue(command);
@@ -489,7 +501,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: シャープネス取得
 		/// </summary>
-		protected void CommandGetSharp()
+		public void CommandGetSharp()
 		{
 			CThreadCommandGetSharp command = new CThreadCommandGetSharp();
 			ThreadEnqueue(command);
@@ -498,7 +510,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 音量取得
 		/// </summary>
-		protected void CommandGetVolume()
+		public void CommandGetVolume()
 		{
 			CThreadCommandGetVolume command = new CThreadCommandGetVolume();
 			ThreadEnqueue(command);
@@ -507,7 +519,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ランプ時間取得
 		/// </summary>
-		protected void CommandGetHourMeter()
+		public void CommandGetHourMeter()
 		{
 			CThreadCommandGetHourMeter command = new CThreadCommandGetHourMeter();
 			ThreadEnqueue(command);
@@ -516,7 +528,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 光源累積時間取得
 		/// </summary>
-		protected void CommandGetProjectorHourMeter()
+		public void CommandGetProjectorHourMeter()
 		{
 			CThreadCommandGetProjectorHourMeter command = new CThreadCommandGetProjectorHourMeter();
 			ThreadEnqueue(command);
@@ -525,7 +537,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ソース情報取得
 		/// </summary>
-		protected void CommandGetSourceInformation2()
+		public void CommandGetSourceInformation2()
 		{
 			CThreadCommandGetSourceInformation2 command = new CThreadCommandGetSourceInformation2();
 			ThreadEnqueue(command);
@@ -534,7 +546,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: エラー情報取得
 		/// </summary>
-		protected void CommandGetErrorStatus()
+		public void CommandGetErrorStatus()
 		{
 			CThreadCommandGetErrorStatus command = new CThreadCommandGetErrorStatus();
 			ThreadEnqueue(command);
@@ -543,7 +555,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ランプコントロール取得
 		/// </summary>
-		protected void CommandGetLampMode()
+		public void CommandGetLampMode()
 		{
 			CThreadCommandGetLampMode command = new CThreadCommandGetLampMode();
 			ThreadEnqueue(command);
@@ -552,7 +564,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: レンズカバーステート取得
 		/// </summary>
-		protected void CommandGetLensCoverState()
+		public void CommandGetLensCoverState()
 		{
 			CThreadCommandGetLensCoverState command = new CThreadCommandGetLensCoverState();
 			ThreadEnqueue(command);
@@ -561,7 +573,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 使用日数取得
 		/// </summary>
-		protected void CommandGetUsageInformation()
+		public void CommandGetUsageInformation()
 		{
 			CThreadCommandGetUsageInformation command = new CThreadCommandGetUsageInformation();
 			ThreadEnqueue(command);
@@ -570,7 +582,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ランプ時間取得
 		/// </summary>
-		protected void CommandGetLampTimeInformation(byte bytLamp)
+		public void CommandGetLampTimeInformation(byte bytLamp)
 		{
 			CThreadCommandGetLampTimeInformation command = new CThreadCommandGetLampTimeInformation();
 			command.Lamp = bytLamp;
@@ -580,7 +592,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: コマンド送信
 		/// </summary>
-		protected void CommandSendCommand(byte[] command)
+		public void CommandSendCommand(byte[] command)
 		{
 			CThreadCommandSendCommand cmd = new CThreadCommandSendCommand();
 			// The caller's byte array is stored by reference; changing it after this call but
@@ -592,7 +604,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: すべて中止
 		/// </summary>
-		protected void CommandAbort()
+		public void CommandAbort()
 		{
 			CThreadCommandAbort command = new CThreadCommandAbort();
 
@@ -602,7 +614,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: MACアドレス取得
 		/// </summary>
-		protected void CommandGetMacAddress()
+		public void CommandGetMacAddress()
 		{
 			CThreadCommandGetMacAddress command = new CThreadCommandGetMacAddress();
 
@@ -612,7 +624,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ランプ残時間取得
 		/// </summary>
-		protected void CommandGetLampRemainTime(byte bytLamp)
+		public void CommandGetLampRemainTime(byte bytLamp)
 		{
 			CThreadCommandGetLampRemainTime command = new CThreadCommandGetLampRemainTime();
 			command.Lamp = bytLamp;
@@ -622,7 +634,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ランプ残量取得(%)
 		/// </summary>
-		protected void CommandGetLampRemainPercent(byte bytLamp)
+		public void CommandGetLampRemainPercent(byte bytLamp)
 		{
 			CThreadCommandGetLampRemainPercent command = new CThreadCommandGetLampRemainPercent();
 			command.Lamp = bytLamp;
@@ -632,7 +644,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ランプ残量取得2(%)
 		/// </summary>
-		protected void CommandGetLampRemainPercent2(byte bytLamp)
+		public void CommandGetLampRemainPercent2(byte bytLamp)
 		{
 			CThreadCommandGetLampRemainPercent2 command = new CThreadCommandGetLampRemainPercent2();
 			command.Lamp = bytLamp;
@@ -642,7 +654,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 電源トグル
 		/// </summary>
-		protected void CommandSetPowerToggle()
+		public void CommandSetPowerToggle()
 		{
 			CThreadCommandSetPowerToggle command = new CThreadCommandSetPowerToggle();
 
@@ -652,7 +664,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: すべて取得
 		/// </summary>
-		protected void CommandAllUpdate()
+		public void CommandAllUpdate()
 		{
 			CThreadCommandAllUpdate command = new CThreadCommandAllUpdate();
 
@@ -662,7 +674,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: ゲインすべて取得
 		/// </summary>
-		protected void CommandGetAllGain(bool Ge3DGain)
+		public void CommandGetAllGain(bool Ge3DGain)
 		{
 			CThreadCommandGetAllGain command = new CThreadCommandGetAllGain();
 			// Gain3D chooses whether the 3D gains are read as part of the full gain read.
@@ -673,7 +685,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 3Dゲイン取得
 		/// </summary>
-		protected void CommandGet3DGain(int gid, int gsid)
+		public void CommandGet3DGain(int gid, int gsid)
 		{
 			CThreadCommandGet3DGain command = new CThreadCommandGet3DGain();
 			command.GainId = gid;
@@ -684,7 +696,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 3Dオプション取得
 		/// </summary>
-		protected void CommandGet3DOption(int id)
+		public void CommandGet3DOption(int id)
 		{
 			CThreadCommandGet3DOption command = new CThreadCommandGet3DOption();
 			command.Id = id;
@@ -698,7 +710,7 @@ namespace PJData
 		/// <param name="gsid">サブナンバー</param>
 		/// <param name="mode">調整モード</param>
 		/// <param name="value">パラメータ</param>
-		protected void CommandSet3DGain(int gid, int gsid, int mode, short value)
+		public void CommandSet3DGain(int gid, int gsid, int mode, short value)
 		{
 			CThreadCommandSet3DGain command = new CThreadCommandSet3DGain();
 			command.GainId = gid;
@@ -713,7 +725,7 @@ namespace PJData
 		/// </summary>
 		/// <param name="id">オプションID</param>
 		/// <param name="value">パラメータ</param>
-		protected void CommandSet3DOption(int id, int value)
+		public void CommandSet3DOption(int id, int value)
 		{
 			CThreadCommandSet3DOption command = new CThreadCommandSet3DOption();
 			command.Id = id;
@@ -723,7 +735,7 @@ namespace PJData
 		/// <summary>
 		/// コマンド: 機種依存オプション情報取得
 		/// </summary>
-		protected void CommandGetSetupOptions()
+		public void CommandGetSetupOptions()
 		{
 			CThreadCommandGetSetupOptions command = new CThreadCommandGetSetupOptions();
 			ThreadEnqueue(command);
@@ -732,7 +744,7 @@ namespace PJData
 		/// <summary>
 		/// ランプコントロール取得
 		/// </summary>
-		protected void CommandGetLampSetups()
+		public void CommandGetLampSetups()
 		{
 			CThreadCommandGetLampSetups command = new CThreadCommandGetLampSetups();
 			ThreadEnqueue(command);
@@ -741,7 +753,7 @@ namespace PJData
 		/// <summary>
 		/// キーストン取得
 		/// </summary>
-		protected void CommandGetKeystons()
+		public void CommandGetKeystons()
 		{
 			CThreadCommandGetKeystons command = new CThreadCommandGetKeystons();
 			ThreadEnqueue(command);
@@ -751,7 +763,7 @@ namespace PJData
 		/// レンズシャッター制御
 		/// </summary>
 		/// <param name="ctl">0:Close 1:Open</param>
-		protected void CommandSetLensShutter(int ctl)
+		public void CommandSetLensShutter(int ctl)
 		{
 			CThreadCommandSetLensShutter command = new CThreadCommandSetLensShutter();
 			command.Control = ctl;
@@ -762,7 +774,7 @@ namespace PJData
 		/// レンズ制御
 		/// </summary>
 		/// <param name="ctl">0:レンズシフト+レンズ調整 1:レンズ調整のみ 2:レンズシフトのみ</param>
-		protected void CommandSetLensControl(int ctl, int dir)
+		public void CommandSetLensControl(int ctl, int dir)
 		{
 			CThreadCommandSetLensControl command = new CThreadCommandSetLensControl();
 			command.Control = ctl;
@@ -774,7 +786,7 @@ namespace PJData
 		/// ランプコントロール設定
 		/// </summary>
 		/// <param name="args">設定配列</param>
-		protected void CommandSetLampSetups(ArrayList args)
+		public void CommandSetLampSetups(ArrayList args)
 		{
 			CThreadCommandSetLampSetups command = new CThreadCommandSetLampSetups();
 			// The list is stored by reference and read later on the worker thread, so the caller
@@ -791,7 +803,7 @@ namespace PJData
 		/// <param name="mode">調整方向</param>
 		/// <param name="value">値</param>
 		/// <param name="adjreq">調整後リクエスト</param>
-		protected void CommandSetKeyston(int gid, int gsid, int mode, short value, bool adjreq)
+		public void CommandSetKeyston(int gid, int gsid, int mode, short value, bool adjreq)
 		{
 			CThreadCommandSetKeyston command = new CThreadCommandSetKeyston();
 			command.GainId = gid;
@@ -845,7 +857,7 @@ namespace PJData
 		/// <param name="intMode">unit</param>
 		/// <param name="blnNewErrorOnly">true:前回取得したものと今回取得したものが同じならﾌﾞﾚﾝｸﾘｽﾄ</param>
 		/// <returns>エラー情報リスト</returns>
-		protected CPJErrorStatusList GetPjErrMessage(int intMode, bool blnNewErrorOnly)
+		public CPJErrorStatusList GetPjErrMessage(int intMode, bool blnNewErrorOnly)
 		{
 			// With blnNewErrorOnly set, an empty list comes back when all five error registers
 			// equal their current copies, so a caller sees each error set only once until it

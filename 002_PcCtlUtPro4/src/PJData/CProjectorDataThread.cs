@@ -63,9 +63,10 @@ namespace PJData
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				// Only CS_UNCONNECTION counts as not connected. CS_DISCONNECTED, which
-				// DisconnectProc sets after a clean disconnect, still makes this true.
-				return this.m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION;
+				// CS_UNCONNECTION and a failed connect count as not connected. CS_DISCONNECTED,
+				// which DisconnectProc sets after a clean disconnect, still makes this true.
+				return this.m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION
+					&& this.m_csConnectionStatus != CONNECTION_STATUS.CS_CONNECTFAILED;
 			}
 		}
 		public int MaxProgress
@@ -100,7 +101,9 @@ namespace PJData
 		{
 			get
 			{
-				return this.m_Transport.LastAccessDateTime;
+				// Without a transport (never connected, offline or disposed) there is no access.
+				PjControl control1 = this.m_Transport;
+				return (control1 != null) ? control1.LastAccessDateTime : DateTime.MinValue;
 			}
 		}
 		public ListViewItem ViewItem
@@ -441,6 +444,7 @@ namespace PJData
 							try
 							{
 								cmd = (CThreadCommandBase)this.threadQueueSync.Dequeue();
+								this.m_RunningCommand = cmd.Command;
 								switch (cmd.Command)
 								{
 									case CThreadCommandBase.ThreadCommand.Connect:
@@ -954,13 +958,14 @@ namespace PJData
 		}
 
 		/// <summary>
-		/// Only CS_UNCONNECTION makes IsConnected false.
+		/// CS_UNCONNECTION and CS_CONNECTFAILED make IsConnected false.
 		/// </summary>
 		public enum CONNECTION_STATUS
 		{
 			CS_UNCONNECTION,
 			CS_CONNECTED,
-			CS_DISCONNECTED
+			CS_DISCONNECTED,
+			CS_CONNECTFAILED
 		}
 
 		/// <summary>

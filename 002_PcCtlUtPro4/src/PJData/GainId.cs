@@ -2,6 +2,9 @@ namespace PJData
 {
 	public enum GAIN_ID : byte
 	{
+		/// <summary>The 3D gain ids (_3D_GAIN_ID) under the names GetAllGainProc uses.</summary>
+		GID_WHITEBALANCE_ADJ = (byte)_3D_GAIN_ID.WHITE_BALANCE,
+		GID_C_WHITEBALANCE3D = (byte)_3D_GAIN_ID.COLOR_TEMPERATURE,
 		GID_VOLUME = 0x05,
 		GID_SHARPNESS = 0x04,
 		GID_HUE = 0x03,
