@@ -487,10 +487,10 @@ namespace PJData
 			this.m_lngFilterWarnTime = intWarnTime;
 			this.m_bytDspFilterType = 0;
 
-			// The new command gives the remaining time; older models give only the percentage.
+			// The transport answers the old and the new remaining-time command with the same
+			// lamp information request, so UseNewCommandReqRemainingLampTime changes nothing here.
 			CProfile prof = this.m_CurrentProfile;
-			PjControl.LAMP_INFO_ITEM item = (prof == null || prof.UseNewCommandReqRemainingLampTime)
-				? PjControl.LAMP_INFO_ITEM.REMAIN_TIME : PjControl.LAMP_INFO_ITEM.REMAIN_PERCENT;
+			PjControl.LAMP_INFO_ITEM item = PjControl.LAMP_INFO_ITEM.REMAIN_TIME;
 			if (prof == null || prof.ReqRemainingLampTimeEnabled)
 			{
 				intRet = this.f_ReadLampInformation(blProcessError, command, 0, item);
