@@ -351,7 +351,8 @@ namespace PJData
 			{
 				// Offline, the command only changes the simulated state. Power on is shown as
 				// Warming, and any other request as Standby. Progress is marked complete at 128 of
-				// 128.
+				// 128. The offline projector takes the state too, so a later read agrees.
+				m_opOfflineProjector.CommandSetPower(c.State);
 				if( c.State == DevicePowerStatus.PowerOn )
 					m_LastRunningState = PjRunningState.Warming;
 				else
@@ -523,6 +524,7 @@ namespace PJData
 			//オフライン時
 			if(m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
+				m_opOfflineProjector.CommandSetPictureMute(c.State);
 				m_LastPictureMuteState = c.State;
 				m_intMaxProgress = 128;
 				m_intValueProgress = 128;
@@ -593,6 +595,7 @@ namespace PJData
 			//オフライン時
 			if(m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
+				m_opOfflineProjector.CommandSetSoundMute(c.State);
 				m_LastSoundMuteState = c.State;
 				m_intMaxProgress = 128;
 				m_intValueProgress = 128;
@@ -663,6 +666,7 @@ namespace PJData
 			//オフライン時
 			if(m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
+				m_opOfflineProjector.CommandSetOSDMute(c.State);
 				m_LastOSDMuteState = c.State;
 				m_intMaxProgress = 128;
 				m_intValueProgress = 128;
@@ -735,6 +739,9 @@ namespace PJData
 			//オフライン時
 			if(m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
+				m_opOfflineProjector.CommandSetPictureMute(c.State);
+				m_opOfflineProjector.CommandSetSoundMute(c.State);
+				m_opOfflineProjector.CommandSetOSDMute(c.State);
 				m_LastPictureMuteState = c.State;
 				m_LastSoundMuteState = c.State;
 				m_LastOSDMuteState = c.State;
