@@ -247,7 +247,7 @@ namespace PcCtlUtPro4
 					f_ForEach(e.TargetList, CThreadCommandBase.ThreadCommand.GetVolume, t => t.CommandGetVolume());
 					break;
 				case CDataThreadEventStop e:
-					f_ForEach(e.TargetList, CThreadCommandBase.ThreadCommand.Abort, t => t.CommandStop());
+					f_ForEach(e.TargetList, CThreadCommandBase.ThreadCommand.Abort, t => t.f_RequestStop());
 					break;
 				case CDataThreadEventSetLensShutter e:
 					f_ForEach(e.TargetList, CThreadCommandBase.ThreadCommand.SetLensShutter, t => t.CommandSetLensShutter(e.Control));
