@@ -153,7 +153,8 @@ namespace PcCtlUtPro4.Tests
 				Assert.Equal((int)PjException.ErrorCode.InterfaceError, ev.Code);
 				Assert.Contains("127.0.0.1 " + strPort, ev.Error);
 				Assert.False(pj.IsConnected);
-				Assert.Equal("Connection failed", pj.f_GetStatusString());
+				// The thread reports the error before it marks the connection failed.
+				Assert.True(SpinWait.SpinUntil(() => pj.f_GetStatusString() == "Connection failed", 5000), pj.f_GetStatusString());
 
 				ev = rig.Fails(() => pj.CommandSetPower(1), Cmd.SetPower);
 				Assert.Equal((int)PjException.ErrorCode.InterfaceError, ev.Code);

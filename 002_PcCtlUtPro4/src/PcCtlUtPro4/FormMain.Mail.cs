@@ -17,7 +17,7 @@ namespace PcCtlUtPro4
 		/// The dialog edits a copy of the mail settings; its test mail goes through the data
 		/// thread. On OK the copy becomes the settings and is stored.
 		/// </summary>
-		protected void mnuToolsMailSetting_Click(object sender, EventArgs e)
+		protected internal void mnuToolsMailSetting_Click(object sender, EventArgs e)
 		{
 			using (FormMailSetting form = new FormMailSetting())
 			{
@@ -35,7 +35,7 @@ namespace PcCtlUtPro4
 		/// When a read of a projector's error status completes and shows errors that are new,
 		/// one alert mail goes to the recipients.
 		/// </summary>
-		protected void f_SendErrorAlert(CDataThreadEventBase reply)
+		protected internal void f_SendErrorAlert(CDataThreadEventBase reply)
 		{
 			CDataThreadEventCommandCompleted completed = reply as CDataThreadEventCommandCompleted;
 			if (completed == null

@@ -19,49 +19,49 @@ namespace PcCtlUtPro4
 	public partial class FormMain : Form
 	{
 		#region Members
-		protected CPcCtlUtPro4Data m_Data;
-		protected CDataThread m_DataThread;
-		protected CResourceAccess m_Resources;
+		protected internal CPcCtlUtPro4Data m_Data;
+		protected internal CDataThread m_DataThread;
+		protected internal CResourceAccess m_Resources;
 		/// <summary>The group path whose projectors the list shows; null for all projectors.</summary>
-		protected string m_strGroupPath;
+		protected internal string m_strGroupPath;
 		/// <summary>Set when the window really closes rather than staying resident.</summary>
-		protected bool m_blnExit;
+		protected internal bool m_blnExit;
 
-		protected MenuStrip mnuMain;
-		protected ToolStripMenuItem mnuFile;
-		protected ToolStripMenuItem mnuFileWorkOffline;
-		protected ToolStripMenuItem mnuFileExit;
-		protected ToolStripMenuItem mnuProjector;
-		protected ToolStripMenuItem mnuProjectorConnect;
-		protected ToolStripMenuItem mnuProjectorPowerOn;
-		protected ToolStripMenuItem mnuProjectorPowerOff;
-		protected ToolStripMenuItem mnuProjectorPowerToggle;
-		protected ToolStripMenuItem mnuProjectorInput;
-		protected ToolStripMenuItem mnuProjectorMute;
-		protected ToolStripMenuItem mnuProjectorFreeze;
-		protected ToolStripMenuItem mnuProjectorName;
-		protected ToolStripMenuItem mnuView;
-		protected ToolStripMenuItem mnuViewColumns;
-		protected ToolStripMenuItem mnuViewSchedulePane;
-		protected ToolStripMenuItem mnuViewErrorPane;
-		protected ToolStripMenuItem mnuTools;
-		protected ToolStripMenuItem mnuHelp;
-		protected SplitContainer splMain;
-		protected TreeView trvGroups;
-		protected CCustomListView lsvPjList;
-		protected Panel pnlSchedule;
-		protected Splitter splSchedule;
-		protected ListView lsvSchedule;
-		protected Panel pnlError;
-		protected Splitter splError;
-		protected ListView lsvError;
+		protected internal MenuStrip mnuMain;
+		protected internal ToolStripMenuItem mnuFile;
+		protected internal ToolStripMenuItem mnuFileWorkOffline;
+		protected internal ToolStripMenuItem mnuFileExit;
+		protected internal ToolStripMenuItem mnuProjector;
+		protected internal ToolStripMenuItem mnuProjectorConnect;
+		protected internal ToolStripMenuItem mnuProjectorPowerOn;
+		protected internal ToolStripMenuItem mnuProjectorPowerOff;
+		protected internal ToolStripMenuItem mnuProjectorPowerToggle;
+		protected internal ToolStripMenuItem mnuProjectorInput;
+		protected internal ToolStripMenuItem mnuProjectorMute;
+		protected internal ToolStripMenuItem mnuProjectorFreeze;
+		protected internal ToolStripMenuItem mnuProjectorName;
+		protected internal ToolStripMenuItem mnuView;
+		protected internal ToolStripMenuItem mnuViewColumns;
+		protected internal ToolStripMenuItem mnuViewSchedulePane;
+		protected internal ToolStripMenuItem mnuViewErrorPane;
+		protected internal ToolStripMenuItem mnuTools;
+		protected internal ToolStripMenuItem mnuHelp;
+		protected internal SplitContainer splMain;
+		protected internal TreeView trvGroups;
+		protected internal CCustomListView lsvPjList;
+		protected internal Panel pnlSchedule;
+		protected internal Splitter splSchedule;
+		protected internal ListView lsvSchedule;
+		protected internal Panel pnlError;
+		protected internal Splitter splError;
+		protected internal ListView lsvError;
 		#endregion
 
 		/// <summary>
 		/// Raised on the window's thread for each reply of the data thread, after the list has
 		/// taken it: the screens joined to the window route what concerns them.
 		/// </summary>
-		protected event CDataThread.ReplyReceivedDelegate ReplyProcessed;
+		protected internal event CDataThread.ReplyReceivedDelegate ReplyProcessed;
 
 		partial void f_InitRegistration();
 		partial void f_InitAdjustment();
@@ -85,7 +85,7 @@ namespace PcCtlUtPro4
 		}
 
 		#region Layout
-		protected ToolStripMenuItem f_AddMenuItem(ToolStripItemCollection items, string strKey, EventHandler handler)
+		protected internal ToolStripMenuItem f_AddMenuItem(ToolStripItemCollection items, string strKey, EventHandler handler)
 		{
 			ToolStripMenuItem item = new ToolStripMenuItem(m_Resources.GetString(strKey));
 			item.Name = strKey;
@@ -98,16 +98,16 @@ namespace PcCtlUtPro4
 		}
 
 		/// <summary>Adds a command that sends a request built for the selected projectors.</summary>
-		protected ToolStripMenuItem f_AddRequestItem(ToolStripItemCollection items, string strKey, Func<int[], CDataThreadEventBase> request)
+		protected internal ToolStripMenuItem f_AddRequestItem(ToolStripItemCollection items, string strKey, Func<int[], CDataThreadEventBase> request)
 		{
 			return f_AddMenuItem(items, strKey, (s, e) => f_SendToSelected(request));
 		}
 
-		protected void f_InitializeLayout()
+		protected internal void f_InitializeLayout()
 		{
 			SuspendLayout();
 			Text = m_Resources.GetString("MainWindowTitle");
-			ClientSize = new Size(900, 600);
+			ClientSize = new Size(1000, 600);
 			StartPosition = FormStartPosition.WindowsDefaultLocation;
 
 			mnuMain = new MenuStrip();
@@ -118,7 +118,7 @@ namespace PcCtlUtPro4
 
 			mnuProjector = f_AddMenuItem(mnuMain.Items, "MainMenuProjector", null);
 			mnuProjector.DropDownOpening += mnuProjector_DropDownOpening;
-			mnuProjectorConnect = f_AddRequestItem(mnuProjector.DropDownItems, "MainMenuProjectorConnect", ids => new CDataThreadEventConnect { TargetList = ids });
+			mnuProjectorConnect = f_AddMenuItem(mnuProjector.DropDownItems, "MainMenuProjectorConnect", (s, e) => f_ConnectAndUpdate(f_GetSelectedIDs()));
 			mnuProjector.DropDownItems.Add(new ToolStripSeparator());
 			mnuProjectorPowerOn = f_AddRequestItem(mnuProjector.DropDownItems, "MainMenuProjectorPowerOn", ids => new CDataThreadEventSetPower { TargetList = ids, PowerStatus = 1 });
 			mnuProjectorPowerOff = f_AddRequestItem(mnuProjector.DropDownItems, "MainMenuProjectorPowerOff", ids => new CDataThreadEventSetPower { TargetList = ids, PowerStatus = 0 });
@@ -163,7 +163,7 @@ namespace PcCtlUtPro4
 
 			splMain = new SplitContainer();
 			splMain.Dock = DockStyle.Fill;
-			splMain.SplitterDistance = 180;
+			splMain.FixedPanel = FixedPanel.Panel1;
 			splMain.Panel1.Controls.Add(trvGroups);
 			splMain.Panel2.Controls.Add(lsvPjList);
 
@@ -188,7 +188,7 @@ namespace PcCtlUtPro4
 			PerformLayout();
 		}
 
-		protected ListView f_CreatePaneList(string[] columnKeys)
+		protected internal ListView f_CreatePaneList(string[] columnKeys)
 		{
 			ListView list = new ListView();
 			list.Dock = DockStyle.Fill;
@@ -201,7 +201,7 @@ namespace PcCtlUtPro4
 			return list;
 		}
 
-		protected Panel f_CreatePane(ListView list, out Splitter splitter)
+		protected internal Panel f_CreatePane(ListView list, out Splitter splitter)
 		{
 			Panel pane = new Panel();
 			pane.Dock = DockStyle.Bottom;
@@ -211,7 +211,7 @@ namespace PcCtlUtPro4
 			return pane;
 		}
 
-		protected void f_ShowPanes(bool blnSchedule, bool blnError)
+		protected internal void f_ShowPanes(bool blnSchedule, bool blnError)
 		{
 			pnlSchedule.Visible = splSchedule.Visible = blnSchedule;
 			pnlError.Visible = splError.Visible = blnError;
@@ -238,6 +238,7 @@ namespace PcCtlUtPro4
 			{
 				Size = new Size(m_Data.MainPosWidth, m_Data.MainPosHeight);
 			}
+			splMain.SplitterDistance = 180;
 			pnlSchedule.Height = m_Data.SchedulePainHeight;
 			pnlError.Height = m_Data.ErrorPainHeight;
 			f_ShowPanes(m_Data.SchedulePainVisible, m_Data.ErrorPainVisible);
@@ -283,7 +284,7 @@ namespace PcCtlUtPro4
 					enabled.Add(thread.DataID);
 				}
 			}
-			m_DataThread.Enqueue(new CDataThreadEventConnect { TargetList = (int[])enabled.ToArray(typeof(int)) });
+			f_ConnectAndUpdate((int[])enabled.ToArray(typeof(int)));
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
@@ -334,7 +335,7 @@ namespace PcCtlUtPro4
 		/// A second start hands its arguments here: the window comes to the front, and a user
 		/// list given on its command line is imported.
 		/// </summary>
-		protected void f_OnStartService(object sender, CStartServiceEventArgs e)
+		protected internal void f_OnStartService(object sender, CStartServiceEventArgs e)
 		{
 			Show();
 			if (WindowState == FormWindowState.Minimized)
@@ -353,7 +354,7 @@ namespace PcCtlUtPro4
 		}
 
 		/// <summary>Runs action on the window's thread.</summary>
-		protected void f_Post(Action action)
+		protected internal void f_Post(Action action)
 		{
 			if (IsHandleCreated && !IsDisposed)
 			{
@@ -367,7 +368,7 @@ namespace PcCtlUtPro4
 		/// One column per entry of m_arrPjListDetailColumns, in ID order (the order of the
 		/// projector threads' view item subitems); a hidden column has no width.
 		/// </summary>
-		protected void f_MakeListColumns()
+		protected internal void f_MakeListColumns()
 		{
 			lsvPjList.BeginUpdate();
 			lsvPjList.Columns.Clear();
@@ -386,7 +387,7 @@ namespace PcCtlUtPro4
 		}
 
 		/// <summary>Fills the list with the projectors of the chosen group.</summary>
-		protected void f_UpdateList()
+		protected internal void f_UpdateList()
 		{
 			lsvPjList.BeginUpdate();
 			lsvPjList.Items.Clear();
@@ -403,7 +404,7 @@ namespace PcCtlUtPro4
 		}
 
 		/// <summary>The projector threads of the chosen group (all for no group).</summary>
-		protected ArrayList f_GetGroupProjectors()
+		protected internal ArrayList f_GetGroupProjectors()
 		{
 			ArrayList threads = new ArrayList();
 			if (m_strGroupPath == null)
@@ -428,8 +429,33 @@ namespace PcCtlUtPro4
 			return threads;
 		}
 
+		/// <summary>The projector's row takes a new view item built from its current state.</summary>
+		protected internal void f_UpdateRow(CProjectorDataThread thread)
+		{
+			foreach (ListViewItem old in lsvPjList.Items)
+			{
+				if ((int)old.Tag == thread.DataID)
+				{
+					thread.UpdateViewItem();
+					ListViewItem item = thread.ViewItem;
+					item.Tag = thread.DataID;
+					item.Checked = thread.CheckEnabled;
+					item.Selected = old.Selected;
+					lsvPjList.Items[old.Index] = item;
+					return;
+				}
+			}
+		}
+
+		/// <summary>Connects the projectors, then reads all their state.</summary>
+		protected internal void f_ConnectAndUpdate(int[] ids)
+		{
+			m_DataThread.Enqueue(new CDataThreadEventConnect { TargetList = ids });
+			m_DataThread.Enqueue(new CDataThreadEventAutoAllUpdate { TargetList = ids });
+		}
+
 		/// <summary>The IDs of the selected rows.</summary>
-		protected int[] f_GetSelectedIDs()
+		protected internal int[] f_GetSelectedIDs()
 		{
 			int[] ids = new int[lsvPjList.SelectedItems.Count];
 			for (int i = 0; i < ids.Length; i++)
@@ -439,7 +465,7 @@ namespace PcCtlUtPro4
 			return ids;
 		}
 
-		protected void f_SendToSelected(Func<int[], CDataThreadEventBase> request)
+		protected internal void f_SendToSelected(Func<int[], CDataThreadEventBase> request)
 		{
 			int[] ids = f_GetSelectedIDs();
 			if (ids.Length > 0)
@@ -448,7 +474,7 @@ namespace PcCtlUtPro4
 			}
 		}
 
-		protected void lsvPjList_ItemChecked(object sender, ItemCheckedEventArgs e)
+		protected internal void lsvPjList_ItemChecked(object sender, ItemCheckedEventArgs e)
 		{
 			CProjectorDataThread thread = m_Data.f_GetProjectorData((int)e.Item.Tag);
 			if (thread != null)
@@ -457,7 +483,7 @@ namespace PcCtlUtPro4
 			}
 		}
 
-		protected void lsvPjList_ColumnClick(object sender, ColumnClickEventArgs e)
+		protected internal void lsvPjList_ColumnClick(object sender, ColumnClickEventArgs e)
 		{
 			m_Data.IsPjListSortAssending = (m_Data.PjListSortID == e.Column) ? !m_Data.IsPjListSortAssending : true;
 			m_Data.PjListSortID = e.Column;
@@ -467,14 +493,22 @@ namespace PcCtlUtPro4
 			lsvPjList.Sort();
 		}
 
+		/// <summary>The commands after which the projector's state is read again.</summary>
+		protected internal static readonly CThreadCommandBase.ThreadCommand[] STATUS_CHANGING_COMMANDS = {
+			CThreadCommandBase.ThreadCommand.SetPower, CThreadCommandBase.ThreadCommand.SetPowerToggle,
+			CThreadCommandBase.ThreadCommand.SetInputTerminal, CThreadCommandBase.ThreadCommand.SetPictureMute,
+			CThreadCommandBase.ThreadCommand.SetSoundMute, CThreadCommandBase.ThreadCommand.SetOSDMute,
+			CThreadCommandBase.ThreadCommand.SetFreeze };
+
 		/// <summary>
 		/// A reply of the data thread: the projector's row and its remarks follow what the
 		/// command read, then the joined screens see the reply.
 		/// </summary>
-		protected void f_OnReply(CDataThreadEventBase reply)
+		protected internal void f_OnReply(CDataThreadEventBase reply)
 		{
 			int intID = -1;
-			if (reply is CDataThreadEventCommandCompleted completed)
+			CDataThreadEventCommandCompleted completed = reply as CDataThreadEventCommandCompleted;
+			if (completed != null)
 			{
 				intID = completed.ItemID;
 			}
@@ -485,9 +519,13 @@ namespace PcCtlUtPro4
 			CProjectorDataThread thread = (intID < 0) ? null : m_Data.f_GetProjectorData(intID);
 			if (thread != null)
 			{
-				thread.UpdateViewItem();
-				lsvPjList.Invalidate();
+				f_UpdateRow(thread);
 				f_UpdateErrorPane();
+			}
+			// What a command changed is read back, so the row shows it.
+			if (completed != null && Array.IndexOf(STATUS_CHANGING_COMMANDS, completed.CmdId) >= 0)
+			{
+				m_DataThread.Enqueue(new CDataThreadEventGetStatus { TargetList = new int[] { intID } });
 			}
 			CDataThread.ReplyReceivedDelegate handler = ReplyProcessed;
 			if (handler != null)
@@ -498,7 +536,7 @@ namespace PcCtlUtPro4
 
 		/// <summary>The input menu lists the selected projector's terminals, or for several
 		/// projectors the common list.</summary>
-		protected void mnuProjector_DropDownOpening(object sender, EventArgs e)
+		protected internal void mnuProjector_DropDownOpening(object sender, EventArgs e)
 		{
 			mnuProjectorInput.DropDownItems.Clear();
 			CInputTerminalList terminals = m_Data.MultiInputTerminalList;
@@ -519,7 +557,7 @@ namespace PcCtlUtPro4
 			}
 		}
 
-		protected void mnuProjectorName_Click(object sender, EventArgs e)
+		protected internal void mnuProjectorName_Click(object sender, EventArgs e)
 		{
 			int[] ids = f_GetSelectedIDs();
 			if (ids.Length == 0)
@@ -537,7 +575,7 @@ namespace PcCtlUtPro4
 		/// <summary>
 		/// A small dialog with one text box; returns the text, or null when cancelled.
 		/// </summary>
-		protected string f_InputBox(string strTitle, string strText, int intMaxLength)
+		protected internal string f_InputBox(string strTitle, string strText, int intMaxLength)
 		{
 			using (Form dialog = new Form())
 			{
@@ -562,7 +600,7 @@ namespace PcCtlUtPro4
 		/// The tree holds "all projectors", then the groups under their paths ('\' separates
 		/// the levels), as the schedule names its targets.
 		/// </summary>
-		protected void f_UpdateTree()
+		protected internal void f_UpdateTree()
 		{
 			trvGroups.BeginUpdate();
 			trvGroups.Nodes.Clear();
@@ -596,7 +634,7 @@ namespace PcCtlUtPro4
 			trvGroups.SelectedNode = nodeAll;
 		}
 
-		protected void f_SelectGroup(TreeNode node)
+		protected internal void f_SelectGroup(TreeNode node)
 		{
 			m_strGroupPath = (string)node.Tag;
 			f_UpdateList();
@@ -605,7 +643,7 @@ namespace PcCtlUtPro4
 
 		#region Panes
 		/// <summary>Each projector's remarks, one row a remark.</summary>
-		protected void f_UpdateErrorPane()
+		protected internal void f_UpdateErrorPane()
 		{
 			lsvError.BeginUpdate();
 			lsvError.Items.Clear();
@@ -621,7 +659,7 @@ namespace PcCtlUtPro4
 		}
 
 		/// <summary>The coming tasks of the schedule, with their results.</summary>
-		protected void f_UpdateScheduleList()
+		protected internal void f_UpdateScheduleList()
 		{
 			lsvSchedule.BeginUpdate();
 			lsvSchedule.Items.Clear();
@@ -642,7 +680,7 @@ namespace PcCtlUtPro4
 		#endregion
 
 		#region Menu commands
-		protected void mnuFileWorkOffline_Click(object sender, EventArgs e)
+		protected internal void mnuFileWorkOffline_Click(object sender, EventArgs e)
 		{
 			m_Data.SetOfflineMode(!m_Data.WorkOfflineEnabled);
 			m_Data.WriteRegistryFunc(256);
@@ -654,7 +692,7 @@ namespace PcCtlUtPro4
 		/// The column chooser works on copies of both column lists; on OK they become the
 		/// list's columns.
 		/// </summary>
-		protected void mnuViewColumns_Click(object sender, EventArgs e)
+		protected internal void mnuViewColumns_Click(object sender, EventArgs e)
 		{
 			using (FormChooseProjectorListColumn form = new FormChooseProjectorListColumn())
 			{
@@ -675,7 +713,7 @@ namespace PcCtlUtPro4
 			}
 		}
 
-		protected void mnuHelpAbout_Click(object sender, EventArgs e)
+		protected internal void mnuHelpAbout_Click(object sender, EventArgs e)
 		{
 			using (About about = new About())
 			{

@@ -26,6 +26,7 @@ namespace PcCtlUtPro4
 				return;
 			}
 			Hashtable properties = new Hashtable();
+			properties["name"] = "ipc server";
 			properties["portName"] = IPC_PORT_NAME + Environment.UserName;
 			ChannelServices.RegisterChannel(new IpcServerChannel(properties, null), false);
 			RemotingConfiguration.RegisterWellKnownServiceType(typeof(CStartService), IPC_OBJECT_URI, WellKnownObjectMode.Singleton);
@@ -43,7 +44,9 @@ namespace PcCtlUtPro4
 		{
 			try
 			{
-				ChannelServices.RegisterChannel(new IpcClientChannel(), false);
+				Hashtable properties = new Hashtable();
+				properties["name"] = "ipc client";
+				ChannelServices.RegisterChannel(new IpcClientChannel(properties, null), false);
 				IStartService service = (IStartService)Activator.GetObject(typeof(IStartService),
 					"ipc://" + IPC_PORT_NAME + Environment.UserName + "/" + IPC_OBJECT_URI);
 				service.Start(args);
