@@ -30,7 +30,7 @@ namespace PcCtlUtPro4
 		public	const bool BOOTIMPORT_DEFAULT = false;
 
 		/// <summary>
-		/// Appended to the ApplicationData folder, so the leading backslash is required to form a
+		/// Appended to the documents folder, so the leading backslash is required to form a
 		/// subfolder.
 		/// </summary>
 		public	const string DEF_TRANSPORTLOGPATH = @"\Vendor Projector User Supportware\PC Control Utility Pro 4";
@@ -141,17 +141,18 @@ namespace PcCtlUtPro4
 		
 		/// <summary>
 		/// Defaults: no residency, no logs saved, no auto refresh, no import on start, with both
-		/// log paths under the user's ApplicationData folder.
+		/// log paths under the user's documents folder.
 		/// </summary>
 		public COptionSetting ()
 		{
 			m_intAutoUpdateInterval = AUTOUPDATEINTERVAL_DEFAULT;
-			m_strTransportLogPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + DEF_TRANSPORTLOGPATH;
+			// Real folders under the user's documents, on any system's separator.
+			m_strTransportLogPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + DEF_TRANSPORTLOGPATH.Replace('\\', System.IO.Path.DirectorySeparatorChar);
 			m_blnResident = RESIDENT_DEFAULT;
 			m_blnSaveTransportLog = SAVETRANSPORTLOG_DEFAULT;
 			m_blnProjectorInfoAutoUpdate = PROJECTORINFOAUTOUPDATE_DEFAULT;
 			m_blnSaveScheduleLog = SAVESCHEDULELOG_DEFAULT;
-			m_strScheduleLogPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + DEF_SCHEDULELOGPATH;
+			m_strScheduleLogPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + DEF_SCHEDULELOGPATH.Replace('\\', System.IO.Path.DirectorySeparatorChar);
 			m_blnShowImportOption = SHOWIMPORTOPTION_DEFAULT;
 			m_blnBootImport = BOOTIMPORT_DEFAULT;
 			m_strBootImportPath = DEF_BOOTIMPORTPATH;
