@@ -97,62 +97,48 @@ namespace PcCtlUtPro4.Tests
 			Registry.CurrentUser.DeleteSubKeyTree(CPcCtlUtPro4Reg.REG_ROOT, false);
 		}
 
-		private static ArrayList f_Columns()
-		{
-			var list = new ArrayList();
-			list.Add(new CListViewColumnStatus(0, "Error", 28, 0, true));
-			list.Add(new CListViewColumnStatus(1, "Projector Name", 131, 2, false));
-			list.Add(new CListViewColumnStatus(2, "Setting Name", 120, 1, true));
-			return list;
-		}
-
 		[Fact]
-		public void SettingsWrittenWithAllModesComeBackInANewStore()
+		public void SettingsWrittenWithWriteRegistryAllComeBackInANewInstance()
 		{
 			f_ClearStore();
-			using (var reg = new CPcCtlUtPro4Reg())
+			DateTime dtHoliday = new DateTime(2026, 12, 24);
+			using (var data = new CPcCtlUtPro4Data(new string[0]))
 			{
-				reg.CSVExportPath = "/tmp/csv";
-				reg.ScheduleFilePath = "/tmp/Schedule.scd";
-				reg.MainX = 10; reg.MainY = 20; reg.MainW = 640; reg.MainH = 480;
-				reg.ErrorVisible = false;
-				reg.OfflineModeOffline = true;
-				reg.PjListSortID = 1;
-				reg.IsPjListSortAssending = false;
-				ArrayList columns = f_Columns();
-				((CListViewColumnStatus)columns[1]).Visible = true;
-				((CListViewColumnStatus)columns[1]).Width = 99;
-				((CListViewColumnStatus)columns[2]).DisplayIndex = 2;
-				reg.PjListColumnStatus = columns;
-				reg.MailSetting.SMTPServer = "127.0.0.1";
-				reg.MailSetting.ToAddress.Add("a@example.com");
-				reg.MailSetting.ToAddress.Add("b@example.com");
-				reg.MailSetting.nAuthorityMethod = (int)CMailSetting.AuthorityMethod.SMTP_AUTH;
-				reg.MailSetting.IsSendEnable = true;
-				reg.OptionSetting.AutoUpdateInterval = 30;
-				reg.OptionSetting.BootImportPath = "/tmp/user.lst";
-				reg.OptionSetting.SaveTransportLog = true;
-				reg.Write(-1);
+				data.CSVExportPath = "/tmp/csv";
+				data.ScheduleFilePath = "/tmp/Schedule.scd";
+				data.MainPosX = 10; data.MainPosY = 20; data.MainPosWidth = 640; data.MainPosHeight = 480;
+				data.ErrorPainVisible = false;
+				data.PjListSortID = 1;
+				data.IsPjListSortAssending = false;
+				var column = (CListViewColumnStatus)data.m_arrPjListDetailColumns[1];
+				column.Visible = true;
+				column.Width = 99;
+				((CListViewColumnStatus)data.m_arrPjListDetailColumns[2]).DisplayIndex = 5;
+				data.MailSetting.SMTPServer = "127.0.0.1";
+				data.MailSetting.ToAddress.Add("a@example.com");
+				data.MailSetting.ToAddress.Add("b@example.com");
+				data.MailSetting.nAuthorityMethod = (int)CMailSetting.AuthorityMethod.SMTP_AUTH;
+				data.MailSetting.IsSendEnable = true;
+				data.OptionSetting.AutoUpdateInterval = 30;
+				data.OptionSetting.BootImportPath = "/tmp/user.lst";
+				data.OptionSetting.SaveTransportLog = true;
+				data.NoOperatingDate.Add(dtHoliday);
+				data.WriteRegistryAll();
 			}
-			using (var back = new CPcCtlUtPro4Reg())
+			using (var back = new CPcCtlUtPro4Data(new string[0]))
 			{
-				back.PjListColumnStatus = f_Columns();
-				back.Read();
 				Assert.Equal("/tmp/csv", back.CSVExportPath);
-				Assert.Equal("", back.UserListExportPath);
 				Assert.Equal("/tmp/Schedule.scd", back.ScheduleFilePath);
 				Assert.True(back.ReadPosMain && back.ReadSizeMain);
-				Assert.Equal(new[] { 10, 20, 640, 480 }, new[] { back.MainX, back.MainY, back.MainW, back.MainH });
-				Assert.False(back.ErrorVisible);
-				Assert.True(back.ScheduleVisible);
-				Assert.True(back.OfflineModeOffline);
+				Assert.Equal(new[] { 10, 20, 640, 480 }, new[] { back.MainPosX, back.MainPosY, back.MainPosWidth, back.MainPosHeight });
+				Assert.False(back.ErrorPainVisible);
+				Assert.True(back.SchedulePainVisible);
 				Assert.Equal(1, back.PjListSortID);
 				Assert.False(back.IsPjListSortAssending);
-				var column = (CListViewColumnStatus)back.PjListColumnStatus[1];
+				var column = (CListViewColumnStatus)back.m_arrPjListDetailColumns[1];
 				Assert.True(column.Visible);
 				Assert.Equal(99, column.Width);
-				Assert.Equal("Projector Name", column.Name);
-				Assert.Equal(2, ((CListViewColumnStatus)back.PjListColumnStatus[2]).DisplayIndex);
+				Assert.Equal(5, ((CListViewColumnStatus)back.m_arrPjListDetailColumns[2]).DisplayIndex);
 				Assert.Equal("127.0.0.1", back.MailSetting.SMTPServer);
 				Assert.Equal(new object[] { "a@example.com", "b@example.com" }, back.MailSetting.ToAddress.ToArray());
 				Assert.Equal((int)CMailSetting.AuthorityMethod.SMTP_AUTH, back.MailSetting.nAuthorityMethod);
@@ -160,6 +146,8 @@ namespace PcCtlUtPro4.Tests
 				Assert.Equal(30, back.OptionSetting.AutoUpdateInterval);
 				Assert.Equal("/tmp/user.lst", back.OptionSetting.BootImportPath);
 				Assert.True(back.OptionSetting.SaveTransportLog);
+				Assert.True(back.NoOperatingDate.IsNoOperatingDate(dtHoliday));
+				Assert.False(back.NoOperatingDate.IsNoOperatingDate(dtHoliday.AddDays(1)));
 			}
 		}
 
