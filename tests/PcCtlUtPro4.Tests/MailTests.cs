@@ -70,10 +70,10 @@ namespace PcCtlUtPro4.Tests
 				m_Process.BeginOutputReadLine();
 			}
 
-			public string Next()
+			public string Next(int intTimeout = 15000)
 			{
 				string line;
-				return m_Lines.TryTake(out line, 15000) ? line : null;
+				return m_Lines.TryTake(out line, intTimeout) ? line : null;
 			}
 
 			public void Dispose()
@@ -267,6 +267,45 @@ namespace PcCtlUtPro4.Tests
 			setting.Stop = false;
 			setting.IsSendEnable = false;
 			Assert.Null(setting.f_CreateAlert("Hall 3 left", remarks));
+		}
+
+		[Fact]
+		public void ProjectorErrorGivesOneAlertMailAndTheSameErrorNoMore()
+		{
+			using (Server smtp = f_StartSmtp())
+			using (var rig = new MainWindowRig(1))
+			{
+				int updates = 0;
+				rig.Form.ReplyProcessed += reply =>
+				{
+					if (reply is CDataThreadEventCommandCompleted completed && completed.CmdId == CThreadCommandBase.ThreadCommand.AllUpdate)
+					{
+						updates++;
+					}
+				};
+				Assert.True(rig.WaitFor(() => updates == 1));
+				CMailSetting setting = rig.Data.MailSetting;
+				setting.IsSendEnable = true;
+				setting.SMTPServer = "127.0.0.1";
+				setting.SenderAddress = "pj@example.com";
+				setting.ToAddress.Add("desk@example.com");
+				setting.Comment = COMMENT;
+				lock (rig.Sims[0].State)
+				{
+					rig.Sims[0].State.ErrorStatus[0] = 0x02;
+				}
+
+				rig.Form.f_ConnectAndUpdate(new[] { 1 });
+				Assert.True(rig.WaitFor(() => updates == 2));
+				string[] mail = smtp.Next().Split('\t');
+				Assert.Equal("desk@example.com", mail[1]);
+				Assert.Contains("PJ1", mail[2]);
+				Assert.Contains(COMMENT, mail[3]);
+
+				rig.Form.f_ConnectAndUpdate(new[] { 1 });
+				Assert.True(rig.WaitFor(() => updates == 3));
+				Assert.Null(smtp.Next(2000));
+			}
 		}
 
 		[Fact]
