@@ -70,7 +70,8 @@ namespace PcCtlUtPro4
         /// </summary>
         /// <param name="strPort">見つかったポート</param>
         /// <param name="pjName">見つかったPJのパラメータ</param>
-        public delegate void HitSerialSearchDelegate(string strPort, string pjName);
+        /// <param name="strBaud">The baud rate at which the projector answered.</param>
+        public delegate void HitSerialSearchDelegate(string strPort, string pjName, string strBaud);
 
         public event HitSerialSearchDelegate OnHitSerialSearch;
         #endregion
@@ -80,12 +81,13 @@ namespace PcCtlUtPro4
         /// </summary>
         /// <param name="value0">見つかったポート</param>
         /// <param name="value1">見つかったPJのパラメータ</param>
-        protected void raise_OnHitSerialSearch(string value0, string value1)
+        /// <param name="value2">The baud rate at which the projector answered.</param>
+        protected void raise_OnHitSerialSearch(string value0, string value1, string value2)
         {
             // Copying the delegate to a local first means a handler removed after the null check
             // cannot cause a NullReferenceException.
             HitSerialSearchDelegate handler = OnHitSerialSearch;
-            if (handler != null) handler(value0, value1);
+            if (handler != null) handler(value0, value1, value2);
         }
 
         #region コンストラクタ
@@ -489,22 +491,24 @@ namespace PcCtlUtPro4
         /// </summary>
         /// <param name="strPort">検索中のポート</param>
         /// <param name="strName">PJ名</param>
-        private void f_RaiseOnHitSerialSearch(string strPort, string strName)
+        /// <param name="strBaud">The baud rate at which the projector answered.</param>
+        private void f_RaiseOnHitSerialSearch(string strPort, string strName, string strBaud)
         {
-            raise_OnHitSerialSearch(strPort, strName);
+            raise_OnHitSerialSearch(strPort, strName, strBaud);
         }
 
 	    /// <summary>
         /// 検索ヒット通知コール
         /// </summary>
-        public delegate void RaiseOnHitSerialSearchDelegate(string strPort, string strName);
-        private void f_RaiseOnHitSerialSearchCall(string strPort, string strName)
+        public delegate void RaiseOnHitSerialSearchDelegate(string strPort, string strName, string strBaud);
+        private void f_RaiseOnHitSerialSearchCall(string strPort, string strName, string strBaud)
         {
             System.IAsyncResult ret;
-            string[] voids = new string[2];
+            string[] voids = new string[3];
 
             voids[0] = strPort;
             voids[1] = strName;
+            voids[2] = strBaud;
             // Hits found after a stop request are still added to the list but are not reported to
             // subscribers.
             if (m_blnSearching)
@@ -615,7 +619,7 @@ namespace PcCtlUtPro4
                 {
                     //見つかった場合は追加。
                     f_AddListCall(strComPort, strName);
-                    f_RaiseOnHitSerialSearchCall(strComPort, strName);
+                    f_RaiseOnHitSerialSearchCall(strComPort, strName, m_strSearchBaud);
                 }
 
                 //終了判定
@@ -672,6 +676,12 @@ namespace PcCtlUtPro4
         /// </summary>
         private void f_UpdateSearchImage()
         {
+            // The search runs on a worker thread: the picture box is changed on the form's thread.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(f_UpdateSearchImage));
+                return;
+            }
             // With IMAGE_CHANGE_INTERVAL at 1, the image changes on every call. The index wraps to
             // 0 after the last of the eight icons.
             if (++m_intImageChangeIntervalCount == IMAGE_CHANGE_INTERVAL)
@@ -698,7 +708,8 @@ namespace PcCtlUtPro4
         /// <returns>存在するポートであるか</returns>
         private bool f_SerialSearch(string strPort)
         {
-            return (new ArrayList(SerialPort.GetPortNames())).Contains(strPort);
+            // The COMn names, which stand for the serial devices that exist (on Linux /dev/ttyS(n-1)).
+            return (new ArrayList(PelviNexCtlPort.CComPortName.GetPortNames())).Contains(strPort);
         }
 
         /// <summary>
@@ -807,6 +818,8 @@ namespace PcCtlUtPro4
 
                     //物理切断
                     pjcControl.Disconnect();
+                    // Disposing frees the manager's slot of this try.
+                    pjcControl.Dispose();
                 }
                 else
                 {
