@@ -3218,7 +3218,7 @@ namespace PcCtlUtPro4
                     // otherwise the slider keeps its clamped position.
                     this.hscrollBrightness.Minimum = m_ProjectorData.BrightnessMin;
                     this.hscrollBrightness.Maximum = m_ProjectorData.BrightnessMax;
-                    short intVal = m_ProjectorData.BrightnessCurrent;
+                    int intVal = m_ProjectorData.BrightnessCurrent;
                     if (intVal >= this.hscrollBrightness.Minimum && intVal <= this.hscrollBrightness.Maximum)
                     {
                         this.hscrollBrightness.Value = intVal;
@@ -3232,7 +3232,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollContrast.Minimum = m_ProjectorData.ContrastMin;
                     this.hscrollContrast.Maximum = m_ProjectorData.ContrastMax;
-                    short intVal = m_ProjectorData.ContrastCurrent;
+                    int intVal = m_ProjectorData.ContrastCurrent;
                     if (intVal >= this.hscrollContrast.Minimum && intVal <= this.hscrollContrast.Maximum)
                     {
                         this.hscrollContrast.Value = intVal;
@@ -3243,7 +3243,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollColor.Minimum = m_ProjectorData.ColorMin;
                     this.hscrollColor.Maximum = m_ProjectorData.ColorMax;
-                    short intVal = m_ProjectorData.ColorCurrent;
+                    int intVal = m_ProjectorData.ColorCurrent;
                     if (intVal >= this.hscrollColor.Minimum && intVal <= this.hscrollColor.Maximum)
                     {
                         this.hscrollColor.Value = intVal;
@@ -3254,7 +3254,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollHue.Minimum = m_ProjectorData.HueMin;
                     this.hscrollHue.Maximum = m_ProjectorData.HueMax;
-                    short intVal = m_ProjectorData.HueCurrent;
+                    int intVal = m_ProjectorData.HueCurrent;
                     if (intVal >= this.hscrollHue.Minimum && intVal <= this.hscrollHue.Maximum)
                     {
                         this.hscrollHue.Value = intVal;
@@ -3265,7 +3265,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollSharpness.Minimum = m_ProjectorData.SharpMin;
                     this.hscrollSharpness.Maximum = m_ProjectorData.SharpMax;
-                    short intVal = m_ProjectorData.SharpCurrent;
+                    int intVal = m_ProjectorData.SharpCurrent;
                     if (intVal >= this.hscrollSharpness.Minimum && intVal <= this.hscrollSharpness.Maximum)
                     {
                         this.hscrollSharpness.Value = intVal;
@@ -3276,7 +3276,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollVolume.Minimum = m_ProjectorData.VolumeMin;
                     this.hscrollVolume.Maximum = m_ProjectorData.VolumeMax;
-                    short intVal = m_ProjectorData.VolumeCurrent;
+                    int intVal = m_ProjectorData.VolumeCurrent;
                     if (intVal >= this.hscrollVolume.Minimum && intVal <= this.hscrollVolume.Maximum)
                     {
                         this.hscrollVolume.Value = intVal;
