@@ -152,12 +152,12 @@ namespace PcCtlUtPro4 {
 					if (m_intChildCount<m_intMaxChildCount) {
 						//子画面生成
 						child = new CChildFormManageData(f_CreateForm(), intID);
-						//子画面ＩＤ管理テーブルに追加
-						m_colChildForms.Add(intID, child);
 						//子画面自身が閉じたときのイベント
 						child.FormChild.FormClosed += new FormClosedEventHandler(f_ChildClosedProc);
 						//子画面表示前処理
 						f_BeforeShow(child);
+						//子画面ＩＤ管理テーブルに追加 (only once f_BeforeShow has not failed)
+						m_colChildForms.Add(intID, child);
 						//子画面表示
 						if (parent!=null) {
 							if (modal) {

@@ -242,6 +242,13 @@ namespace PcCtlUtPro4
             {
 
                 InitializeComponent();
+                // Mono registers a shortcut only when it changes on an item that has its parent.
+                foreach (ToolStripMenuItem item in new ToolStripMenuItem[] { mnuAdjustmentShortcutUndo, mnuAdjustmentShortcutRedo })
+                {
+                    Keys keys = item.ShortcutKeys;
+                    item.ShortcutKeys = Keys.None;
+                    item.ShortcutKeys = keys;
+                }
 
                 this.m_blnWaiting = false;
                 this.m_blnStopGainOut = false;
@@ -1231,7 +1238,7 @@ namespace PcCtlUtPro4
         {
             // m_Support3D is decided once, at load, from the profile. Every 3D path in this form
             // checks it, and the three extra tabs are removed when it is false.
-            if (m_ProjectorData.CurrentProfile.Adjustment3D)
+            if (m_ProjectorData.CurrentProfile != null && m_ProjectorData.CurrentProfile.Adjustment3D)
             {
                 this.m_Support3D = true;
             }
@@ -1740,10 +1747,6 @@ namespace PcCtlUtPro4
             {
                 return;
             }
-
-            // Marks a get as outstanding before the request, so f_UpdateParam ignores data that
-            // arrives before the host calls f_CompleteGetGain.
-            m_blnIsGettingGain = true;
 
             switch (rgItem)
             {
@@ -2264,6 +2267,10 @@ namespace PcCtlUtPro4
 
             // Refresh buttons as the Undo stack may have added or Undo stack state may have changed
             f_UpdateButtons();
+
+            // Marks a get as outstanding only once a change was sent, so f_UpdateParam ignores
+            // data that arrives before the host calls f_CompleteGetGain.
+            m_blnIsGettingGain = true;
 
             // Request to obtain value
             OnGetGainRequest(m_intID, rgItem);
@@ -3188,9 +3195,9 @@ namespace PcCtlUtPro4
             // Window title
             this.Text = m_Resources.GetString("AdjustmentWindowTitle") + " - " + m_ProjectorData.SettingName;
 
-            // A MaxProgress of zero means no progress is reported, and the controls are refreshed
-            // at once. Otherwise the wait state ends only when ValueProgress reaches MaxProgress.
-            // Example: 3 of 10 returns early, 10 of 10 refreshes.
+            // A MaxProgress of zero means no progress is reported: the wait ends and the controls
+            // are refreshed at once. Otherwise the wait state ends only when ValueProgress reaches
+            // MaxProgress. Example: 3 of 10 returns early, 10 of 10 refreshes.
             if (m_ProjectorData.MaxProgress != 0)
             {
                 if (m_ProjectorData.ValueProgress == m_ProjectorData.MaxProgress)
@@ -3205,6 +3212,10 @@ namespace PcCtlUtPro4
                 {
                     return;
                 }
+            }
+            else
+            {
+                f_WaitingControl(false);
             }
 
             f_SetControlEnabled();

@@ -551,9 +551,9 @@ namespace PcCtlUtPro4
 				// refresh.
 				Text = m_Resources.GetString("PropertyWindowTitle") + " - " + m_ProjectorData.SettingName;
 
-				// Waiting ends only when a total is known and reached. For example, Max 5 and
-				// Value 5 ends it. Max 0 never ends it.
-				if ( m_ProjectorData.MaxProgress != 0 && m_ProjectorData.ValueProgress == m_ProjectorData.MaxProgress)
+				// Waiting ends when a total is reached, or when no total is reported. For example,
+				// Max 5 and Value 5 ends it, and so does Max 0.
+				if ( m_ProjectorData.MaxProgress == 0 || m_ProjectorData.ValueProgress == m_ProjectorData.MaxProgress)
 				{
 					// 処理が終わったら、[待機状態] を解除する
 					f_WaitingControl (false);
