@@ -242,6 +242,13 @@ namespace PcCtlUtPro4
             {
 
                 InitializeComponent();
+                // Mono registers a shortcut only when it changes on an item that has its parent.
+                foreach (ToolStripMenuItem item in new ToolStripMenuItem[] { mnuAdjustmentShortcutUndo, mnuAdjustmentShortcutRedo })
+                {
+                    Keys keys = item.ShortcutKeys;
+                    item.ShortcutKeys = Keys.None;
+                    item.ShortcutKeys = keys;
+                }
 
                 this.m_blnWaiting = false;
                 this.m_blnStopGainOut = false;
@@ -1231,7 +1238,7 @@ namespace PcCtlUtPro4
         {
             // m_Support3D is decided once, at load, from the profile. Every 3D path in this form
             // checks it, and the three extra tabs are removed when it is false.
-            if (m_ProjectorData.CurrentProfile.Adjustment3D)
+            if (m_ProjectorData.CurrentProfile != null && m_ProjectorData.CurrentProfile.Adjustment3D)
             {
                 this.m_Support3D = true;
             }
@@ -1740,10 +1747,6 @@ namespace PcCtlUtPro4
             {
                 return;
             }
-
-            // Marks a get as outstanding before the request, so f_UpdateParam ignores data that
-            // arrives before the host calls f_CompleteGetGain.
-            m_blnIsGettingGain = true;
 
             switch (rgItem)
             {
@@ -2264,6 +2267,10 @@ namespace PcCtlUtPro4
 
             // Refresh buttons as the Undo stack may have added or Undo stack state may have changed
             f_UpdateButtons();
+
+            // Marks a get as outstanding only once a change was sent, so f_UpdateParam ignores
+            // data that arrives before the host calls f_CompleteGetGain.
+            m_blnIsGettingGain = true;
 
             // Request to obtain value
             OnGetGainRequest(m_intID, rgItem);
@@ -3188,9 +3195,9 @@ namespace PcCtlUtPro4
             // Window title
             this.Text = m_Resources.GetString("AdjustmentWindowTitle") + " - " + m_ProjectorData.SettingName;
 
-            // A MaxProgress of zero means no progress is reported, and the controls are refreshed
-            // at once. Otherwise the wait state ends only when ValueProgress reaches MaxProgress.
-            // Example: 3 of 10 returns early, 10 of 10 refreshes.
+            // A MaxProgress of zero means no progress is reported: the wait ends and the controls
+            // are refreshed at once. Otherwise the wait state ends only when ValueProgress reaches
+            // MaxProgress. Example: 3 of 10 returns early, 10 of 10 refreshes.
             if (m_ProjectorData.MaxProgress != 0)
             {
                 if (m_ProjectorData.ValueProgress == m_ProjectorData.MaxProgress)
@@ -3206,6 +3213,10 @@ namespace PcCtlUtPro4
                     return;
                 }
             }
+            else
+            {
+                f_WaitingControl(false);
+            }
 
             f_SetControlEnabled();
 
@@ -3218,7 +3229,7 @@ namespace PcCtlUtPro4
                     // otherwise the slider keeps its clamped position.
                     this.hscrollBrightness.Minimum = m_ProjectorData.BrightnessMin;
                     this.hscrollBrightness.Maximum = m_ProjectorData.BrightnessMax;
-                    short intVal = m_ProjectorData.BrightnessCurrent;
+                    int intVal = m_ProjectorData.BrightnessCurrent;
                     if (intVal >= this.hscrollBrightness.Minimum && intVal <= this.hscrollBrightness.Maximum)
                     {
                         this.hscrollBrightness.Value = intVal;
@@ -3232,7 +3243,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollContrast.Minimum = m_ProjectorData.ContrastMin;
                     this.hscrollContrast.Maximum = m_ProjectorData.ContrastMax;
-                    short intVal = m_ProjectorData.ContrastCurrent;
+                    int intVal = m_ProjectorData.ContrastCurrent;
                     if (intVal >= this.hscrollContrast.Minimum && intVal <= this.hscrollContrast.Maximum)
                     {
                         this.hscrollContrast.Value = intVal;
@@ -3243,7 +3254,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollColor.Minimum = m_ProjectorData.ColorMin;
                     this.hscrollColor.Maximum = m_ProjectorData.ColorMax;
-                    short intVal = m_ProjectorData.ColorCurrent;
+                    int intVal = m_ProjectorData.ColorCurrent;
                     if (intVal >= this.hscrollColor.Minimum && intVal <= this.hscrollColor.Maximum)
                     {
                         this.hscrollColor.Value = intVal;
@@ -3254,7 +3265,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollHue.Minimum = m_ProjectorData.HueMin;
                     this.hscrollHue.Maximum = m_ProjectorData.HueMax;
-                    short intVal = m_ProjectorData.HueCurrent;
+                    int intVal = m_ProjectorData.HueCurrent;
                     if (intVal >= this.hscrollHue.Minimum && intVal <= this.hscrollHue.Maximum)
                     {
                         this.hscrollHue.Value = intVal;
@@ -3265,7 +3276,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollSharpness.Minimum = m_ProjectorData.SharpMin;
                     this.hscrollSharpness.Maximum = m_ProjectorData.SharpMax;
-                    short intVal = m_ProjectorData.SharpCurrent;
+                    int intVal = m_ProjectorData.SharpCurrent;
                     if (intVal >= this.hscrollSharpness.Minimum && intVal <= this.hscrollSharpness.Maximum)
                     {
                         this.hscrollSharpness.Value = intVal;
@@ -3276,7 +3287,7 @@ namespace PcCtlUtPro4
                 {
                     this.hscrollVolume.Minimum = m_ProjectorData.VolumeMin;
                     this.hscrollVolume.Maximum = m_ProjectorData.VolumeMax;
-                    short intVal = m_ProjectorData.VolumeCurrent;
+                    int intVal = m_ProjectorData.VolumeCurrent;
                     if (intVal >= this.hscrollVolume.Minimum && intVal <= this.hscrollVolume.Maximum)
                     {
                         this.hscrollVolume.Value = intVal;
