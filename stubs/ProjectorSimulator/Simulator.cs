@@ -73,7 +73,8 @@ namespace ProjectorSimulator
 				Gains[i << 8] = (i == 3) ? new SimGain(2, -50, 50, 0, 10, 1) : new SimGain(2, 0, 100, 50, 10, 1);
 			}
 			Gains[5 << 8] = new SimGain(2, 0, 63, 10, 8, 1);
-			Gains[19 << 8] = new SimGain(1, 5000, 10500, 6500, 500, 500);
+			// Colour temperature as the program numbers it: 0 = 5000 K ... 5 = 10500 K, 1 (6500 K) by default.
+			Gains[19 << 8] = new SimGain(1, 0, 5, 1, 1, 1);
 			for (int i = 0; i <= 5; i++)
 			{
 				Gains[(20 << 8) | i] = new SimGain(1, -31, 31, 0, 4, 1);
