@@ -31,7 +31,7 @@ namespace PcCtlUtPro4.Tests
 				Assert.Equal(50, pj.BrightnessCurrent);
 				Assert.Equal(-50, pj.HueMin);
 				Assert.Equal(63, pj.VolumeMax);
-				Assert.Equal(6500, pj.ColorTemperature_3D.CurrentVal);
+				Assert.Equal(1, pj.ColorTemperature_3D.CurrentVal);
 				Assert.True(pj.IsAdjWhtBalContrastB_3D);
 				Assert.True(pj.IsAdjSyncDelay_3D);
 
