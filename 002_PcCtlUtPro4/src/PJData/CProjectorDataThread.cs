@@ -131,6 +131,17 @@ namespace PJData
 				return this.m_CurrentProfile;
 			}
 		}
+		/// <summary>
+		/// The profile list the thread was given; its IsLensCtrl decides whether the lens, lamp
+		/// set-up and keystone commands are served (the setup window reads it).
+		/// </summary>
+		public CProfileList Profiles
+		{
+			get
+			{
+				return this.m_Profiles;
+			}
+		}
 
 		public event UpdateProgressDelegate UpdateProgress;
 		protected void raise_UpdateProgress(int value0, int value1, int value2, CThreadCommandBase.ThreadCommand value3)
