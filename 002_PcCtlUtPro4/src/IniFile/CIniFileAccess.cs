@@ -904,8 +904,8 @@ namespace IniFile
 			//ファイルを作る
 			try 
 			{
-				// Creates the target folder if it is missing.
-				Directory.CreateDirectory(Path.GetDirectoryName(strPath));
+				// Creates the target folder if it is missing (a bare file name is in the current one).
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(strPath)));
 
 				// Overwrites the whole file in the configured encoding.
 				StreamWriter sr = new StreamWriter(strPath, false, Encoding.GetEncoding(m_CodePageName));

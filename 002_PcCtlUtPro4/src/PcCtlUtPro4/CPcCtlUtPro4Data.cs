@@ -649,11 +649,10 @@ namespace PcCtlUtPro4
 		{
 			//先に、ユーザーリストから削除するプロジェクタのデータを、削除しておく
 			int len = deletedPj.Length;
-			// Only the length of deletedPj is used. The flags that decide which sections are
-			// removed come from m_deletedDataID.
+			// Each flag set in deletedPj removes the section of that number.
 			for(int i=0;i<len;++i)
 			{
-				if(m_deletedDataID[i])
+				if(deletedPj[i])
 				{
 					//削除されるプロジェクタなので、セクションを削除
 					string strSettingSect = string.Format("Setting {0:D3}",i);
@@ -852,10 +851,11 @@ namespace PcCtlUtPro4
 			PelviNex.DeviceType				DeviceType;
 
 			//syncDst内情報の消去
-			if(syncDst.Count > 0)
+			if(blDstThread && syncDst.Count > 0)
 			{
 				// Live projector objects are deleted before the list is cleared, so that their
-				// threads and resources are released.
+				// threads and resources are released. A list without threads (the temporary
+				// list) leaves the live projectors alone.
 				DeleteAllProjectors();
 			}
 			syncDst.Clear();
@@ -2252,6 +2252,12 @@ namespace PcCtlUtPro4
 
 			// 事前判定が通ったものだけ処理を行う
 			err = LoadUserList(path, ref m_colPjDatas, true);
+			// The imported list replaces the default file whole, so a later save does not merge
+			// the old file's sections back.
+			if(err == 0 && ExportUserList(GetDefaultUserListPath()) < 0)
+			{
+				err = -3;
+			}
 
 			// Used IDs are rebuilt from the loaded keys. Sections that exist in the file but were
 			// skipped as invalid are also marked used, so a new projector never reuses a section
