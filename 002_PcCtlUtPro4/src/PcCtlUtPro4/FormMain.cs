@@ -608,6 +608,11 @@ namespace PcCtlUtPro4
 			TreeNode nodeGroups = trvGroups.Nodes.Add(m_Resources.GetString("GroupTreeGroup"));
 			foreach (CProjectorGroup group in m_Data.m_ProjectorGroups)
 			{
+				// A deleted group stays in the list, without a path, until its ID is used again.
+				if (!group.IsAvailable)
+				{
+					continue;
+				}
 				TreeNode parent = nodeGroups;
 				string strPath = null;
 				foreach (string strName in group.m_FullPath.Split('\\'))
