@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -88,17 +89,17 @@ namespace PcCtlUtPro4.Tests
 		}
 
 		/// <summary>
-		/// Runs the dialog that the action opens: handle gets the dialog once it is shown, on
-		/// the window's thread, and closes it.
+		/// Runs the dialog that the action opens: handle gets the dialog (the first shown T
+		/// that match accepts) once it is shown, on the window's thread, and closes it.
 		/// </summary>
-		public void WithDialog<T>(Action open, Action<T> handle) where T : Form
+		public void WithDialog<T>(Action open, Action<T> handle, Func<T, bool> match = null) where T : Form
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					if (form is T dialog && dialog.Visible)
+					if (form is T dialog && dialog.Visible && (match == null || match(dialog)))
 					{
 						timer.Stop();
 						handle(dialog);
@@ -109,6 +110,22 @@ namespace PcCtlUtPro4.Tests
 			timer.Start();
 			open();
 			timer.Dispose();
+		}
+
+		/// <summary>
+		/// Answers the message box that the action shows; returns its text (null when none
+		/// was shown).
+		/// </summary>
+		public string WithMessageBox(Action open, DialogResult answer = DialogResult.OK)
+		{
+			string strText = null;
+			WithDialog<Form>(open, box =>
+			{
+				// Mono's message box keeps its text in a field.
+				strText = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+				box.DialogResult = answer;
+			}, form => form.GetType().Name == "MessageBoxForm");
+			return strText;
 		}
 
 		public void Dispose()
