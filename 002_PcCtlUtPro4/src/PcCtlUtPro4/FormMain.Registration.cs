@@ -43,7 +43,7 @@ namespace PcCtlUtPro4
 			mnuFileImport = f_AddMenuItem(mnuFile.DropDownItems, "MainMenuFileImport", mnuFileImport_Click);
 			mnuFileExport = f_AddMenuItem(mnuFile.DropDownItems, "MainMenuFileExport", mnuFileExport_Click);
 			mnuFileCSVExport = f_AddMenuItem(mnuFile.DropDownItems, "MainMenuFileCSVExport", mnuFileCSVExport_Click);
-			ToolStripItem[] fileItems = { mnuFileImport, mnuFileExport, mnuFileCSVExport, new ToolStripSeparator() };
+			ToolStripItem[] fileItems = { mnuFileImport, mnuFileExport, mnuFileCSVExport };
 			for (int i = 0; i < fileItems.Length; i++)
 			{
 				mnuFile.DropDownItems.Insert(i, fileItems[i]);
@@ -63,18 +63,16 @@ namespace PcCtlUtPro4
 			mnuGroupPaste = f_AddMenuItem(cmnGroups.Items, "GroupMenuPaste", mnuGroupPaste_Click);
 			cmnGroups.Opening += (s, e) =>
 			{
+				// A right click works on the node under it.
+				TreeNode node = trvGroups.GetNodeAt(trvGroups.PointToClient(Cursor.Position));
+				if (node != null)
+				{
+					trvGroups.SelectedNode = node;
+				}
 				mnuGroupRename.Enabled = mnuGroupDelete.Enabled = (f_SelectedGroupPath() != null);
 				mnuGroupPaste.Enabled = mnuGroupRename.Enabled && m_Data.m_arrCopyProjectors.Count > 0;
 			};
 			trvGroups.ContextMenuStrip = cmnGroups;
-			// A right click selects its node, so the menu works on that node.
-			trvGroups.NodeMouseClick += (s, e) =>
-			{
-				if (e.Button == MouseButtons.Right)
-				{
-					trvGroups.SelectedNode = e.Node;
-				}
-			};
 		}
 
 		#region Projectors

@@ -19,7 +19,7 @@ namespace PcCtlUtPro4
 	/// </remarks>
 	public class FormProjectorSetting : Form
 	{
-		private const int LABEL_WIDTH = 150;		// 項目名の幅
+		private const int LABEL_WIDTH = 190;		// 項目名の幅
 		private const int EDIT_WIDTH = 220;		// 入力欄の幅
 		private const int ROW_HEIGHT = 22;		// 1行の高さ
 		private const int MARGIN = 12;			// 余白
