@@ -315,7 +315,7 @@ namespace PcCtlUtPro4
 		/// </summary>
 		protected internal string f_InputGroupName(string strTitleKey, string strParent, string strOldName)
 		{
-			string strName = f_InputBox(m_Resources.GetString(strTitleKey), strOldName, CPcCtlUtPro4Data.MAX_GROUP_STRLEN);
+			string strName = f_InputBox(m_Resources.GetString(strTitleKey).Replace("&", ""), strOldName, CPcCtlUtPro4Data.MAX_GROUP_STRLEN);
 			if (strName == null || (strName = strName.Trim()) == strOldName)
 			{
 				return null;
