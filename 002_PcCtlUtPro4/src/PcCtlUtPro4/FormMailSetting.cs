@@ -17,14 +17,8 @@ namespace PcCtlUtPro4
 	/// dialog waits for its result with CMailSetting.SendMailProcessEndWait. The layout is made
 	/// here in code; the texts come from PcCtlUtPro4Res.
 	/// </remarks>
-	public class FormMailSetting : Form
+	public class FormMailSetting : FormRowDialog
 	{
-		private const int LABEL_WIDTH = 130;		// 項目名の幅
-		private const int EDIT_WIDTH = 260;		// 入力欄の幅
-		private const int ROW_HEIGHT = 22;		// 1行の高さ
-		private const int MARGIN = 12;			// 余白
-
-		private CResourceAccess m_Resources;	// リソース管理クラス
 		private CMailSetting m_MailSetting;		// 編集中の設定(コピー)
 		private Action<CDataThreadEventSMTPSend> m_SendRequest;	// データスレッドへの送信依頼
 
@@ -74,8 +68,8 @@ namespace PcCtlUtPro4
 		/// Builds the dialog, showing empty settings.
 		/// </summary>
 		public FormMailSetting()
+			: base(130, 260)
 		{
-			m_Resources = new CResourceAccess("PcCtlUtPro4Res");
 			f_InitControls();
 			this.MailSetting = new CMailSetting();
 			this.SendRequest = null;
@@ -88,86 +82,33 @@ namespace PcCtlUtPro4
 		{
 			int intY = MARGIN;
 			this.SuspendLayout();
-			chkSendEnable = f_AddRow(new CheckBox(), "chkSendEnable", "MailSettingSendEnable", 1, ref intY);
-			chkStop = f_AddRow(new CheckBox(), "chkStop", "MailSettingStop", 1, ref intY);
-			edtToAddress = f_AddRow(new TextBox(), "edtToAddress", "MailSettingToAddress", 4, ref intY);
+			chkSendEnable = f_AddRow(new CheckBox(), "chkSendEnable", "MailSettingSendEnable", 0, 1, ref intY);
+			chkStop = f_AddRow(new CheckBox(), "chkStop", "MailSettingStop", 0, 1, ref intY);
+			edtToAddress = f_AddRow(new TextBox(), "edtToAddress", "MailSettingToAddress", 0, 4, ref intY);
 			edtToAddress.Multiline = true;
 			edtToAddress.AcceptsReturn = true;
 			edtToAddress.ScrollBars = ScrollBars.Vertical;
-			edtComment = f_AddRow(new TextBox(), "edtComment", "MailSettingComment", 1, ref intY);
-			edtSMTPServer = f_AddRow(new TextBox(), "edtSMTPServer", "MailSettingSMTPServer", 1, ref intY);
-			edtSenderAddress = f_AddRow(new TextBox(), "edtSenderAddress", "MailSettingSenderAddress", 1, ref intY);
-			cmbAuthorityMethod = f_AddRow(new ComboBox(), "cmbAuthorityMethod", "MailSettingAuthorityMethod", 1, ref intY);
+			edtComment = f_AddRow(new TextBox(), "edtComment", "MailSettingComment", 0, 1, ref intY);
+			edtSMTPServer = f_AddRow(new TextBox(), "edtSMTPServer", "MailSettingSMTPServer", 0, 1, ref intY);
+			edtSenderAddress = f_AddRow(new TextBox(), "edtSenderAddress", "MailSettingSenderAddress", 0, 1, ref intY);
+			cmbAuthorityMethod = f_AddRow(new ComboBox(), "cmbAuthorityMethod", "MailSettingAuthorityMethod", 0, 1, ref intY);
 			cmbAuthorityMethod.DropDownStyle = ComboBoxStyle.DropDownList;
 			// In the order of CMailSetting.AuthorityMethod, so the index is the value.
 			cmbAuthorityMethod.Items.AddRange(new object[] {
 				m_Resources.GetString("MailSettingAuthorityNone"),
 				m_Resources.GetString("MailSettingAuthorityPopBeforeSmtp"),
 				m_Resources.GetString("MailSettingAuthoritySmtpAuth") });
-			edtPOP3Server = f_AddRow(new TextBox(), "edtPOP3Server", "MailSettingPOP3Server", 1, ref intY);
-			edtUserName = f_AddRow(new TextBox(), "edtUserName", "MailSettingUserName", 1, ref intY);
-			edtPassword = f_AddRow(new TextBox(), "edtPassword", "MailSettingPassword", 1, ref intY);
+			edtPOP3Server = f_AddRow(new TextBox(), "edtPOP3Server", "MailSettingPOP3Server", 0, 1, ref intY);
+			edtUserName = f_AddRow(new TextBox(), "edtUserName", "MailSettingUserName", 0, 1, ref intY);
+			edtPassword = f_AddRow(new TextBox(), "edtPassword", "MailSettingPassword", 0, 1, ref intY);
 			edtPassword.UseSystemPasswordChar = true;
 
-			int intWidth = MARGIN + LABEL_WIDTH + EDIT_WIDTH + MARGIN;
 			intY += MARGIN;
 			btnTest = f_AddButton("btnTest", "MailSettingButtonTest", MARGIN, intY, 130);
-			btnCancel = f_AddButton("btnCancel", "MailSettingButtonCancel", intWidth - MARGIN - 80, intY, 80);
-			btnOK = f_AddButton("btnOK", "MailSettingButtonOK", intWidth - MARGIN - 166, intY, 80);
 			btnTest.Click += new EventHandler(this.btnTest_Click);
+			f_FinishLayout(out btnOK, "MailSettingButtonOK", out btnCancel, "MailSettingButtonCancel", intY, "MailSettingWindowTitle");
 			btnOK.Click += new EventHandler(this.btnOK_Click);
-			btnCancel.DialogResult = DialogResult.Cancel;
-
-			this.AcceptButton = btnOK;
-			this.CancelButton = btnCancel;
-			this.ClientSize = new Size(intWidth, intY + btnOK.Height + MARGIN);
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = m_Resources.GetString("MailSettingWindowTitle");
 			this.ResumeLayout(false);
-		}
-
-		/// <summary>
-		/// Adds a control with its caption: a check box takes the caption itself and the whole
-		/// width, any other control gets a label on its left.
-		/// </summary>
-		/// <param name="intLines">the control's height in rows</param>
-		private T f_AddRow<T>(T ctl, string strName, string strKey, int intLines, ref int intY) where T : Control
-		{
-			ctl.Name = strName;
-			if (ctl is CheckBox)
-			{
-				ctl.Text = m_Resources.GetString(strKey);
-				ctl.SetBounds(MARGIN, intY, LABEL_WIDTH + EDIT_WIDTH, ROW_HEIGHT);
-			}
-			else
-			{
-				Label lbl = new Label();
-				lbl.Name = "lbl" + strName.Substring(3);
-				lbl.Text = m_Resources.GetString(strKey);
-				lbl.SetBounds(MARGIN, intY + 3, LABEL_WIDTH - 6, ROW_HEIGHT * intLines);
-				this.Controls.Add(lbl);
-				ctl.SetBounds(MARGIN + LABEL_WIDTH, intY, EDIT_WIDTH, ROW_HEIGHT * intLines);
-			}
-			this.Controls.Add(ctl);
-			intY += ROW_HEIGHT * intLines + 6;
-			return ctl;
-		}
-
-		/// <summary>
-		/// Adds a button at the given place.
-		/// </summary>
-		private Button f_AddButton(string strName, string strKey, int intX, int intY, int intWidth)
-		{
-			Button btn = new Button();
-			btn.Name = strName;
-			btn.Text = m_Resources.GetString(strKey);
-			btn.SetBounds(intX, intY, intWidth, 26);
-			this.Controls.Add(btn);
-			return btn;
 		}
 
 		/// <summary>

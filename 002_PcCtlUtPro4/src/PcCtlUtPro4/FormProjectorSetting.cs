@@ -17,18 +17,13 @@ namespace PcCtlUtPro4
 	/// DialogResult.OK, takes ProjectorData back. The layout is made here in code; the texts come
 	/// from PcCtlUtPro4Res.
 	/// </remarks>
-	public class FormProjectorSetting : Form
+	public class FormProjectorSetting : FormRowDialog
 	{
-		private const int LABEL_WIDTH = 190;		// 項目名の幅
-		private const int EDIT_WIDTH = 220;		// 入力欄の幅
-		private const int ROW_HEIGHT = 22;		// 1行の高さ
-		private const int MARGIN = 12;			// 余白
 		private const int INDENT = 20;			// 接続先の字下げ
 		private const int DEFAULT_LANPORT = 7142;	// LANポートの既定値
 		/// <summary>The serial speed: the user list keeps none and reads serial entries back at this one.</summary>
 		private const string SERIAL_BAUDRATE = "38400";
 
-		private CResourceAccess m_Resources;	// リソース管理クラス
 		private CProjectorData m_ProjectorData;	// 編集中の設定(コピー)
 
 		private TextBox edtSettingName;
@@ -62,8 +57,8 @@ namespace PcCtlUtPro4
 		/// Builds the dialog, showing a new LAN projector.
 		/// </summary>
 		public FormProjectorSetting()
+			: base(190, 220)
 		{
-			m_Resources = new CResourceAccess("PcCtlUtPro4Res");
 			f_InitControls();
 			CProjectorData data = new CProjectorData();
 			data.ConnectName = "";
@@ -80,86 +75,33 @@ namespace PcCtlUtPro4
 		{
 			int intY = MARGIN;
 			this.SuspendLayout();
-			edtSettingName = f_AddRow(new TextBox(), "edtSettingName", "ProjectorSettingSettingName", 0, ref intY);
+			edtSettingName = f_AddRow(new TextBox(), "edtSettingName", "ProjectorSettingSettingName", 0, 1, ref intY);
 			edtSettingName.MaxLength = CPcCtlUtPro4Data.MAX_SETTINGNAMELENGTH;
-			edtComment = f_AddRow(new TextBox(), "edtComment", "ProjectorSettingComment", 0, ref intY);
+			edtComment = f_AddRow(new TextBox(), "edtComment", "ProjectorSettingComment", 0, 1, ref intY);
 			edtComment.MaxLength = CPcCtlUtPro4Data.MAX_COMMENTLENGTH;
-			rdoLAN = f_AddRow(new RadioButton(), "rdoLAN", "ProjectorSettingLAN", 0, ref intY);
-			edtAddress = f_AddRow(new TextBox(), "edtAddress", "ProjectorSettingAddress", INDENT, ref intY);
+			rdoLAN = f_AddRow(new RadioButton(), "rdoLAN", "ProjectorSettingLAN", 0, 1, ref intY);
+			edtAddress = f_AddRow(new TextBox(), "edtAddress", "ProjectorSettingAddress", INDENT, 1, ref intY);
 			edtAddress.MaxLength = CPcCtlUtPro4Data.MAX_HOSTNAMELENGTH;
-			nudPort = f_AddRow(new NumericUpDown(), "nudPort", "ProjectorSettingPort", INDENT, ref intY);
+			nudPort = f_AddRow(new NumericUpDown(), "nudPort", "ProjectorSettingPort", INDENT, 1, ref intY);
 			nudPort.Maximum = 65535;
-			rdoSerial = f_AddRow(new RadioButton(), "rdoSerial", "ProjectorSettingSerial", 0, ref intY);
-			cmbComPort = f_AddRow(new ComboBox(), "cmbComPort", "ProjectorSettingComPort", INDENT, ref intY);
+			rdoSerial = f_AddRow(new RadioButton(), "rdoSerial", "ProjectorSettingSerial", 0, 1, ref intY);
+			cmbComPort = f_AddRow(new ComboBox(), "cmbComPort", "ProjectorSettingComPort", INDENT, 1, ref intY);
 			cmbComPort.DropDownStyle = ComboBoxStyle.DropDownList;
 			for (int i = 1; i <= CPcCtlUtPro4Data.MAX_COMPORTNUM; i++)
 			{
 				cmbComPort.Items.Add(string.Format("COM{0}", i));
 			}
-			cmbBaudRate = f_AddRow(new ComboBox(), "cmbBaudRate", "ProjectorSettingBaudRate", INDENT, ref intY);
+			cmbBaudRate = f_AddRow(new ComboBox(), "cmbBaudRate", "ProjectorSettingBaudRate", INDENT, 1, ref intY);
 			cmbBaudRate.DropDownStyle = ComboBoxStyle.DropDownList;
 			cmbBaudRate.Items.Add(SERIAL_BAUDRATE);
 			cmbBaudRate.SelectedIndex = 0;
-			chkEnabled = f_AddRow(new CheckBox(), "chkEnabled", "ProjectorSettingEnabled", 0, ref intY);
+			chkEnabled = f_AddRow(new CheckBox(), "chkEnabled", "ProjectorSettingEnabled", 0, 1, ref intY);
 			rdoLAN.CheckedChanged += (s, e) => f_EnableConnection();
 
-			int intWidth = MARGIN + LABEL_WIDTH + EDIT_WIDTH + MARGIN;
 			intY += MARGIN;
-			btnCancel = f_AddButton("btnCancel", "MainButtonCancel", intWidth - MARGIN - 80, intY);
-			btnOK = f_AddButton("btnOK", "ProjectorSettingButtonOK", intWidth - MARGIN - 166, intY);
+			f_FinishLayout(out btnOK, "ProjectorSettingButtonOK", out btnCancel, "MainButtonCancel", intY, "ProjectorSettingWindowTitle");
 			btnOK.Click += new EventHandler(this.btnOK_Click);
-			btnCancel.DialogResult = DialogResult.Cancel;
-
-			this.AcceptButton = btnOK;
-			this.CancelButton = btnCancel;
-			this.ClientSize = new Size(intWidth, intY + btnOK.Height + MARGIN);
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = m_Resources.GetString("ProjectorSettingWindowTitle");
 			this.ResumeLayout(false);
-		}
-
-		/// <summary>
-		/// Adds a control with its caption: a radio button or check box takes the caption itself
-		/// and the whole width, any other control gets a label on its left.
-		/// </summary>
-		/// <param name="intIndent">how far the row is moved right</param>
-		private T f_AddRow<T>(T ctl, string strName, string strKey, int intIndent, ref int intY) where T : Control
-		{
-			ctl.Name = strName;
-			if (ctl is ButtonBase)
-			{
-				ctl.Text = m_Resources.GetString(strKey);
-				ctl.SetBounds(MARGIN + intIndent, intY, LABEL_WIDTH + EDIT_WIDTH - intIndent, ROW_HEIGHT);
-			}
-			else
-			{
-				Label lbl = new Label();
-				lbl.Name = "lbl" + strName.Substring(3);
-				lbl.Text = m_Resources.GetString(strKey);
-				lbl.SetBounds(MARGIN + intIndent, intY + 3, LABEL_WIDTH - intIndent - 6, ROW_HEIGHT);
-				this.Controls.Add(lbl);
-				ctl.SetBounds(MARGIN + LABEL_WIDTH, intY, EDIT_WIDTH, ROW_HEIGHT);
-			}
-			this.Controls.Add(ctl);
-			intY += ROW_HEIGHT + 6;
-			return ctl;
-		}
-
-		/// <summary>
-		/// Adds a button at the given place.
-		/// </summary>
-		private Button f_AddButton(string strName, string strKey, int intX, int intY)
-		{
-			Button btn = new Button();
-			btn.Name = strName;
-			btn.Text = m_Resources.GetString(strKey);
-			btn.SetBounds(intX, intY, 80, 26);
-			this.Controls.Add(btn);
-			return btn;
 		}
 
 		/// <summary>
