@@ -99,7 +99,7 @@ namespace PcCtlUtPro4.Tests
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					if (form is T dialog && dialog.Visible && (match == null || match(dialog)))
+					if (form is T dialog && dialog.Visible && dialog.IsHandleCreated && (match == null || match(dialog)))
 					{
 						timer.Stop();
 						handle(dialog);

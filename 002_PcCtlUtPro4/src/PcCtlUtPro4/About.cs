@@ -334,7 +334,9 @@ namespace PcCtlUtPro4
       // Assembly 関連情報の取得
       // 2004.11.03 [Mod] START [for Control "PcCtlUtPro"]
       //            [Mod] Windows95/98/NT対応
-      asm = Assembly.GetEntryAssembly();
+      // A host that runs no entry assembly (a test runner's domain) has only this one, which is
+      // where Application.ProductVersion, shown below, then reads the version from too.
+      asm = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
       // 2004.11.03 [Mod] END [for Control "PcCtlUtPro"]
       object [] CompanyAttributes =
         asm.GetCustomAttributes(typeof(AssemblyCompanyAttribute),false);
