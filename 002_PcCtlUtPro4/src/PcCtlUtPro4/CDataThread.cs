@@ -19,7 +19,8 @@ namespace PcCtlUtPro4
 
 		/// <summary>
 		/// Raised for every reply (CommandCompleted, CommandErrorEnd, CommandProgress,
-		/// CommandSend, CommandReceived and the two *Schedule replies).
+		/// CommandSend, CommandReceived, the two *Schedule replies, and ScheduleStart once the
+		/// coming tasks are built).
 		/// </summary>
 		public event ReplyReceivedDelegate ReplyReceived;
 
@@ -275,6 +276,8 @@ namespace PcCtlUtPro4
 					break;
 				case CDataThreadEventScheduleStart e:
 					f_StartSchedule(e.Date);
+					// The windows show the coming tasks once they are built.
+					raise_ReplyReceived(e);
 					break;
 				case CDataThreadEventScheduleLogEnable e:
 					m_ScheduleThread.EnqueCommand(new CScheduleThreadCommandSetLogEnable { LogEnable = e.Enable });
