@@ -1151,9 +1151,9 @@ namespace PcCtlUtPro4
 				// 表示の更新
 				f_UpdateScheduleList();
 
-				// This assumes the edited schedule is still at the same row after the rebuild.
-				// That holds while the list is in insertion order, and may not hold after a column
-				// sort.
+				// The rebuilt list is sorted again, so the edited schedule's row is found by its
+				// Name (its index in ScheduleData), not by its old position.
+				intScheduleIndex = lsvSchedule.Items.IndexOfKey(intSelect.ToString());
 				lsvSchedule.Items[intScheduleIndex].Selected = true;
 				lsvSchedule.EnsureVisible(intScheduleIndex);
 				f_UpdateButtons();
