@@ -16,7 +16,7 @@ namespace PcCtlUtPro4.Tests
 		static CPcCtlUtPro4Data s_Data;
 
 		/// <summary>
-		/// One entry per form; a form is added here once it compiles.
+		/// One entry per form that has a .resx.
 		/// </summary>
 		static Form f_Create(string name)
 		{
@@ -35,16 +35,11 @@ namespace PcCtlUtPro4.Tests
 			throw new ArgumentException(name);
 		}
 
-		/// <summary>
-		/// The schedule forms need the program's data; its settings go to a temporary HOME.
-		/// </summary>
+		/// <summary>The schedule forms need the program's data (tests/run gives them a temporary HOME).</summary>
 		static CPcCtlUtPro4Data f_Data()
 		{
 			if (s_Data == null)
 			{
-				string home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-				Directory.CreateDirectory(home);
-				Environment.SetEnvironmentVariable("HOME", home);
 				s_Data = new CPcCtlUtPro4Data(new string[0]);
 			}
 			return s_Data;
