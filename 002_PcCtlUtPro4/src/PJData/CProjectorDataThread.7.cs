@@ -64,36 +64,10 @@ namespace PJData
 		/// </summary>
 		private static bool f_GetScheduleInfo(CThreadCommandBase command, out int intScheduleId, out ValueType vtExcDateTime)
 		{
-			switch (command)
-			{
-				case CThreadCommandSetPowerSchedule c:
-					intScheduleId = c.ScheduleId;
-					vtExcDateTime = c.ExcDateTime;
-					return true;
-				case CThreadCommandSetInputTerminalSchedule c:
-					intScheduleId = c.ScheduleId;
-					vtExcDateTime = c.ExcDateTime;
-					return true;
-				case CThreadCommandSetPictureMuteSchedule c:
-					intScheduleId = c.ScheduleId;
-					vtExcDateTime = c.ExcDateTime;
-					return true;
-				case CThreadCommandSetSoundMuteSchedule c:
-					intScheduleId = c.ScheduleId;
-					vtExcDateTime = c.ExcDateTime;
-					return true;
-				case CThreadCommandSetOSDMuteSchedule c:
-					intScheduleId = c.ScheduleId;
-					vtExcDateTime = c.ExcDateTime;
-					return true;
-				case CThreadCommandSetMuteAllSchedule c:
-					intScheduleId = c.ScheduleId;
-					vtExcDateTime = c.ExcDateTime;
-					return true;
-			}
-			intScheduleId = 0;
-			vtExcDateTime = null;
-			return false;
+			IThreadCommandSchedule schedule = command as IThreadCommandSchedule;
+			intScheduleId = (schedule != null) ? schedule.ScheduleId : 0;
+			vtExcDateTime = (schedule != null) ? schedule.ExcDateTime : null;
+			return schedule != null;
 		}
 
 		/// <summary>

@@ -3,7 +3,7 @@ using System;
 namespace PJData 
 {
     /// <summary>SetInputTerminal</summary>
-    public class CThreadCommandSetInputTerminalSchedule : CThreadCommandBase
+    public class CThreadCommandSetInputTerminalSchedule : CThreadCommandBase, IThreadCommandSchedule
     {
         public CThreadCommandSetInputTerminalSchedule()
         {

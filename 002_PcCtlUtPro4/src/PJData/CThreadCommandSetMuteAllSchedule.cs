@@ -3,7 +3,7 @@ using System;
 namespace PJData
 {
     /// <summary>SetMuteAll</summary>
-    public class CThreadCommandSetMuteAllSchedule : CThreadCommandBase
+    public class CThreadCommandSetMuteAllSchedule : CThreadCommandBase, IThreadCommandSchedule
     {
         public CThreadCommandSetMuteAllSchedule()
         {

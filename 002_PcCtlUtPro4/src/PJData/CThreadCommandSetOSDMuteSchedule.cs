@@ -3,7 +3,7 @@ using System;
 namespace PJData 
 {
     /// <summary>SetOSDMute</summary>
-    public class CThreadCommandSetOSDMuteSchedule : CThreadCommandBase
+    public class CThreadCommandSetOSDMuteSchedule : CThreadCommandBase, IThreadCommandSchedule
     {
         public CThreadCommandSetOSDMuteSchedule()
         {

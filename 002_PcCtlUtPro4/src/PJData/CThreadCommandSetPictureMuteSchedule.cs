@@ -3,7 +3,7 @@ using System;
 namespace PJData 
 {
     /// <summary>SetPictureMute</summary>
-    public class CThreadCommandSetPictureMuteSchedule : CThreadCommandBase
+    public class CThreadCommandSetPictureMuteSchedule : CThreadCommandBase, IThreadCommandSchedule
     {
         public CThreadCommandSetPictureMuteSchedule()
         {

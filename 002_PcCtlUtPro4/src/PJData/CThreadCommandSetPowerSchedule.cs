@@ -3,7 +3,7 @@ using System;
 namespace PJData
 {
     /// <summary>SetPower</summary>
-    public class CThreadCommandSetPowerSchedule : CThreadCommandBase
+    public class CThreadCommandSetPowerSchedule : CThreadCommandBase, IThreadCommandSchedule
     {
         public CThreadCommandSetPowerSchedule()
         {

@@ -3,7 +3,7 @@ using System;
 namespace PJData 
 {
     /// <summary>SetSoundMute</summary>
-    public class CThreadCommandSetSoundMuteSchedule : CThreadCommandBase
+    public class CThreadCommandSetSoundMuteSchedule : CThreadCommandBase, IThreadCommandSchedule
     {
         public CThreadCommandSetSoundMuteSchedule()
         {
