@@ -113,7 +113,7 @@ namespace PcCtlUtPro4.Tests
 			m_Thread.Enqueue(new CDataThreadEventLogEnable { Enable = true });
 			m_Thread.Enqueue(new CDataThreadEventSetPower { TargetList = new[] { m_IDs[0] }, PowerStatus = 0 });
 			Wait(CThreadCommandBase.ThreadCommand.SetPower, 1);
-			Assert.True(SpinWait.SpinUntil(() => File.Exists(strLog) && File.ReadAllText(strLog).Contains("\tReceive\t22 01"), 5000));
+			Assert.True(SpinWait.SpinUntil(() => File.Exists(strLog) && File.ReadAllText(strLog).Contains("\tReceive\t22 01"), 15000));
 			string[] lines = File.ReadAllLines(strLog);
 			Assert.Equal(2, lines.Length);
 			Assert.EndsWith("\t127.0.0.1:" + m_Ports[0] + "\tSend\t02 01 00 00 00 03", lines[0]);

@@ -389,7 +389,10 @@ namespace PcCtlUtPro4
 			});
 			thread.OnSend += (time, target, dataID, packet, length) =>
 			{
-				m_TransportLog.AddLog(time, packet, length, 1, target);
+				if (m_TransportLog.Enable)
+				{
+					m_TransportLog.AddLog(time, packet, length, 1, target);
+				}
 				raise_ReplyReceived(new CDataThreadEventCommandSend
 				{
 					ThreadEvent = CDataThreadEventBase.DataThreadEvent.CommandSend,
@@ -400,7 +403,10 @@ namespace PcCtlUtPro4
 			};
 			thread.OnReceive += (time, target, dataID, packet, length) =>
 			{
-				m_TransportLog.AddLog(time, packet, length, 0, target);
+				if (m_TransportLog.Enable)
+				{
+					m_TransportLog.AddLog(time, packet, length, 0, target);
+				}
 				raise_ReplyReceived(new CDataThreadEventCommandReceived
 				{
 					ThreadEvent = CDataThreadEventBase.DataThreadEvent.CommandReceived,
