@@ -127,11 +127,16 @@ namespace PcCtlUtPro4.Tests
 				Assert.Equal("Video", Find<Label>(form, "lblParamInputTerminal").Text);
 				Assert.Equal("", Find<TextBox>(form, "edtRemark").Text);
 
-				lock (rig.Sims[0].State) rig.Sims[0].State.ErrorStatus[0] = 0x01;
+				lock (rig.Sims[0].State)
+				{
+					rig.Sims[0].State.ErrorStatus[0] = 0x01;
+					rig.Sims[0].State.Input = 2;
+				}
 				Button refresh = Find<Button>(form, "btnRefresh");
 				refresh.PerformClick();
 				Assert.False(refresh.Enabled);
 				Assert.True(rig.WaitFor(() => Find<TextBox>(form, "edtRemark").Text == "Cover error\r\n" && refresh.Enabled));
+				Assert.True(rig.WaitFor(() => Find<Label>(form, "lblParamInputTerminal").Text == "Computer 2"));
 
 				rig.Form.mnuProjectorProperty.PerformClick();
 				Assert.Same(form, rig.Form.m_PropertyForms.GetPropertyForm(1));

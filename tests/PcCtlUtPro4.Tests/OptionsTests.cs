@@ -122,11 +122,14 @@ namespace PcCtlUtPro4.Tests
 						updated.Add(completed.ItemID);
 					}
 				};
+				// Powered on at the projector: the update reads the state too.
+				lock (rig.Sims[0].State) rig.Sims[0].State.RunningState = 4;
 				rig.Form.f_AutoUpdate();
 				rig.Form.f_AutoUpdate();
 
 				Assert.True(rig.WaitFor(() => updated.Count == 2));
 				Assert.Equal(new List<int> { (int)rig.Form.lsvPjList.Items[0].Tag, (int)rig.Form.lsvPjList.Items[0].Tag }, updated);
+				Assert.True(rig.WaitFor(() => rig.Cell(1, 7) == "Power on"));
 			}
 		}
 

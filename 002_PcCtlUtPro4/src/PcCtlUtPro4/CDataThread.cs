@@ -161,6 +161,7 @@ namespace PcCtlUtPro4
 					f_ForEach(e.TargetList, CThreadCommandBase.ThreadCommand.GetStatus, t => t.CommandGetStatus());
 					break;
 				case CDataThreadEventAutoAllUpdate e:
+					f_ForEach(e.TargetList, CThreadCommandBase.ThreadCommand.GetStatus, t => t.CommandGetStatus());
 					f_ForEach(e.TargetList, CThreadCommandBase.ThreadCommand.AllUpdate, t => t.CommandAllUpdate());
 					break;
 				case CDataThreadEventSetPower e:
