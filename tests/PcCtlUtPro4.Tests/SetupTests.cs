@@ -100,7 +100,8 @@ namespace PcCtlUtPro4.Tests
 				form.cmbLampMode.SelectedIndex = 1;
 				form.nudLampSelect.Value = 2;
 				form.nudLampSwitchingTime.Value = 5;
-				form.nudLampSwitchingDay.Value = 3;
+				// Typed, as a user does: the box's Value is not told.
+				form.nudLampSwitchingDay.Text = "3";
 				form.btnLampApply.PerformClick();
 				Assert.True(rig.WaitFor(() => form.btnRefresh.Enabled));
 

@@ -303,6 +303,16 @@ namespace PcCtlUtPro4
 		/// </summary>
 		protected internal void btnLampApply_Click(object sender, EventArgs e)
 		{
+			// Mono's up-down box can leave typed text out of Value until the focus moves on to
+			// another box: the values sent are the ones the boxes show.
+			foreach (NumericUpDown nud in new NumericUpDown[] { nudLampSelect, nudLampInterval, nudLampSwitchingTime, nudLampSwitchingDay })
+			{
+				int intShown;
+				if (int.TryParse(nud.Text, out intShown))
+				{
+					f_SetNumeric(nud, intShown);
+				}
+			}
 			ArrayList arrArgs = new ArrayList();
 			if (cmbLampMode.Enabled && cmbLampMode.SelectedIndex >= 0)
 			{
