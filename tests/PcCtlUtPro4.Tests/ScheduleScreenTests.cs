@@ -181,5 +181,34 @@ namespace PcCtlUtPro4.Tests
 				Assert.True(rig.Form.mnuScheduleStart.Enabled);
 			}
 		}
+
+		[Fact]
+		public void ShowingOnlyTheChosenProjectorListsItsSchedulesOnly()
+		{
+			using (var rig = new MainWindowRig(1, "[Setting 002]\r\nSettingName=PJ2\r\nDeviceType=LAN\r\nLanType=HOST\r\nHostName=localhost\r\nLanPort=1\r\nEnabled=True\r\n"))
+			{
+				foreach (string strTarget in new[] { "127.0.0.1", "localhost", "All Projectors" })
+				{
+					var task = new CScheduleData(DateTime.Now) { TargetName = strTarget, Comment = strTarget };
+					task.TargetType = strTarget == "All Projectors" ? CScheduleData.TARGET_TYPE.TT_GROUP : CScheduleData.TARGET_TYPE.TT_PROJECTOR;
+					rig.Data.ScheduleManager.f_AddSchedule(task, false);
+				}
+				rig.WithDialog<FormSchedule>(() => rig.Form.mnuScheduleSetting.PerformClick(), list =>
+				{
+					ComboBox cmbTargetProjector = C<ComboBox>(list, "cmbTargetProjector");
+					Assert.Equal("All Projectors", C<ComboBox>(list, "cmbTargetGroup").Text);
+					Assert.Equal(2, cmbTargetProjector.Items.Count);
+					Assert.False(cmbTargetProjector.Enabled);
+					C<RadioButton>(list, "optTargetProjector").Checked = true;
+					cmbTargetProjector.SelectedIndex = cmbTargetProjector.FindStringExact("localhost(PJ2)");
+					C<CheckBox>(list, "chkShowOnlySelectedTarget").Checked = true;
+					ListView lsvSchedule = C<ListView>(list, "lsvSchedule");
+					Assert.Equal(new[] { "localhost" }, lsvSchedule.Items.Cast<ListViewItem>().Select(row => row.SubItems[(int)FormSchedule.SCHEDULELIST_SUBITEMS.COMMENT].Text));
+					C<RadioButton>(list, "optTargetGroup").Checked = true;
+					Assert.Equal(new[] { "All Projectors" }, lsvSchedule.Items.Cast<ListViewItem>().Select(row => row.SubItems[(int)FormSchedule.SCHEDULELIST_SUBITEMS.COMMENT].Text));
+					list.Close();
+				});
+			}
+		}
 	}
 }

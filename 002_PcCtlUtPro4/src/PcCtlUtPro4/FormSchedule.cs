@@ -298,9 +298,11 @@ namespace PcCtlUtPro4
 			f_ScheduleListSortInit();
 			f_InitScheduleListColumns();
 
-			// Group targeting is the initial default; the empty CheckedChanged handlers mean the
-			// combo states are not refreshed here.
+			// Group targeting is the initial default; both target boxes are filled first.
+			f_InitTargetGroup();
+			f_InitTargetProjector();
 			optTargetGroup.Checked = true;
+			f_UpdateTargetSelectControls();
 			f_UpdateScheduleList();
 			f_UpdateButtons();
 			f_UpdateNewButton();
@@ -596,6 +598,8 @@ namespace PcCtlUtPro4
 		/// </summary>
         private void optTargetGroup_CheckedChanged(object sender, System.EventArgs e)
         {
+            f_UpdateTargetSelectControls();
+            cmbTargetProjector_SelectedIndexChanged(sender, e);
         }
 
 		/// <summary>
@@ -603,6 +607,8 @@ namespace PcCtlUtPro4
 		/// </summary>
         private void optTargetProjector_CheckedChanged(object sender, System.EventArgs e)
         {
+            f_UpdateTargetSelectControls();
+            cmbTargetProjector_SelectedIndexChanged(sender, e);
         }
 
 		/// <summary>
@@ -610,6 +616,7 @@ namespace PcCtlUtPro4
 		/// </summary>
         private void cmbTargetGroup_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            cmbTargetProjector_SelectedIndexChanged(sender, e);
         }
 
 		/// <summary>
@@ -982,6 +989,20 @@ namespace PcCtlUtPro4
 		}
 
 		/// <summary>
+		/// Whether the schedule's target is the chosen group (by the name a group target
+		/// records) or the chosen projector (by its ConnectName).
+		/// </summary>
+		bool f_IsSelectedTarget(CScheduleData data)
+		{
+			if (optTargetGroup.Checked)
+			{
+				return data.TargetType == SCHEDULE_TARGET_TYPE.ST_GROUP && data.TargetName == cmbTargetGroup.Text;
+			}
+			CProjectorData pjData = cmbTargetProjector.SelectedItem as CProjectorData;
+			return data.TargetType != SCHEDULE_TARGET_TYPE.ST_GROUP && pjData != null && data.TargetName == pjData.ConnectName;
+		}
+
+		/// <summary>
 		/// スケジュールリスト表示内容更新
 		/// </summary>
 		void f_UpdateScheduleList()
@@ -1007,6 +1028,10 @@ namespace PcCtlUtPro4
 				for (int i = 0; i < sl_Data.Count; i++)
 				{
 					data = (CScheduleData)sl_Data.GetByIndex(i); // スケジュールデータ
+					if (chkShowOnlySelectedTarget.Checked && !f_IsSelectedTarget(data))
+					{
+						continue;
+					}
 					// The array size, 8, matches SCHEDULELIST_SUBITEMS.MAX_SUBITEM and the column
 					// count in f_InitScheduleListColumns.
 					strSubItems = new string[8];
