@@ -130,6 +130,9 @@ namespace PcCtlUtPro4.Tests
 				rig.Form.trvGroups.SelectedNode = rig.Form.trvGroups.Nodes[1];
 				Assert.Equal(rig.Form.m_Resources.GetString("MsgGroupName"),
 					rig.WithMessageBox(() => Input(rig, () => rig.Form.mnuGroupCreate.PerformClick(), "A")));
+				// So is an empty name.
+				Assert.Equal(rig.Form.m_Resources.GetString("MsgGroupName"),
+					rig.WithMessageBox(() => Input(rig, () => rig.Form.mnuGroupCreate.PerformClick(), " ")));
 
 				// The renamed group's subgroup follows.
 				SelectNode(rig, "A");
@@ -206,6 +209,26 @@ namespace PcCtlUtPro4.Tests
 				rig.Form.m_ChooseListFile = dialog => Path.Combine(m_strDir, CPcCtlUtPro4Data.DEF_EXPORTUSERLIST_NAME);
 				Assert.Null(rig.WithMessageBox(() => rig.Form.mnuFileImport.PerformClick()));
 				Assert.Equal(strDescription, Describe(rig.Data));
+			}
+		}
+
+		[Fact]
+		public void ListHandedOverByASecondStartIsImportedAndConnected()
+		{
+			using (var rig = new MainWindowRig(1))
+			{
+				string strWrong = Path.Combine(m_strDir, "wrong.lst");
+				File.WriteAllText(strWrong, "[Header Info]\r\nMagicCode=0\r\n");
+				Assert.Equal(rig.Form.m_Resources.GetString("MsgNotUserList"),
+					rig.WithMessageBox(() => new StartServices.CStartService().Start(new[] { strWrong })));
+				Assert.Equal(new[] { 1 }, rig.Data.m_colPjDatas.Keys.Cast<int>());
+
+				string strImport = Path.Combine(m_strDir, "handed.lst");
+				File.WriteAllText(strImport, HEADER + "[Setting 005]\r\nSettingName=Handed\r\nLanType=IP\r\nIPAddress=127.0.0.1\r\nLanPort="
+					+ rig.Data.f_GetProjectorData(1).ConnectNumber + "\r\nEnabled=True\r\n", Encoding.GetEncoding(932));
+				new StartServices.CStartService().Start(new[] { "/lang:en", strImport });
+				Assert.Equal(new[] { 5 }, rig.Data.m_colPjDatas.Keys.Cast<int>());
+				Assert.True(rig.WaitFor(() => rig.Cell(5, COLUMN_STATUS) == "Standby"));
 			}
 		}
 

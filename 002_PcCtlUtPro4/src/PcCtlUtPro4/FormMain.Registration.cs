@@ -316,7 +316,8 @@ namespace PcCtlUtPro4
 		protected internal string f_InputGroupName(string strTitleKey, string strParent, string strOldName)
 		{
 			string strName = f_InputBox(m_Resources.GetString(strTitleKey).Replace("&", ""), strOldName, CPcCtlUtPro4Data.MAX_GROUP_STRLEN);
-			if (strName == null || (strName = strName.Trim()) == strOldName)
+			// An empty name is refused even when the old one is empty too.
+			if (strName == null || ((strName = strName.Trim()) == strOldName && strName.Length > 0))
 			{
 				return null;
 			}
@@ -349,17 +350,23 @@ namespace PcCtlUtPro4
 		#endregion
 
 		#region Files
-		/// <summary>
-		/// Imports a user list: a file without the user list's header is refused; otherwise it
-		/// replaces the projectors and groups, which connect as at start.
-		/// </summary>
+		/// <summary>Imports the user list chosen in a file dialog.</summary>
 		protected internal void mnuFileImport_Click(object sender, EventArgs e)
 		{
 			string strPath = f_ChooseListFile(new OpenFileDialog(), "UserListFileFilter", m_Data.UserListImportPath, "");
-			if (strPath == null)
+			if (strPath != null)
 			{
-				return;
+				f_ImportUserList(strPath);
 			}
+		}
+
+		/// <summary>
+		/// Imports a user list (File > Import, or a second start's argument): a file without the
+		/// user list's header is refused; otherwise it replaces the projectors and groups, which
+		/// connect as at start.
+		/// </summary>
+		protected internal void f_ImportUserList(string strPath)
+		{
 			int intErr = m_Data.CheckUserList(strPath);
 			if (intErr == 0)
 			{

@@ -345,10 +345,9 @@ namespace PcCtlUtPro4
 			Activate();
 			foreach (string strArg in e.Args)
 			{
-				if (strArg.EndsWith(".lst", StringComparison.OrdinalIgnoreCase) && File.Exists(strArg) && m_Data.LoadUserList(strArg) >= 0)
+				if (strArg.EndsWith(".lst", StringComparison.OrdinalIgnoreCase) && File.Exists(strArg))
 				{
-					f_UpdateTree();
-					f_UpdateList();
+					f_ImportUserList(strArg);
 				}
 			}
 		}
