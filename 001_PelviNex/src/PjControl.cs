@@ -319,7 +319,10 @@ namespace PelviNex
 			return f_Command(intState == 1 ? CMD_INDEX.CMD_POWER_ON : CMD_INDEX.CMD_POWER_OFF, null, intTimeout);
 		}
 
-		/// <summary>intSignal is the input code, 5 * (source - 1) + slot.</summary>
+		/// <summary>
+		/// intSignal is the projector's one-byte input code, as the program's input lists give it
+		/// (1 = computer 1, 6 = video, 46 = stereo DVI, 191 = LAN 2...).
+		/// </summary>
 		public int SetInputTerminal(int intSignal, int intTimeout)
 		{
 			return f_Command(CMD_INDEX.CMD_INPUT, new byte[] { 0x01, (byte)intSignal }, intTimeout);

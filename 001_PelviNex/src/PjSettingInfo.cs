@@ -23,7 +23,7 @@ namespace PelviNex
 		public int RunningState;
 		/// <summary>1 = on, 0 = off.</summary>
 		public int Power;
-		/// <summary>The input signal code, 5 * (source - 1) + slot.</summary>
+		/// <summary>The one-byte input code, as SetInputTerminal sends it.</summary>
 		public int InputSignal;
 		public int PictureMute;
 		public int SoundMute;

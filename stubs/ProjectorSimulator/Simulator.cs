@@ -290,7 +290,7 @@ namespace ProjectorSimulator
 				case CMD_INDEX.CMD_POWER_ON: st.RunningState = 4; break;
 				case CMD_INDEX.CMD_POWER_OFF: st.RunningState = 0; break;
 				case CMD_INDEX.CMD_INPUT:
-					if (d.Length < 2 || d[1] < 1 || d[1] > 35) return ERR_PARAM | 0x01;
+					if (d.Length < 2 || d[1] < 1) return ERR_PARAM | 0x01;
 					st.Input = d[1];
 					break;
 				case CMD_INDEX.CMD_PICTURE_MUTE_ON: st.PictureMute = 1; break;

@@ -39,7 +39,7 @@ namespace PJData
 	}
 
 	/// <summary>
-	/// Input terminal codes, 5 * (source - 1) + slot, as SetInputTerminal sends them. IMTYPE is
+	/// Input terminal codes, as SetInputTerminal sends them. IMTYPE is
 	/// the same set under the name the schedule path uses. Inside CProjectorDataThread the bare
 	/// name InputTerminal is the inherited property, so write PJData.InputTerminal there.
 	/// </summary>
