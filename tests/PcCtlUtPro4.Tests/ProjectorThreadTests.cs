@@ -92,7 +92,7 @@ namespace PcCtlUtPro4.Tests
 				Assert.Equal(16, pj.InputSignal);
 
 				// A refused scheduled command reports through the schedule's error event.
-				ev = rig.Fails(() => pj.CommandSetInputTerminalSchedule(99, 8, when), Cmd.SetInputTerminalSchedule);
+				ev = rig.Fails(() => pj.CommandSetInputTerminalSchedule(0, 8, when), Cmd.SetInputTerminalSchedule);
 				Assert.Equal(8, ev.TimerID);
 				Assert.Equal((int)PjException.ErrorCode.ErrInvalidParam, ev.Code);
 			}
