@@ -122,7 +122,7 @@ namespace PelviNex
 			if (devid == MAX_DEVICE_COUNT || devid == -1) return -1;
 
 			projector.DeviceID = devid;
-			ports.SetValue(projector, devid);
+			ports.SetValue(new System.WeakReference(projector), devid);
 			// Lets the projector free its own slot when it is finalized.
 			projector.ExternalFinalizer += new PjControl.ExternalFinalizerDelegate(DeletePort);
 			blDevIdUsed[devid] = true;
