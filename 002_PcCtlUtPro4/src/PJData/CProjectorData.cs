@@ -2283,7 +2283,7 @@ namespace PJData
 						return blReturn;
 					}
 				}else if( cntByte == 3 ) {
-					if( (val < 1) || (val > 254) ) {
+					if( (val < (CheckMode == TYPE_LAN.NETWORK ? 0 : 1)) || (val > 254) ) {
 						return blReturn;
 					}
 				}
