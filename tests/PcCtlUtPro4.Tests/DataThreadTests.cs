@@ -119,10 +119,12 @@ namespace PcCtlUtPro4.Tests
 			Assert.EndsWith("\t127.0.0.1:" + m_Ports[0] + "\tSend\t02 01 00 00 00 03", lines[0]);
 		}
 
-		[Fact]
-		public void DueTaskRunsOnItsProjectorAndEndsCompleted()
+		/// <summary>
+		/// A task at 10:00 today for a group of the given projectors, started on a clock that runs
+		/// five seconds a tick from just before 10:00.
+		/// </summary>
+		CScheduleData StartGroupTask(CScheduleData.FUNCTION_ID function, params int[] ids)
 		{
-			// The clock runs five seconds a tick from just before 10:00 today.
 			VirtualTime.CVirtualTime clock = m_Thread.VirtualTime;
 			DateTime dtStart = DateTime.Today.AddHours(10).AddSeconds(-20);
 			clock.VirtualDate = dtStart;
@@ -135,23 +137,48 @@ namespace PcCtlUtPro4.Tests
 			{
 				if (group.m_intGroupID == intGroup)
 				{
-					group.m_RegisteredProjectorID.Add(m_IDs[1], m_IDs[1]);
+					foreach (int id in ids)
+					{
+						group.m_RegisteredProjectorID.Add(id, id);
+					}
 				}
 			}
 			var task = new CScheduleData(dtStart);
 			task.TargetType = CScheduleData.TARGET_TYPE.TT_GROUP;
 			task.TargetName = new CommonLib.CResourceAccess("PcCtlUtPro4Res").GetString("GroupTreeGroup") + "\\Hall";
-			task.Function = CScheduleData.FUNCTION_ID.FID_POWERON;
+			task.Function = function;
 			task.DurationType = CScheduleData.DURATION_TYPE.DT_DAYOFWEEK;
 			task.DayOfWeekBits = (byte)(1 << (int)dtStart.DayOfWeek);
 			task.Time = new TimeSpan(10, 0, 0);
 			m_Data.ScheduleManager.f_AddSchedule(task, false);
 			m_Thread.Enqueue(new CDataThreadEventScheduleStart { Date = clock.GetNowTime() });
+			Assert.True(SpinWait.SpinUntil(() => m_Data.ExcuteSchedule.ScheduleData.Count > 0, 15000));
+			return (CScheduleData)m_Data.ExcuteSchedule.ScheduleData.GetByIndex(0);
+		}
 
-			Assert.True(SpinWait.SpinUntil(() => m_Data.ExcuteSchedule.ScheduleData.Count > 0
-				&& ((CScheduleData)m_Data.ExcuteSchedule.ScheduleData.GetByIndex(0)).Status == CScheduleData.STATUS_TYPE.ST_COMPLETED, 15000));
+		[Fact]
+		public void DueTaskRunsOnItsProjectorAndEndsCompleted()
+		{
+			CScheduleData run = StartGroupTask(CScheduleData.FUNCTION_ID.FID_POWERON, m_IDs[1]);
+
+			Assert.True(SpinWait.SpinUntil(() => run.Status == CScheduleData.STATUS_TYPE.ST_COMPLETED, 15000));
 			Assert.Equal(0, m_Sims[0].State.RunningState);
 			Assert.Equal(4, m_Sims[1].State.RunningState);
+		}
+
+		[Fact]
+		public void TaskIsNotCompletedWhileAProjectorWaitsForItsRetry()
+		{
+			// Both projectors are in standby and refuse picture mute; the first is powered on
+			// before its retry, the second runs out of retries.
+			CScheduleData run = StartGroupTask(CScheduleData.FUNCTION_ID.FID_PICMUTEON, m_IDs);
+			Assert.True(SpinWait.SpinUntil(() => run.ExcuteAdminInfo.Detailes.Count == 2 && Array.TrueForAll(m_IDs, id =>
+				((CScheduleExcuteAdminInfoSub)run.ExcuteAdminInfo.Detailes[id]).Status == CScheduleExcuteAdminInfoSub.EXCUTE_STATUS.EX_RETRY), 15000));
+			m_Sims[0].State.RunningState = 4;
+
+			Assert.True(SpinWait.SpinUntil(() => m_Sims[0].State.PictureMute == 1, 15000));
+			Assert.False(SpinWait.SpinUntil(() => run.Status != CScheduleData.STATUS_TYPE.ST_UNEXECUTION, 1000));
+			Assert.True(SpinWait.SpinUntil(() => run.Status == CScheduleData.STATUS_TYPE.ST_FAILED, 30000));
 		}
 	}
 }

@@ -149,8 +149,11 @@ namespace PcCtlUtPro4
 						// goes on in case a later entry is still pending.
 						wStatus = CScheduleData.STATUS_TYPE.ST_FAILED;
 						break;
+					case CScheduleExcuteAdminInfoSub.EXCUTE_STATUS.EX_SUCCESS:
+						break;
 					case CScheduleExcuteAdminInfoSub.EXCUTE_STATUS.EX_UNEXECUTION:
 					case CScheduleExcuteAdminInfoSub.EXCUTE_STATUS.EX_PROCESSING:
+					default:
 						blnRtn = false;
 						break;
 				}
