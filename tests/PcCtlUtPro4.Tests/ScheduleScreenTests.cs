@@ -143,6 +143,10 @@ namespace PcCtlUtPro4.Tests
 				DateTime dtToday = DateTime.Today;
 				rig.WithDialog<FormSettingNoOperatingDate>(() => rig.Form.mnuScheduleNoOperatingDate.PerformClick(), calendar =>
 				{
+					// A grey day of another month takes no double-click.
+					Label grey = calendar.Controls.OfType<Label>().First(l => l.Name.StartsWith("lblCalendarDay") && l.ForeColor == SystemColors.GrayText);
+					Raise(grey, "OnClick", EventArgs.Empty);
+					Raise(grey, "OnDoubleClick", EventArgs.Empty);
 					Raise(Day(calendar, dtToday.Day), "OnDoubleClick", EventArgs.Empty);
 					C<Button>(calendar, "btnOK").PerformClick();
 				});

@@ -1153,10 +1153,19 @@ namespace PcCtlUtPro4
 
         /// <summary>
         /// The DoubleClick event arrives after the Click event has already moved the current date
-        /// to this cell. The toggle or the close below therefore acts on the cell that was clicked.
+        /// to this cell, unless the cell is disabled, in which case the double-click is ignored.
+        /// The toggle or the close below therefore acts on the cell that was clicked.
         /// </summary>
         private void lblCalendarDay_DoubleClick(object sender, System.EventArgs e)
         {
+            foreach (CalenderDateControlProperty cellProperty in m_aryCalenderDateControlProperty)
+            {
+                if (((object)cellProperty.ctlDayLabel) == sender && !cellProperty.blnEnabled)
+                {
+                    return;
+                }
+            }
+
             // Switch Mode
             switch (this.m_cmCalendarMode)
             {
