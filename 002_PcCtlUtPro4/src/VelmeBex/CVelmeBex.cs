@@ -488,14 +488,14 @@ namespace VelmeBex
 
             if (intMode == GET_MODE_SELECTABLE)
             {
-                // The projector count is read from a single byte, so it ranges from 0 to 255. A
+                // The projector count is read as a 32-bit value after the 8-byte result header. A
                 // count of zero gives an empty list.
-                int readIpjnum = (int)csResData[OFFSET__CSRES_IPJNUM];
+                int readIpjnum = BitConverter.ToInt32(csResData, OFFSET__CS_RESULT_CSRESDATA + OFFSET__CSRES_IPJNUM);
                 if (readIpjnum > 0)
                 {
-                    // Entry n has its IP field at 156 + 32 + n * 128. For example, the first entry
-                    // is at 188 and the second is at 316.
-                    intSourceIdx = OFFSET__CSRES_PJDATA + OFFSET__CS_PJDATA_UCIP;
+                    // Entry n has its IP field at 8 + 156 + 32 + n * 128. For example, the first entry
+                    // is at 196 and the second is at 324.
+                    intSourceIdx = OFFSET__CS_RESULT_CSRESDATA + OFFSET__CSRES_PJDATA + OFFSET__CS_PJDATA_UCIP;
                     uintPJNum = (uint)readIpjnum;
                     do
                     {
