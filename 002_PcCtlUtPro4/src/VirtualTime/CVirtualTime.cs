@@ -259,6 +259,13 @@ namespace VirtualTime
 		/// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool bFromUserCode)
         {
+            if (bFromUserCode && m_TimerUpdate != null)
+            {
+                m_VirtualTimeStart=false;
+                m_TimerUpdate.Enabled=false;
+                m_TimerUpdate.Elapsed -= new System.Timers.ElapsedEventHandler(OnTimerUpdateDelay);
+                m_TimerUpdate.Dispose();
+            }
         }
         public void Dispose()
         {
