@@ -968,8 +968,8 @@ namespace PJData
         /// </remarks>
         protected int f_IsEffectMdlCode(string strMdlCode)
         {
-            // The model code is read as 2-digit hex fields: year, base, inherit and an optional
-            // fourth byte. Only lengths of 6 and 8 are accepted.
+            // The model code is read as 2-digit hex fields: model, type, year and an optional
+            // base byte. Only lengths of 6 and 8 are accepted.
             int lngLen = strMdlCode.Length;
             if (lngLen != 6 && lngLen != 8)
             {
@@ -979,38 +979,38 @@ namespace PJData
             // returns -1 for bad digits.
             m_intModelCodeLen = lngLen;
 
-            string sMdlCode, sYearCode, sBaseCode, sInheritCode;
-            sYearCode = strMdlCode.Substring(0, 2);
-            sBaseCode = strMdlCode.Substring(2, 2);
-            sInheritCode = strMdlCode.Substring(4, 2);
+            string sBaseCode, sModelCode, sTypeCode, sYearCode;
+            sModelCode = strMdlCode.Substring(0, 2);
+            sTypeCode = strMdlCode.Substring(2, 2);
+            sYearCode = strMdlCode.Substring(4, 2);
             // A 6-character code gets "FF" as its low byte, which keeps the packed value 32 bits
             // wide in every case.
             if (m_intModelCodeLen == 8)
-                sMdlCode = strMdlCode.Substring(6, 2);
+                sBaseCode = strMdlCode.Substring(6, 2);
             else
-                sMdlCode = "FF";
+                sBaseCode = "FF";
 
             // 16進数から10進数に変換して数値に格納
+            int lngModelCode;
+            int lngTypeCode;
             int lngYearCode;
             int lngBaseCode;
-            int lngInheritCode;
-            int kitaiCode;
 
             // Convert.ToUInt32 throws on a character that is not hex. The catch turns that into
             // the same -1 result as a wrong length.
             try
             {
+                lngModelCode = Convert.ToInt32(Convert.ToUInt32(sModelCode, 16));
+                lngTypeCode = Convert.ToInt32(Convert.ToUInt32(sTypeCode, 16));
                 lngYearCode = Convert.ToInt32(Convert.ToUInt32(sYearCode, 16));
                 lngBaseCode = Convert.ToInt32(Convert.ToUInt32(sBaseCode, 16));
-                lngInheritCode = Convert.ToInt32(Convert.ToUInt32(sInheritCode, 16));
-                kitaiCode = Convert.ToInt32(Convert.ToUInt32(sMdlCode, 16));
             }
             catch (Exception)
             {
                 return -1;
             }
             // ロングモデルコード設定処理
-            return ((lngYearCode << 8 | lngBaseCode) << 8 | lngInheritCode) << 8 | kitaiCode;
+            return ((lngModelCode << 8 | lngTypeCode) << 8 | lngYearCode) << 8 | lngBaseCode;
         }
 
         /// <summary>
