@@ -10,12 +10,12 @@ namespace VelmeBex
 {
     internal class CVelmeBex : IDisposable
     {
-        public delegate void ConnectSelectCallbackDelegate(int p0, int p1, IntPtr p2, int p3, int p4);
+        public delegate void ConnectSelectCallbackDelegate(int idMessage, int lErrCode, IntPtr pResultPtr, int wParam, int lParam);
         [DllImport("PelviNexSearch3.dll", EntryPoint="ConnectSelectCreate")]
         public static extern IntPtr ConnectSelectCreate(int iFlag, IntPtr hParent, int iLangF, IntPtr apAI);
 
         [DllImport("PelviNexSearch3.dll", EntryPoint="ConnectSelectStart")]
-        public static extern bool ConnectSelectStart(IntPtr hConnectPtr, VelmeBex.CVelmeBex.ConnectSelectCallbackDelegate __unnamed001);
+        public static extern bool ConnectSelectStart(IntPtr hConnectPtr, VelmeBex.CVelmeBex.ConnectSelectCallbackDelegate pfnCallback);
 
         [DllImport("PelviNexSearch3.dll", EntryPoint="ConnectSelectDestroy")]
         public static extern void ConnectSelectDestroy(IntPtr hConnectPtr);
@@ -24,7 +24,7 @@ namespace VelmeBex
         public static extern void ConnectSelectRestart(IntPtr hConnectPtr, int iCancel);
 
         [DllImport("PelviNexSearch3.dll", EntryPoint="ConnectSelectClose")]
-        public static extern void ConnectSelectClose(IntPtr hConectPtr);
+        public static extern void ConnectSelectClose(IntPtr hConnectPtr);
 
         [DllImport("PelviNexSearch3.dll", EntryPoint="ConnectSelectOpen")]
         public static extern void ConnectSelectOpen(IntPtr hConnectPtr);
@@ -33,7 +33,7 @@ namespace VelmeBex
         public static extern void ConnectSelectSetLastPJ(IntPtr hConnectPtr, IntPtr pPJLastInfo);
 
         [DllImport("PelviNexSearch3.dll", EntryPoint="ConnectSelectSetApplication")]
-        public static extern void ConnectSelectSetApplication(IntPtr hConectPtr, int iAppID);
+        public static extern void ConnectSelectSetApplication(IntPtr hConnectPtr, int iAppID);
 
         public const int TEST_MAX_NICNUM = 50;
         public const int WIN_SOCK_VER_1_1 = 257;
@@ -277,15 +277,15 @@ namespace VelmeBex
         /// Each raise helper copies the event to a local first, so the null check and the
         /// invocation use the same delegate.
         /// </summary>
-        protected void raise_OnCloseShowHelp() { CloseEventDelegate e = (CloseEventDelegate)Delegate.Combine(OnCloseShowHelp); if (e != null) { e(); } }
+        protected void raise_OnCloseShowHelp() { CloseEventDelegate e = OnCloseShowHelp; if (e != null) { e(); } }
         public event CloseEventDelegate OnCloseConnect;
-        protected void raise_OnCloseConnect() { CloseEventDelegate e = (CloseEventDelegate)Delegate.Combine(OnCloseConnect); if (e != null) { e(); } }
+        protected void raise_OnCloseConnect() { CloseEventDelegate e = OnCloseConnect; if (e != null) { e(); } }
         public event CloseEventDelegate OnCloseCancel;
-        protected void raise_OnCloseCancel() { CloseEventDelegate e = (CloseEventDelegate)Delegate.Combine(OnCloseCancel); if (e != null) { e(); } }
+        protected void raise_OnCloseCancel() { CloseEventDelegate e = OnCloseCancel; if (e != null) { e(); } }
         public delegate void ListEditOpeningDelegate();
 
         public event ListEditOpeningDelegate OnListEditOpening;
-        protected void raise_OnListEditOpening() { ListEditOpeningDelegate e = (ListEditOpeningDelegate)Delegate.Combine(OnListEditOpening); if (e != null) { e(); } }
+        protected void raise_OnListEditOpening() { ListEditOpeningDelegate e = OnListEditOpening; if (e != null) { e(); } }
         [DllImport("IphlpApi", EntryPoint="GetAdaptersInfo", SetLastError=true)]
         public static extern unsafe int GetAdaptersInfo(IntPtr pAdapterInfo, int* pOutBufLen);
         public CVelmeBex(): base()
@@ -510,7 +510,7 @@ namespace VelmeBex
                         {
                             pUCIP = pUCIP.Substring(0, nullIdx);
                         }
-                        IPArray.Add((string)pUCIP.Clone());
+                        IPArray.Add(pUCIP);
                         intSourceIdx = intSourceIdx + STRLEN__CS_PJDATA;
                         uintPJNum = uintPJNum - 1;
                     }
@@ -520,10 +520,9 @@ namespace VelmeBex
             else
             {
                 // 全選択
-                pUCIP = "";
                 // In GET_MODE_ALL the list always holds exactly one empty string instead of any
                 // addresses.
-                IPArray.Add((string)pUCIP.Clone());
+                IPArray.Add("");
             }
 
             return IPArray;
@@ -532,7 +531,6 @@ namespace VelmeBex
         {
             int i;
             IntPtr Temp_DataPtr;
-            byte[] pbyt;
 
             // The buffer is 4 + 2000 * 64 = 128004 bytes: a count followed by CS_LIST_MAX_NUM IP
             // slots. All zeros means a count of 0.
@@ -540,7 +538,7 @@ namespace VelmeBex
             i = 0;
             do
             {
-                Marshal.WriteByte(Temp_DataPtr, i, (byte)0);
+                Marshal.WriteByte(Temp_DataPtr, i, 0);
                 i = i + 1;
             }
             while (i < STRLEN__CS_PJLASTINFO);
@@ -550,10 +548,9 @@ namespace VelmeBex
             ConnectSelectSetLastPJ(hConnectPtr, Temp_DataPtr); // Pointer 渡し
 
             Marshal.FreeHGlobal(Temp_DataPtr);
-            pbyt = hConnectData;
             // This snapshots the native connect data into hConnectData. hConnectPtr must already
             // hold a handle from ConnectSelectCreate, because there is no zero check here.
-            Marshal.Copy(hConnectPtr, pbyt, 0, pbyt.Length);
+            Marshal.Copy(hConnectPtr, hConnectData, 0, hConnectData.Length);
 
         }
 
@@ -563,7 +560,6 @@ namespace VelmeBex
             // fails, and CS_STAT_OK (0) on success.
             if (hConnectPtr != IntPtr.Zero)
             {
-                byte[] bufpbyt;
                 ConnectSelectCallbackDelegate ncsCallBack = new ConnectSelectCallbackDelegate(ConnectSelectCallback);
                 // The delegate is kept in a field so that the garbage collector cannot reclaim it
                 // while the native dialog still holds the function pointer made from it. A local
@@ -574,8 +570,7 @@ namespace VelmeBex
                     return CS_ERR_FATAL;
                 }
                 // The snapshot is taken only after a successful start.
-                bufpbyt = hConnectData;
-                Marshal.Copy(hConnectPtr, bufpbyt, 0, bufpbyt.Length);
+                Marshal.Copy(hConnectPtr, hConnectData, 0, hConnectData.Length);
                 return CS_STAT_OK;
             }
             else
