@@ -324,7 +324,7 @@ namespace IniFile
 				{
 					//最後につっこむ
 					iniDataArray.Add(new IniData(strSection, strKey, strParameter, blDoubleQuotation));
-					sectionList.Add(strSection.ToUpper(), iniDataArray.Count - 1);
+					sectionList.Add(strSectionU, iniDataArray.Count - 1);
 				}
 				else
 				{
@@ -798,8 +798,7 @@ namespace IniFile
 		public void GetIniSections(ref ArrayList strSections)
 		{
 			strSections.Clear();
-			int iCnt = this.m_SectionList.Count;
-			if (iCnt != 0)
+			if (this.m_SectionList.Count != 0)
 			{
 				ArrayList arrayList = new ArrayList();
 				// Map keys are upper-case, so the original spelling is taken from the section's
@@ -815,9 +814,9 @@ namespace IniFile
 			}
 		}
 
-		public void GetIniKeys(string strSection, ref ArrayList strSections)
+		public void GetIniKeys(string strSection, ref ArrayList strKeys)
 		{
-			strSections.Clear();
+			strKeys.Clear();
 			int sectionNo = m_SectionList.IndexOfKey(strSection.ToUpper());
 
 			if (sectionNo != -1) 
@@ -835,7 +834,7 @@ namespace IniFile
 					// Comment lines are skipped.
 					if ( iniData.Key.Trim() != "")
 					{
-						strSections.Add(iniData.Key);
+						strKeys.Add(iniData.Key);
 					}
 				}
 			}
@@ -843,12 +842,8 @@ namespace IniFile
 
 		public void SetIniInt(string strSection, string strKey, int intParameter)
 		{
-			string  strParameter;
-			int nTemp = intParameter;
-
-			strParameter = nTemp.ToString();
 			_SetIniString(strSection, 
-				strKey, strParameter, 
+				strKey, intParameter.ToString(), 
 				ref m_IniDataArray, ref m_SectionList, false);
 		}
 
