@@ -100,8 +100,6 @@ namespace ScheduleFile
 			m_FilePath = FilePath;
 			m_FileName = FileName;
 
-			string PathName = string.Format("{0}\\{1}", FilePath, FileName);
-
 			m_IniFileAccess = new CIniFileAccess();
 
 			m_Schedule = new CScheduleManager();
@@ -273,7 +271,7 @@ namespace ScheduleFile
                 {
                     // Entries are packed from index 0 in ascending day order; the slots after
                     // m_HolidayCnt keep whatever older values they had.
-                    m_HolidayData[m_HolidayCnt] = (Int32)nDay;
+                    m_HolidayData[m_HolidayCnt] = nDay;
                     ++m_HolidayCnt;
                 }
             }
@@ -287,10 +285,9 @@ namespace ScheduleFile
 
             for (int i = 0; i < m_HolidayCnt; i++)
             {
-                int c = i + 1;
                 // Holiday keys are numbered from 1 with five digits, for example "DayData 00001";
                 // the loader must use the same base and width.
-                strKeyName = string.Format("{0}{1:d5}", HolidayDayData_Key, c);
+                strKeyName = string.Format("{0}{1:d5}", HolidayDayData_Key, i + 1);
                 m_IniFileAccess.SetIniInt(HOLIDAY_SECTION, strKeyName, m_HolidayData[i]);
             }
             return true;
@@ -300,7 +297,6 @@ namespace ScheduleFile
         protected bool f_GetHolidayData()
         {
             int holidayDay;
-            int cnt;
             string strKeyName;
 
             int HolidayDayCount = m_IniFileAccess.GetIniInt(HOLIDAY_SECTION, HolidayCount_Key, 0);
@@ -308,8 +304,7 @@ namespace ScheduleFile
             m_HolidayCnt = 0;
             for (int i = 0; i < HolidayDayCount; i++)
             {
-                cnt = i + 1;
-                strKeyName = string.Format("{0}{1:d5}", HolidayDayData_Key, cnt);
+                strKeyName = string.Format("{0}{1:d5}", HolidayDayData_Key, i + 1);
                 holidayDay = m_IniFileAccess.GetIniInt(HOLIDAY_SECTION, strKeyName, -1);
                 // Keys that are missing read as -1 and are skipped, so gaps in the numbering
                 // shrink the loaded count rather than adding zeros.
@@ -329,10 +324,7 @@ namespace ScheduleFile
         /// </summary>
         protected int f_GetHoliday(string Section, string Key)
         {
-            int DefaultValue = -1;
-            int iRet = m_IniFileAccess.GetIniInt(Section, Key, DefaultValue);
-
-            return iRet;
+            return m_IniFileAccess.GetIniInt(Section, Key, -1);
         }
 
 		/// <summary>
