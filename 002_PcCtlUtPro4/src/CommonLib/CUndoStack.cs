@@ -60,8 +60,6 @@ namespace CommonLib
 		/// <param name="objEvent">編集情報</param>
 		public void AddEvent(Object objEvent)
 		{
-			int		intTemp ;
-
 			// Writing at Current drops every redo entry past this point, because Last is moved to
 			// the new Current.
 			m_objEventStacks[m_intPositionCurrent] = objEvent ;
@@ -72,11 +70,10 @@ namespace CommonLib
 
 			m_intPositionLast = m_intPositionCurrent ;
 			
-			intTemp = m_intPositionFirst ;
 			// When the buffer is full, the oldest entry is dropped. For example, with size 4, the
 			// fourth add wraps Current to 0, which equals First, so First moves to 1 and 3 entries
 			// remain.
-			if( m_intPositionLast == intTemp )
+			if( m_intPositionLast == m_intPositionFirst )
 			{
 				m_intPositionFirst++ ;
 				if( m_intPositionFirst == m_objEventStacks.Length )
@@ -226,10 +223,10 @@ namespace CommonLib
 		/// <summary>
 		/// オブジェクトの終了処理
 		/// </summary>
-		/// <param name="intAction">終了方式の指定</param>
-		protected virtual void Dispose(bool intAction)
+		/// <param name="blnDisposing">終了方式の指定</param>
+		protected virtual void Dispose(bool blnDisposing)
 		{
-			if( intAction )
+			if( blnDisposing )
 			{
 				// After disposal the array is gone, and any further call throws.
 				m_objEventStacks = null ;
