@@ -46,12 +46,12 @@ namespace CommonLib {
 			// ファイルを変換元のエンコードで開く
 			StreamReader cReader = new StreamReader(srcFile, srcEnc);
 			// ファイルの内容をすべて読み込む
-			string sLine = cReader.ReadToEnd();
+			string sText = cReader.ReadToEnd();
 			cReader.Close();
 			
 			// ファイルを変換先のエンコードで保存する
 			StreamWriter sWriter = new StreamWriter(dstFile, false, dstEnc);
-			sWriter.Write(sLine);
+			sWriter.Write(sText);
 			sWriter.Close();
 		}
 	}
