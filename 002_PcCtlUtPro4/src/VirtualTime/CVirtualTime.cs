@@ -26,8 +26,7 @@ namespace VirtualTime
         protected const int FIRST_YEAR = 2000;
         protected const int LAST_YEAR = 2050;
         /// <summary>
-        /// Tick period in milliseconds. Start also sets it to 1000 directly, so changing this
-        /// constant alone does not change the running rate.
+        /// Tick period in milliseconds.
         /// </summary>
         protected const int INTERVAL_TIMERUPDATEDELAY = 1000;
         #endregion
@@ -226,7 +225,7 @@ namespace VirtualTime
             m_DateChangeEvent=false;
 			m_VirtualTimeStart=true;
             m_VirtualSecond=0;
-            m_TimerUpdate.Interval=1000;
+            m_TimerUpdate.Interval=INTERVAL_TIMERUPDATEDELAY;
             m_TimerUpdate.Enabled=true;
         }
 		/// <summary>
