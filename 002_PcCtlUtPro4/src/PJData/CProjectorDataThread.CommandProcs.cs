@@ -38,8 +38,8 @@ namespace PJData
 					this.m_opOfflineProjector.m_LastProjectorName = lcCommand.ProjectorName;
 
 					//プログレスバー処理
-					this.m_intMaxProgress = 128;
-					this.m_intValueProgress = 128;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 
 					this.f_ProcessCompleted( null , this.m_DataID , command );
 					break;
@@ -139,8 +139,8 @@ namespace PJData
 					this.m_LastInputTerminal = lcCommand.Signal;
 
 					//プログレスバー処理
-					this.m_intMaxProgress = 128;
-					this.m_intValueProgress = 128;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 
 					this.f_ProcessCompleted( null , this.m_DataID , command );
 					break;
@@ -264,8 +264,8 @@ namespace PJData
 					this.m_LastPictureMuteState = lcCommand.State;
 
 					//プログレスバー処理
-					this.m_intMaxProgress = 128;
-					this.m_intValueProgress = 128;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 
 					this.f_ProcessCompleted( null , this.m_DataID , command );
 					break;
@@ -356,8 +356,8 @@ namespace PJData
 					this.m_LastSoundMuteState = lcCommand.State;
 
 					//プログレスバー処理
-					this.m_intMaxProgress = 128;
-					this.m_intValueProgress = 128;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 
 					this.f_ProcessCompleted( null , this.m_DataID , command );
 					break;
@@ -447,8 +447,8 @@ namespace PJData
 					this.m_LastOSDMuteState = lcCommand.State;
 
 					//プログレスバー処理
-					this.m_intMaxProgress = 128;
-					this.m_intValueProgress = 128;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 
 					this.f_ProcessCompleted( null , this.m_DataID , command );
 					break;
@@ -537,8 +537,8 @@ namespace PJData
 					this.f_OfflineSetGain( lcCommand );
 
 					//プログレスバー処理
-					this.m_intMaxProgress = 128;
-					this.m_intValueProgress = 128;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 
 					this.f_ProcessCompleted( null , this.m_DataID , command );
 					break;
@@ -657,8 +657,8 @@ namespace PJData
 					this._ProjectorInfoReqProc( true , command );
 
 					//プログレスバー処理
-					this.m_intMaxProgress = 128;
-					this.m_intValueProgress = 128;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 
 					this.f_ProcessCompleted( null , this.m_DataID , command );
 					break;
@@ -717,8 +717,8 @@ namespace PJData
 					this._GetProjectorNameProc( true , command );
 
 					//プログレスバー処理
-					this.m_intMaxProgress = 128;
-					this.m_intValueProgress = 128;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 
 					this.f_ProcessCompleted( null , this.m_DataID , command );
 					break;
@@ -792,8 +792,8 @@ namespace PJData
 					this._GetRunningSenceProc( true , command );
 
 					//プログレスバー処理
-					this.m_intMaxProgress = 128;
-					this.m_intValueProgress = 128;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 
 					this.f_ProcessCompleted( null , this.m_DataID , command );
 					break;
@@ -1203,8 +1203,8 @@ namespace PJData
 			{
 				this.m_opOfflineProjector.CommandSetPower( ( this.m_opOfflineProjector.PowerState == 1 ) ? 0 : 1 );
 				this.m_LastRunningState = this.m_opOfflineProjector.m_LastRunningState;
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				this.f_ProcessCompleted( null , this.m_DataID , command );
 				return;
 			}

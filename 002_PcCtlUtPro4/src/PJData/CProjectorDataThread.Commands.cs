@@ -33,8 +33,8 @@ namespace PJData
 				m_LampSwitchingTime = 0;
 				m_LampSwitchingDay = 0;
 
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PelviNex.PjControl.PROGRESS_MAX;
+				m_intValueProgress = PelviNex.PjControl.PROGRESS_MAX;
 
 				return 0;
 			}
@@ -67,7 +67,7 @@ namespace PJData
 				// fields to the same defaults as offline mode so stale values are not shown.
 				if (blProcessError == true) f_ProcessError(m_Resources.GetString("MsgCommandNotSupport"), m_DataID, command, 0);
 
-				return -101;
+				return (int)PelviNex.PjException.ErrorCode.CommandNotSupported;
 			}
 
 
@@ -158,8 +158,8 @@ namespace PJData
 				m_KeystoneV.LargeChange = 0;
 				m_KeystoneV.SmallChange = 0;
 
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PelviNex.PjControl.PROGRESS_MAX;
+				m_intValueProgress = PelviNex.PjControl.PROGRESS_MAX;
 
 				return 0;
 			}
@@ -197,7 +197,7 @@ namespace PJData
 
 				if (blProcessError == true) f_ProcessError(m_Resources.GetString("MsgCommandNotSupport"), m_DataID, command, 0);
 
-				return -101;
+				return (int)PelviNex.PjException.ErrorCode.CommandNotSupported;
 			}
 
 

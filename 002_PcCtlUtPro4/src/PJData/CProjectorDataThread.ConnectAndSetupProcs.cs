@@ -115,8 +115,8 @@ namespace PJData
 				}
 				// Offline work completes at once, so progress is set to full, 128 of 128. The
 				// other offline paths do the same.
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 
 				//処理正常終了
 				f_ProcessCompleted(null, m_DataID, command);
@@ -212,8 +212,8 @@ namespace PJData
 				else if( cm.GainId == 21 && cm.SubNumber == 1 )
 					this.m_KeystoneV.CurrentVal = cm.Value;
 
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 
 				//処理正常終了
 				f_ProcessCompleted(null, m_DataID, command);
@@ -339,7 +339,7 @@ namespace PJData
 		        int int_res = this._GetPjSettingInfo(blProcessError, command);
 
                 // 送受信Ｉ／Ｆエラー発生時は、切断しておく '08.12.17
-                if (int_res == -5)
+                if (int_res == (int)PjException.ErrorCode.InterfaceError)
                 {
 		            this.m_csConnectionStatus = CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION;
                     m_blnTransportError = true;
@@ -364,8 +364,8 @@ namespace PJData
 				m_LastModelName = m_opOfflineProjector.m_LastModelName;
                 m_blnProjectorIDValidate = true;
 				UpdateCurrentProfile(blProcessError, command);
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 
 				return 0;
 			}
@@ -446,7 +446,7 @@ namespace PJData
 				        int int_res = this._GetPjSettingInfo(blProcessError, command);
 
                         // 送受信Ｉ／Ｆエラー発生時は、切断しておく '08.12.17
-                        if (int_res == -5)
+                        if (int_res == (int)PjException.ErrorCode.InterfaceError)
                         {
 		                    this.m_csConnectionStatus = CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION;
                             this.m_blnTransportError = true;
@@ -474,8 +474,8 @@ namespace PJData
 				// Unlike _ConnectProc, offline validation takes the result of
 				// UpdateCurrentProfile.
 				this.m_blnProjectorIDValidate = UpdateCurrentProfile(blProcessError, command);
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 		}
@@ -654,8 +654,8 @@ namespace PJData
                 m_LastFreqH = m_opOfflineProjector.m_LastFreqH;
 				m_LastFreqV = m_opOfflineProjector.m_LastFreqV;
 				m_LastSyncPol = m_opOfflineProjector.m_LastSyncPol;
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 		}
@@ -725,8 +725,8 @@ namespace PJData
                 this.m_bytSwErrorSts = 0;
                 this.m_bytPcErrorSts = 0;
                 this.m_lngOtherErrorSts = 0;
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 		}
@@ -774,8 +774,8 @@ namespace PJData
                 return nRet;
 			}else{
 				m_LastProjectorName = m_opOfflineProjector.m_LastProjectorName;
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 		}

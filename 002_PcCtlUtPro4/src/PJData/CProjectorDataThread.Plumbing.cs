@@ -352,8 +352,8 @@ namespace PJData
 				this.m_blnFreezed = projector1.m_blnFreezed;
 				this.m_LastExMode = projector1.m_LastExMode;
 				this.m_blnIsIn1WStandby = false;
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 			int intRet = this.f_ChangeOnline(blProcessError, command);
@@ -391,8 +391,8 @@ namespace PJData
 			{
 				this.m_bytRunningSense = this.m_opOfflineProjector.m_bytRunningSense;
 				this.m_blnRunningStateAvailable = true;
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 			int intRet = this.f_ChangeOnline(blProcessError, command);
@@ -434,8 +434,8 @@ namespace PJData
 				this.m_lngFilterUsage = this.m_opOfflineProjector.m_lngFilterUsage;
 				this.m_lngFilterWarnTime = this.m_opOfflineProjector.m_lngFilterWarnTime;
 				this.m_bytDspFilterType = this.m_opOfflineProjector.m_bytDspFilterType;
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 			int intRet = this.f_ChangeOnline(blProcessError, command);
@@ -546,8 +546,8 @@ namespace PJData
 			{
 				this.m_opOfflineProjector.CommandSetFreeze(lcCommand.State);
 				this.m_blnFreezed = (lcCommand.State == 1);
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				this.f_ProcessCompleted(null, this.m_DataID, command);
 				return;
 			}
@@ -580,8 +580,8 @@ namespace PJData
 			if (this.m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
 				this.m_opOfflineProjector.CommandSetProjectorName(lcCommand.ProjectorName);
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				this.f_ProcessCompleted(null, this.m_DataID, command);
 				return;
 			}

@@ -59,8 +59,8 @@ namespace PJData
 				gain.intCenterAct = offline.intCenterAct;
 				gain.intCenterVal = offline.intCenterVal;
 				gain.intStatus = offline.intStatus;
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 			CProfile prof = this.m_CurrentProfile;
@@ -291,8 +291,8 @@ namespace PJData
 			if (this.m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
 				this.f_Store3DOptionValue(lcCommand.Id, lcCommand.Value);
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				this.f_ProcessCompleted(null, this.m_DataID, command);
 				return;
 			}
@@ -345,8 +345,8 @@ namespace PJData
 				{
 					this.m_LampMode = LAMP_MODE.LM_NORMAL;
 				}
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 			if (this.m_CurrentProfile != null && !this.m_CurrentProfile.ReqLampMode)
@@ -419,8 +419,8 @@ namespace PJData
 			if (this.m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
 				this.m_LensCoverState = LENSCOVER_STATE.LCS_OPEN;
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 			if (this.m_CurrentProfile != null && !this.m_CurrentProfile.ChkLensCoverSts)
@@ -483,8 +483,8 @@ namespace PJData
 		{
 			if (this.m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				this.f_ProcessCompleted(null, this.m_DataID, command);
 				return false;
 			}
@@ -515,8 +515,8 @@ namespace PJData
 			if (this.m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
 				f_StoreMacAddress(bytIndex, (bytIndex == 0) ? projector1.m_MacAddress : (bytIndex == 1) ? projector1.m_MacAddress2 : projector1.m_MacAddress3);
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				return 0;
 			}
 			CProfile prof = this.m_CurrentProfile;
@@ -614,8 +614,8 @@ namespace PJData
 			if (this.m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
 			{
 				this.f_CopyOfflineLampTimes();
-				this.m_intMaxProgress = 128;
-				this.m_intValueProgress = 128;
+				this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+				this.m_intValueProgress = PjControl.PROGRESS_MAX;
 				this.f_ProcessCompleted(null, this.m_DataID, command);
 				return;
 			}

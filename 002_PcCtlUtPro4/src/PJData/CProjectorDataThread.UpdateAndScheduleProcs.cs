@@ -357,8 +357,8 @@ namespace PJData
 					m_LastRunningState = PjRunningState.Warming;
 				else
 					m_LastRunningState = PjRunningState.Standby;
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				f_ProcessCompleted(null,m_DataID,command);
 				return;
 			}
@@ -429,8 +429,8 @@ namespace PJData
 				// The simulated projector takes the input too, as in SetInputTerminalProc.
 				m_opOfflineProjector.CommandSetInputTerminal(c.Signal);
 				m_LastInputTerminal = c.Signal;
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				f_ProcessCompleted(null,m_DataID,command);
 				return;
 			}
@@ -526,8 +526,8 @@ namespace PJData
 			{
 				m_opOfflineProjector.CommandSetPictureMute(c.State);
 				m_LastPictureMuteState = c.State;
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				f_ProcessCompleted(null,m_DataID,command);
 				return;
 			}
@@ -597,8 +597,8 @@ namespace PJData
 			{
 				m_opOfflineProjector.CommandSetSoundMute(c.State);
 				m_LastSoundMuteState = c.State;
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				f_ProcessCompleted(null,m_DataID,command);
 				return;
 			}
@@ -668,8 +668,8 @@ namespace PJData
 			{
 				m_opOfflineProjector.CommandSetOSDMute(c.State);
 				m_LastOSDMuteState = c.State;
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				f_ProcessCompleted(null,m_DataID,command);
 				return;
 			}
@@ -745,8 +745,8 @@ namespace PJData
 				m_LastPictureMuteState = c.State;
 				m_LastSoundMuteState = c.State;
 				m_LastOSDMuteState = c.State;
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				f_ProcessCompleted(null,m_DataID,command);
 				return;
 			}
@@ -962,8 +962,8 @@ namespace PJData
 					}
 				}
 
-				m_intMaxProgress = 128;
-				m_intValueProgress = 128;
+				m_intMaxProgress = PjControl.PROGRESS_MAX;
+				m_intValueProgress = PjControl.PROGRESS_MAX;
 				f_ProcessCompleted(null, m_DataID, command);
 				return;
 			}

@@ -275,13 +275,13 @@ namespace PJData
 			PjControl control1 = this.m_Transport;
 			if (control1 != null)
 			{
-				((IDisposable)control1).Dispose();
+				control1.Dispose();
 				this.m_Transport = null;
 			}
 			CResourceAccess access1 = this.m_Resources;
 			if (access1 != null)
 			{
-				((IDisposable)access1).Dispose();
+				access1.Dispose();
 				this.m_Resources = null;
 			}
 		}
@@ -296,11 +296,10 @@ namespace PJData
 			this.m_DataID = dataID;
 			this.m_PjManager = PjControlInterface;
 			this.m_Profiles = profiles;
-			// 0x1388 is 5000, the same value as INIT_TRANSPORT_TIMEOUT. It is the timeout passed
-			// to transport calls such as SetPower.
-			this.m_TimeOut = 0x1388;
+			// The timeout passed to transport calls such as SetPower.
+			this.m_TimeOut = INIT_TRANSPORT_TIMEOUT;
 			this.m_intPJEncodingCodepage = INIT_PJENCODING_CODEPAGE;
-			this.m_intPJCodepage = 0;
+			this.m_intPJCodepage = INIT_PJ_CODEPAGE;
 			this.m_lngErrorSts = 0;
 			this.m_srtDmdErrorSts = 0;
 			this.m_bytSwErrorSts = 0;
@@ -328,7 +327,7 @@ namespace PJData
 			{
 				disposable1.Dispose();
 			}
-			this.m_LastPjException = new PjException(((PjException.ErrorCode)0));
+			this.m_LastPjException = new PjException(PjException.ErrorCode.SUCCESS);
 			if (blnOfflineMode)
 			{
 				this.m_intOfflineMode = OFFLINE_MODE.OM_OFFLINE;
@@ -384,11 +383,11 @@ namespace PJData
 		protected bool CheckStop([MarshalAs(UnmanagedType.U1)] bool blnClear)
 		{
 			bool flag1 = false;
-			// The mutex is named from the data ID plus "Queue", the same text as
-			// MUTEXKEYWORD_QUEUE. Because it is a named OS mutex, every caller that builds the
+			// The mutex is named from the data ID plus MUTEXKEYWORD_QUEUE. Because it is a named
+			// OS mutex, every caller that builds the
 			// same name shares one lock. That lock serialises the stop check, ThreadEnqueue and
 			// IsThreadQueueExist against each other.
-			Mutex mutex1 = new Mutex(false, (this.m_DataID.ToString() + "Queue"));
+			Mutex mutex1 = new Mutex(false, this.m_DataID.ToString() + MUTEXKEYWORD_QUEUE);
 			if (mutex1.WaitOne(-1, false))
 			{
 				flag1 = this.m_blnStop;
@@ -416,7 +415,7 @@ namespace PJData
 		{
 			try
 			{
-				Mutex mutex1 = new Mutex(false, (this.m_DataID.ToString() + "Queue"));
+				Mutex mutex1 = new Mutex(false, this.m_DataID.ToString() + MUTEXKEYWORD_QUEUE);
 				if (mutex1.WaitOne(-1, false))
 				{
 					// The command is queued and the wait event set before a thread is created. A
@@ -762,7 +761,7 @@ namespace PJData
 			bool flag1 = false;
 			// Count is read under the queue mutex, so no enqueue can land between this check and
 			// the Abort being queued.
-			Mutex mutex1 = new Mutex(false, (this.m_DataID.ToString() + "Queue"));
+			Mutex mutex1 = new Mutex(false, this.m_DataID.ToString() + MUTEXKEYWORD_QUEUE);
 			if (mutex1.WaitOne(-1, false))
 			{
 				// An empty queue is how the worker ends itself. It queues an Abort and clears
@@ -810,8 +809,8 @@ namespace PJData
 					this.m_csConnectionStatus = CONNECTION_STATUS.CS_DISCONNECTED;
 					// 0x80 is 128. Setting the value equal to the maximum reports the progress as
 					// complete, because the offline path has no real steps to count.
-					this.m_intMaxProgress = 0x80;
-					this.m_intValueProgress = 0x80;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 					this.f_ProcessCompleted(null, this.m_DataID, command);
 					return;
 				}
@@ -836,7 +835,7 @@ namespace PJData
 				this.m_Transport.Disconnect();
 				// A failed disconnect reports the transport error and leaves m_csConnectionStatus
 				// as it was.
-				if (this.m_Transport.LastError.Code != ((PjException.ErrorCode)0))
+				if (this.m_Transport.LastError.Code != PjException.ErrorCode.SUCCESS)
 				{
 					PjException exception1 = this.m_Transport.LastError;
 					if (exception1 != null)
@@ -894,8 +893,8 @@ namespace PJData
 					{
 						this.m_LastRunningState = 0;
 					}
-					this.m_intMaxProgress = 0x80;
-					this.m_intValueProgress = 0x80;
+					this.m_intMaxProgress = PjControl.PROGRESS_MAX;
+					this.m_intValueProgress = PjControl.PROGRESS_MAX;
 					this.f_ProcessCompleted(null, this.m_DataID, command);
 					return;
 				}
@@ -936,7 +935,7 @@ namespace PJData
 			// is refused with a fixed error code and nothing is sent.
 			if (this.m_blnIsIn1WStandby && (power1.State != 1))
 			{
-				PjException exception1 = new PjException(unchecked((PjException.ErrorCode)(-123)));
+				PjException exception1 = new PjException(PjException.ErrorCode.Err1WStandby);
 				if (exception1 != null)
 				{
 					code = (int)exception1.Code;
@@ -951,7 +950,7 @@ namespace PJData
 			this.m_Transport.SetPower(power1.State, this.m_TimeOut);
 			// Error code 0 means success. Any other code is reported through ProcessError along
 			// with the numeric code.
-			if (this.m_Transport.LastError.Code == ((PjException.ErrorCode)0))
+			if (this.m_Transport.LastError.Code == PjException.ErrorCode.SUCCESS)
 			{
 				this.f_ProcessCompleted(null, this.m_DataID, command);
 				return;
