@@ -1320,9 +1320,9 @@ namespace PJData
             }
             // At most 35 entries are read. Keys Code36 and above are ignored even when Count is
             // larger.
-            if (intMaxCount > 35)
+            if (intMaxCount > CInputTerminalList.TERM_MAX)
             {
-                intMaxCount = 35;
+                intMaxCount = CInputTerminalList.TERM_MAX;
             }
 
             intCount = 0;

@@ -248,7 +248,7 @@ namespace PJData
 
             // Key -1 sorts before any model code that is not negative, so GetByIndex(0) in
             // f_GetProfile finds this placeholder.
-            m_colProfiles.Add(-1, new CProfile(m_lcLanguageCode));
+            m_colProfiles.Add(CProfile.DUMMY_PROFILECODE, new CProfile(m_lcLanguageCode));
 
             try
             {

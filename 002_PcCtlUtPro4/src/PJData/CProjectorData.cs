@@ -118,42 +118,42 @@ namespace PJData
 		/// <summary>
 		/// One flag per bit of a 32-bit status word. Test a bit with (status &amp; ERRBITn) != 0.
 		/// </summary>
-		public const int ERRBIT0	= (int)0x00000001;
-		public const int ERRBIT1	= (int)0x00000002;
-		public const int ERRBIT2	= (int)0x00000004;
-		public const int ERRBIT3	= (int)0x00000008;
-		public const int ERRBIT4	= (int)0x00000010;
-		public const int ERRBIT5	= (int)0x00000020;
-		public const int ERRBIT6	= (int)0x00000040;
-		public const int ERRBIT7	= (int)0x00000080;
-		public const int ERRBIT8	= (int)0x00000100;
-		public const int ERRBIT9	= (int)0x00000200;
-		public const int ERRBIT10	= (int)0x00000400;
-		public const int ERRBIT11	= (int)0x00000800;
-		public const int ERRBIT12	= (int)0x00001000;
-		public const int ERRBIT13	= (int)0x00002000;
-		public const int ERRBIT14	= (int)0x00004000;
-		public const int ERRBIT15	= (int)0x00008000;
-		public const int ERRBIT16	= (int)0x00010000;
-		public const int ERRBIT17	= (int)0x00020000;
-		public const int ERRBIT18	= (int)0x00040000;
-		public const int ERRBIT19	= (int)0x00080000;
-		public const int ERRBIT20	= (int)0x00100000;
-		public const int ERRBIT21	= (int)0x00200000;
-		public const int ERRBIT22	= (int)0x00400000;
-		public const int ERRBIT23	= (int)0x00800000;
-		public const int ERRBIT24	= (int)0x01000000;
-		public const int ERRBIT25	= (int)0x02000000;
-		public const int ERRBIT26	= (int)0x04000000;
-		public const int ERRBIT27	= (int)0x08000000;
-		public const int ERRBIT28	= (int)0x10000000;
-		public const int ERRBIT29	= (int)0x20000000;
-		public const int ERRBIT30	= (int)0x40000000;
+		public const int ERRBIT0	= 0x00000001;
+		public const int ERRBIT1	= 0x00000002;
+		public const int ERRBIT2	= 0x00000004;
+		public const int ERRBIT3	= 0x00000008;
+		public const int ERRBIT4	= 0x00000010;
+		public const int ERRBIT5	= 0x00000020;
+		public const int ERRBIT6	= 0x00000040;
+		public const int ERRBIT7	= 0x00000080;
+		public const int ERRBIT8	= 0x00000100;
+		public const int ERRBIT9	= 0x00000200;
+		public const int ERRBIT10	= 0x00000400;
+		public const int ERRBIT11	= 0x00000800;
+		public const int ERRBIT12	= 0x00001000;
+		public const int ERRBIT13	= 0x00002000;
+		public const int ERRBIT14	= 0x00004000;
+		public const int ERRBIT15	= 0x00008000;
+		public const int ERRBIT16	= 0x00010000;
+		public const int ERRBIT17	= 0x00020000;
+		public const int ERRBIT18	= 0x00040000;
+		public const int ERRBIT19	= 0x00080000;
+		public const int ERRBIT20	= 0x00100000;
+		public const int ERRBIT21	= 0x00200000;
+		public const int ERRBIT22	= 0x00400000;
+		public const int ERRBIT23	= 0x00800000;
+		public const int ERRBIT24	= 0x01000000;
+		public const int ERRBIT25	= 0x02000000;
+		public const int ERRBIT26	= 0x04000000;
+		public const int ERRBIT27	= 0x08000000;
+		public const int ERRBIT28	= 0x10000000;
+		public const int ERRBIT29	= 0x20000000;
+		public const int ERRBIT30	= 0x40000000;
 		/// <summary>
 		/// 0x80000000 does not fit in a signed int, so the unchecked cast gives int.MinValue
 		/// (-2147483648). It still tests bit 31 correctly with &amp;.
 		/// </summary>
-		public const int ERRBIT31	= (int)unchecked((int)0x80000000);
+		public const int ERRBIT31	= unchecked((int)0x80000000);
 
 		/// 最大同時登録グループ数
 		public const int MAX_REGISTGROUPS = 10;		// 1～10 (10 is XGA Ezo's value)
@@ -1588,10 +1588,10 @@ namespace PJData
 				// cast throws InvalidCastException if that entry holds a different parameter type.
 				foreach( CExtraAdjustmentData iExAdj  in m_ExtraAdjCollection ) {
 					if( iExAdj.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_WHTBAL_BRIGHTNESS_R ) {
-						return ((GAIN_INFO2)((CExtraAdjustmentData)iExAdj).Param);
+						return ((GAIN_INFO2)iExAdj.Param);
 					}
 				}
-				return (GAIN_INFO2)null;
+				return null;
 			}
 		}
 
@@ -1605,10 +1605,10 @@ namespace PJData
 			{ 
 				foreach( CExtraAdjustmentData iEx in m_ExtraAdjCollection ) {
 					if( iEx.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_WHTBAL_BRIGHTNESS_G ) {
-						return ((GAIN_INFO2)((CExtraAdjustmentData)iEx).Param);
+						return ((GAIN_INFO2)iEx.Param);
 					}
 				}
-				return (GAIN_INFO2)null;
+				return null;
 			}
 		}
 
@@ -1622,10 +1622,10 @@ namespace PJData
 			{
 				foreach( CExtraAdjustmentData iEx in m_ExtraAdjCollection ) {
 					if( iEx.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_WHTBAL_BRIGHTNESS_B ) {
-						return ((GAIN_INFO2)((CExtraAdjustmentData)iEx).Param);
+						return ((GAIN_INFO2)iEx.Param);
 					}
 				}
-				return (GAIN_INFO2)null;
+				return null;
 			}
 		}
 
@@ -1639,10 +1639,10 @@ namespace PJData
 			{
 				foreach( CExtraAdjustmentData iEx in m_ExtraAdjCollection ) {
 					if( iEx.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_WHTBAL_CONTRAST_R ) {
-						return ((GAIN_INFO2)((CExtraAdjustmentData)iEx).Param);
+						return ((GAIN_INFO2)iEx.Param);
 					}
 				}
-				return (GAIN_INFO2)null;
+				return null;
 			}
 		}
 
@@ -1656,10 +1656,10 @@ namespace PJData
 			{
 				foreach( CExtraAdjustmentData iEx in m_ExtraAdjCollection ) {
 					if( iEx.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_WHTBAL_CONTRAST_G ) {
-						return ((GAIN_INFO2)((CExtraAdjustmentData)iEx).Param);
+						return ((GAIN_INFO2)iEx.Param);
 					}
 				}
-				return (GAIN_INFO2)null;
+				return null;
 			}
 		}
 
@@ -1673,10 +1673,10 @@ namespace PJData
 			{
 				foreach( CExtraAdjustmentData iEx in m_ExtraAdjCollection ) {
 					if( iEx.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_WHTBAL_CONTRAST_B ) {
-						return ((GAIN_INFO2)((CExtraAdjustmentData)iEx).Param);
+						return ((GAIN_INFO2)iEx.Param);
 					}
 				}
-				return (GAIN_INFO2)null;
+				return null;
 			}
 		}
 
@@ -1690,10 +1690,10 @@ namespace PJData
 			{
 				foreach( CExtraAdjustmentData iEx in m_ExtraAdjCollection ) {
 					if( iEx.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_COLOR_TEMPERATURE ) {
-						return ((GAIN_INFO2)((CExtraAdjustmentData)iEx).Param);
+						return ((GAIN_INFO2)iEx.Param);
 					}
 				}
-				return (GAIN_INFO2)null;
+				return null;
 			}
 		}
 
@@ -1710,10 +1710,10 @@ namespace PJData
 						// The dark time entry holds _3D_PARAMETER, unlike the white balance
 						// entries, which hold GAIN_INFO2. The cast must match the type added in
 						// the constructor.
-						return ((_3D_PARAMETER)((CExtraAdjustmentData)iEx).Param);
+						return ((_3D_PARAMETER)iEx.Param);
 					}
 				}
-				return (_3D_PARAMETER)null;
+				return null;
 			}
 		}
 
@@ -1727,10 +1727,10 @@ namespace PJData
 			{
 				foreach( CExtraAdjustmentData iEx in m_ExtraAdjCollection ) {
 					if( iEx.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_3D_SYNC_INVERT ) {
-						return ((_3D_PARAMETER)((CExtraAdjustmentData)iEx).Param);
+						return ((_3D_PARAMETER)iEx.Param);
 					}
 				}
-				return (_3D_PARAMETER)null;
+				return null;
 			}
 		}
 
@@ -1746,7 +1746,7 @@ namespace PJData
 					if( iEx.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_3D_SYNC_DELAY ) {
 						// Sync delay alone uses _3D_PARAMETER2, which carries a Max/Min range
 						// instead of a single current value.
-						return ((_3D_PARAMETER2)((CExtraAdjustmentData)iEx).Param);
+						return ((_3D_PARAMETER2)iEx.Param);
 					}
 				}
 				return (_3D_PARAMETER2)null;
@@ -1763,10 +1763,10 @@ namespace PJData
 			{
 				foreach( CExtraAdjustmentData iEx in m_ExtraAdjCollection ) {
 					if( iEx.Kind == CExtraAdjustmentData.EXTRA_ADJ_ID.EX_3D_SYNC_REFERENCE ) {
-						return ((_3D_PARAMETER)((CExtraAdjustmentData)iEx).Param);
+						return ((_3D_PARAMETER)iEx.Param);
 					}
 				}
-				return (_3D_PARAMETER)null;
+				return null;
 			}
 		}
 

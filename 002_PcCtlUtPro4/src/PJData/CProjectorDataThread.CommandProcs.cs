@@ -183,9 +183,9 @@ namespace PJData
 						// command object itself is changed, so the caller's command carries
 						// Computer1 until the success branch swaps it back; on failure it keeps
 						// Computer1.
-						if (this.f_NeedExchangeComponentTerminal() && lcCommand.Signal == (int)PJData.InputTerminal.ComponentOrYPbPr)
+						if (this.f_NeedExchangeComponentTerminal() && lcCommand.Signal == PJData.InputTerminal.ComponentOrYPbPr)
 						{
-							lcCommand.Signal = (int)PJData.InputTerminal.Computer1;
+							lcCommand.Signal = PJData.InputTerminal.Computer1;
 						}
 					}
 
@@ -225,9 +225,9 @@ namespace PJData
 						{
 							// This undoes the earlier swap, so the stored last input is the
 							// terminal the caller asked for, not the one sent on the wire.
-							if (this.f_NeedExchangeComponentTerminal() && lcCommand.Signal == (int)PJData.InputTerminal.Computer1)
+							if (this.f_NeedExchangeComponentTerminal() && lcCommand.Signal == PJData.InputTerminal.Computer1)
 							{
-								lcCommand.Signal = (int)PJData.InputTerminal.ComponentOrYPbPr;
+								lcCommand.Signal = PJData.InputTerminal.ComponentOrYPbPr;
 							}
 							intInputSignal = lcCommand.Signal;
 							//OK

@@ -178,7 +178,7 @@ namespace PJData
 						this.m_LampIntervalMode = pr.Value;
 						break;
 					case LAMP_SETUP_ID.SWITCHING_TIME:
-						int intSec = (int)pr.Value;
+						int intSec = pr.Value;
 						// The value sent is one number, but the stored value puts its low byte in
 						// both bytes of the short. Example: 5 becomes 0x0505 (1285). The offline
 						// branch stores pr.Value unchanged, so the two modes keep different

@@ -468,9 +468,9 @@ namespace PJData
 				// On models that need the terminal exchange, Component 1 is sent to the projector
 				// as Computer 1, as in SetInputTerminalProc. It is mapped back after the call, so
 				// the stored last-input values keep the number the caller asked for.
-				if(f_NeedExchangeComponentTerminal() && c.Signal == (int)IMTYPE.IM_COMPONENT1)
+				if(f_NeedExchangeComponentTerminal() && c.Signal == IMTYPE.IM_COMPONENT1)
 				{
-					c.Signal = (int)IMTYPE.IM_COMPUTER1;
+					c.Signal = IMTYPE.IM_COMPUTER1;
 				}
 			}
 			
@@ -496,9 +496,9 @@ namespace PJData
 
 			// This restores the caller's Component 1 number after the exchange above. On those
 			// models a request for Computer 1 is recorded as Component 1 too.
-			if(f_NeedExchangeComponentTerminal() && c.Signal == (int)IMTYPE.IM_COMPUTER1)
+			if(f_NeedExchangeComponentTerminal() && c.Signal == IMTYPE.IM_COMPUTER1)
 			{
-				c.Signal = (int)IMTYPE.IM_COMPONENT1;
+				c.Signal = IMTYPE.IM_COMPONENT1;
 			}
 
 			int signal = c.Signal;

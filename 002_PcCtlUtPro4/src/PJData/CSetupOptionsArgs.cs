@@ -15,8 +15,8 @@ namespace PJData {
             /// EXSTUP_LAMP is 0, which makes it default(EXTRA_SETUP_ID), whereas the constructor
             /// starts Kind at EXSTUP_NONE.
             /// </summary>
-            EXSTUP_LAMP = (int)0,
-            EXSTUP_NONE = (int)(-1),
+            EXSTUP_LAMP = 0,
+            EXSTUP_NONE = -1,
         }
 
         protected EXTRA_SETUP_ID m_Kind;
