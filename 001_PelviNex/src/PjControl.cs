@@ -99,7 +99,7 @@ namespace PelviNex
 	/// <summary>
 	/// One projector connection over LAN (TCP) or RS-232C. Every call takes its timeout in
 	/// milliseconds (0 or less means DEFAULT_TIMEOUT), returns 0 or a PjException.ErrorCode and
-	/// leaves the same result in LastError. /work/notes/PjControl-API.md lists the calls.
+	/// leaves the same result in LastError.
 	/// </summary>
 	public class PjControl : IDisposable
 	{

@@ -9,8 +9,7 @@ using Xunit;
 namespace PcCtlUtPro4.Tests
 {
 	/// <summary>
-	/// The schedule engine (CScheduleThread) driven as the data thread drives it. Out of the
-	/// compile (see the csproj) until CPcCtlUtPro4Data builds.
+	/// The schedule engine (CScheduleThread) driven as the data thread drives it.
 	/// </summary>
 	public class ScheduleEngineTests : IDisposable
 	{

@@ -332,7 +332,7 @@ namespace PJData
 
 		#endregion
 
-		#region Readers of part 1
+		#region Readers
 
 		/// <summary>
 		/// Reads the running state, input, the three mutes, freeze and 1W standby.
@@ -534,7 +534,7 @@ namespace PJData
 
 		#endregion
 
-		#region Dispatch targets of part 1
+		#region Dispatch targets
 
 		/// <summary>
 		/// Freezes (State 1) or releases the picture.

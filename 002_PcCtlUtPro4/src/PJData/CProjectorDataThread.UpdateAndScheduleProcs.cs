@@ -948,8 +948,7 @@ namespace PJData
 					// number both match, that entry is updated and the loop stops.
 					if ((g.Id == c.GainId && g.SubCat == c.SubNumber))
 					{
-						// This writes through g. It changes the stored entry only if GAIN_INFO2 is
-						// a reference type; if it is a struct, only the local copy changes.
+						// GAIN_INFO2 is a class, so this writes through g to the stored entry.
 						g.CurrentVal = c.Value;
 						break;
 					}

@@ -23,8 +23,7 @@ namespace PJData
         /// </summary>
         public List<GAIN_DETAIL_NO> GainIDList
         {
-            // The property has no setter, and nothing shown assigns the field. The list stays null
-            // unless it is created elsewhere.
+            // The property has no setter: the constructor creates the list, callers add the ids.
             get
             {
                 return m_gainIDList;

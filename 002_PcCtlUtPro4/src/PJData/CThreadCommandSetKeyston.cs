@@ -28,8 +28,7 @@ namespace PJData
         /// </summary>
         public int GainId
         {
-            // The keystone item id is a plain int. The field name is reused from the 3D gain
-            // command.
+            // The keystone item id is a plain int.
             get
             {
                 return m_Id;

@@ -22,8 +22,6 @@ namespace PJData
         /// </summary>
         public int State
         {
-            // The existing comment maps these states the opposite way round from the other mute
-            // schedules.
             get
             {
                 return m_state;

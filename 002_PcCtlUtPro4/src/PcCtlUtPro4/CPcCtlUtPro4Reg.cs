@@ -78,8 +78,7 @@ namespace PcCtlUtPro4
 		public CMailSetting MailSetting { get { return m_MailSetting; } set { m_MailSetting = value; } }
 		public COptionSetting OptionSetting { get { return m_optOptionSetting; } set { m_optOptionSetting = value; } }
 
-		// The no-operating dates live in CPcCtlUtPro4Reg.NoOperatingDate.cs, which is built once
-		// CNoOperatingDate is; until then these calls compile to nothing.
+		// The no-operating dates are read and written in CPcCtlUtPro4Reg.NoOperatingDate.cs.
 		partial void f_ReadNoOperatingDate(RegistryKey key);
 		partial void f_WriteNoOperatingDate(RegistryKey key);
 
