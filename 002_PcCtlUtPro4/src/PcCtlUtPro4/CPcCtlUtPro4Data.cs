@@ -1403,8 +1403,6 @@ namespace PcCtlUtPro4
 		/// <summary>GroupListの初期化</summary>
 		private void InitGroupIDUsedList()
 		{
-			int MAX_GROUPNUM = 256;
-
 			m_arrGroupIDUsed.Clear();
 			// The do-while on an unsigned counter adds exactly MAX_GROUPNUM (256) entries, so the
 			// list always has one slot per group ID 1..256. Group ID N lives in slot N-1.
@@ -3065,15 +3063,15 @@ namespace PcCtlUtPro4
 		public void WriteRegistryFunc(int mode)
 		{
 			//メール
-			if((mode & 32)==32){
+			if((mode & CPcCtlUtPro4Reg.MODE_MAIL)==CPcCtlUtPro4Reg.MODE_MAIL){
 					m_Registry.MailSetting = m_MailSetting;
 				}
 			//スケジュール自動実行
-			if(mode == 512){
+			if(mode == CPcCtlUtPro4Reg.MODE_SCHEDULEAUTOEXECUTE){
 					m_Registry.ScheduleAutoExecute = m_blnScheduleIsInExecution;
 				}
 			//オフラインモード
-			if((mode & 256)==256){
+			if((mode & CPcCtlUtPro4Reg.MODE_OFFLINE)==CPcCtlUtPro4Reg.MODE_OFFLINE){
 				m_Registry.OfflineModeOffline = m_blnWorkOfflineEnabled;
 				m_Registry.OfflineModeMenu = m_blnWorkOfflineVisible;
 				}

@@ -26,7 +26,7 @@ namespace PcCtlUtPro4
 				if (form.ShowDialog(this) == DialogResult.OK)
 				{
 					m_Data.MailSetting = form.MailSetting;
-					m_Data.WriteRegistryFunc(32);
+					m_Data.WriteRegistryFunc(CPcCtlUtPro4Reg.MODE_MAIL);
 				}
 			}
 		}

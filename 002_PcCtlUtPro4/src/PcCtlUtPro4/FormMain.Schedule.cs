@@ -60,7 +60,7 @@ namespace PcCtlUtPro4
 				m_DataThread.Enqueue(new CDataThreadEventBase { ThreadEvent = CDataThreadEventBase.DataThreadEvent.ScheduleStop });
 			}
 			m_Data.ScheduleIsInExecution = blnStart;
-			m_Data.WriteRegistryFunc(512);
+			m_Data.WriteRegistryFunc(CPcCtlUtPro4Reg.MODE_SCHEDULEAUTOEXECUTE);
 			f_UpdateScheduleMenu();
 		}
 

@@ -687,7 +687,7 @@ namespace PcCtlUtPro4
 		protected internal void mnuFileWorkOffline_Click(object sender, EventArgs e)
 		{
 			m_Data.SetOfflineMode(!m_Data.WorkOfflineEnabled);
-			m_Data.WriteRegistryFunc(256);
+			m_Data.WriteRegistryFunc(CPcCtlUtPro4Reg.MODE_OFFLINE);
 			mnuFileWorkOffline.Checked = m_Data.WorkOfflineEnabled;
 			f_UpdateList();
 		}

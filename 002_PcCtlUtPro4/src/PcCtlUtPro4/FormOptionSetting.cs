@@ -230,7 +230,7 @@ namespace PcCtlUtPro4
 				// apply to log folder paths.
 				strWork += 
 					String.Format(m_Resources.GetString("OptionMsgOverFlowTransportLogPathMessage")
-					, 242
+					, COptionSetting.MAX_TRANSPORTLOGPATH
 					);
 			}
 			if ((intUpdateResult & (Int32)ERROR_CODE.EC_SCHEDULELOGPATH) != 0)
@@ -245,7 +245,7 @@ namespace PcCtlUtPro4
 					strWork += "\r\n";
 				strWork += 
 					String.Format(m_Resources.GetString("OptionMsgOverFlowScheduleLogPathMessage")
-					, 242
+					, COptionSetting.MAX_SCHEDULELOGPATH
 					);
 			}
 			if ((intUpdateResult & (Int32)ERROR_CODE.EC_UPDATEINTERVAL) != 0)
@@ -276,7 +276,7 @@ namespace PcCtlUtPro4
 					// log folders.
 					strWork += 
 						String.Format(m_Resources.GetString("OptionMsgOverFlowBootImportPathMessage")
-						, 259
+						, COptionSetting.MAX_BOOTIMPORTPATH
 						);
 				}
 			}
@@ -353,22 +353,21 @@ namespace PcCtlUtPro4
 				strSelectedPath = fdbFolderDlg.SelectedPath;
 				// An over-long choice only raises the message; the text box keeps its previous
 				// value.
-				if(strSelectedPath.Length> 242)
+				if(strSelectedPath.Length> (isScheduleLog ? COptionSetting.MAX_SCHEDULELOGPATH : COptionSetting.MAX_TRANSPORTLOGPATH))
 				{
-					strSelectedPath.Substring(0, 242);
 				
 					//エラー・メッセージ表示.
 					String message;
 					if (isScheduleLog)
 					{
 						message = String.Format(m_Resources.GetString("OptionMsgOverFlowScheduleLogPathMessage")
-							, 242
+							, COptionSetting.MAX_SCHEDULELOGPATH
 							);
 					}
 					else
 					{
 						message = String.Format(m_Resources.GetString("OptionMsgOverFlowTransportLogPathMessage")
-							, 242
+							, COptionSetting.MAX_TRANSPORTLOGPATH
 							);
 					}
 
@@ -491,7 +490,7 @@ namespace PcCtlUtPro4
 			if (e.Data.GetDataPresent(typeof(String)))
 			{
 				if (((String)e.Data.GetData(typeof(String))).Length
-					<= 242)
+					<= COptionSetting.MAX_TRANSPORTLOGPATH)
 				{
 					this.edtSaveTransportLog.Text = (String)e.Data.GetData(typeof(String));
 				}
@@ -505,7 +504,7 @@ namespace PcCtlUtPro4
 				// Only the first dropped item is used; DragOver allows the drop only when exactly
 				// one item is dragged.
 				if (((String)strFiles.GetValue(0)).Length
-					<= 242)
+					<= COptionSetting.MAX_TRANSPORTLOGPATH)
 				{
 					this.edtSaveTransportLog.Text = (String)strFiles.GetValue(0);
 				}
@@ -526,7 +525,7 @@ namespace PcCtlUtPro4
 				// characters.
 				if (Directory.Exists((String)e.Data.GetData(typeof(String))) &&
 					((String)e.Data.GetData(typeof(String))).Length
-					<= 242)
+					<= COptionSetting.MAX_TRANSPORTLOGPATH)
 				{
 					e.Effect = DragDropEffects.Copy;
 				}
@@ -541,7 +540,7 @@ namespace PcCtlUtPro4
 				if (strFiles.Length == 1 &&
 					Directory.Exists((String)strFiles.GetValue(0)) &&
 					((String)strFiles.GetValue(0)).Length
-					<= 242)
+					<= COptionSetting.MAX_TRANSPORTLOGPATH)
 				{
 					e.Effect = DragDropEffects.Copy;
 				}
@@ -562,7 +561,7 @@ namespace PcCtlUtPro4
 			if (e.Data.GetDataPresent(typeof(String)))
 			{
 				if (((String)e.Data.GetData(typeof(String))).Length
-					<= 242)
+					<= COptionSetting.MAX_SCHEDULELOGPATH)
 				{
 					this.edtSaveScheduleLog.Text = (String)e.Data.GetData(typeof(String));
 				}
@@ -574,7 +573,7 @@ namespace PcCtlUtPro4
 
 				strFiles = (String[])e.Data.GetData(DataFormats.FileDrop);
 				if (((String)strFiles.GetValue(0)).Length
-					<= 242)
+					<= COptionSetting.MAX_SCHEDULELOGPATH)
 				{
 					this.edtSaveScheduleLog.Text = (String)strFiles.GetValue(0);
 				}
@@ -593,7 +592,7 @@ namespace PcCtlUtPro4
 			{
 				if (Directory.Exists((String)e.Data.GetData(typeof(String))) &&
 					((String)e.Data.GetData(typeof(String))).Length
-					<= 242)
+					<= COptionSetting.MAX_SCHEDULELOGPATH)
 				{
 					e.Effect = DragDropEffects.Copy;
 				}
@@ -608,7 +607,7 @@ namespace PcCtlUtPro4
 				if (strFiles.Length == 1 &&
 					Directory.Exists((String)strFiles.GetValue(0)) &&
 					((String)strFiles.GetValue(0)).Length
-					<= 242)
+					<= COptionSetting.MAX_SCHEDULELOGPATH)
 				{
 					e.Effect = DragDropEffects.Copy;
 				}
@@ -629,7 +628,7 @@ namespace PcCtlUtPro4
 			if (e.Data.GetDataPresent(typeof(String)))
 			{
 				if (((String)e.Data.GetData(typeof(String))).Length
-					<= 259)
+					<= COptionSetting.MAX_BOOTIMPORTPATH)
 				{
 					this.edtBootImport.Text = (String)e.Data.GetData(typeof(String));
 				}
@@ -641,7 +640,7 @@ namespace PcCtlUtPro4
 
 				strFiles = (String[])e.Data.GetData(DataFormats.FileDrop);
 				if (((String)strFiles.GetValue(0)).Length
-					<= 259)
+					<= COptionSetting.MAX_BOOTIMPORTPATH)
 				{
 					this.edtBootImport.Text = (String)strFiles.GetValue(0);
 				}
@@ -661,7 +660,7 @@ namespace PcCtlUtPro4
 				// Unlike the log folders, the import list target is not checked for existence,
 				// only for length.
 				if (((String)e.Data.GetData(typeof(String))).Length
-					<= 259)
+					<= COptionSetting.MAX_BOOTIMPORTPATH)
 				{
 					e.Effect = DragDropEffects.Copy;
 				}
@@ -675,7 +674,7 @@ namespace PcCtlUtPro4
 				strFiles = (String[])e.Data.GetData(DataFormats.FileDrop);
 				if (strFiles.Length == 1 &&
 					((String)strFiles.GetValue(0)).Length
-					<= 259)
+					<= COptionSetting.MAX_BOOTIMPORTPATH)
 				{
 					e.Effect = DragDropEffects.Copy;
 				}
@@ -757,7 +756,7 @@ namespace PcCtlUtPro4
 
 				}
 				else if (this.edtSaveTransportLog.Text.Length
-					> 242)
+					> COptionSetting.MAX_TRANSPORTLOGPATH)
 				{
 
 					intErrorCode = (int)ERROR_CODE.EC_OVERTRANSPORTLOGPATH;
@@ -800,7 +799,7 @@ namespace PcCtlUtPro4
 
 				}
 				else if (this.edtSaveScheduleLog.Text.Length
-					> 242)
+					> COptionSetting.MAX_SCHEDULELOGPATH)
 				{
 
 					intErrorCode |= (int)ERROR_CODE.EC_OVERSCHEDULELOGPATH;
@@ -823,7 +822,7 @@ namespace PcCtlUtPro4
 
 					}
 					else if (this.edtBootImport.Text.Length
-						> 259)
+						> COptionSetting.MAX_BOOTIMPORTPATH)
 					{
 
 						intErrorCode |= (int)ERROR_CODE.EC_OVERBOOTIMPORTPATH;

@@ -908,7 +908,7 @@ namespace PcCtlUtPro4
 		/// </summary>
 		void f_InitTargetProjector()
 		{
-			Mutex mtx = new Mutex(false, "ProjectorListAccess");
+			Mutex mtx = new Mutex(false, CPcCtlUtPro4Data.MUTEXKEYWORD_PJLISTACCESS);
 			if (mtx.WaitOne(Timeout.Infinite, false))
 			{
 				try
@@ -981,7 +981,7 @@ namespace PcCtlUtPro4
 		{
             bool blnNewSchedule = true;
             // New schedules are limited to 1000 in total across all targets.
-            if (m_smScheduleManager.ScheduleData.Count >= 1000)
+            if (m_smScheduleManager.ScheduleData.Count >= CScheduleManager.SCHEDULECOUNT_MAX)
             {
                 blnNewSchedule = false;
             }
@@ -1032,9 +1032,8 @@ namespace PcCtlUtPro4
 					{
 						continue;
 					}
-					// The array size, 8, matches SCHEDULELIST_SUBITEMS.MAX_SUBITEM and the column
-					// count in f_InitScheduleListColumns.
-					strSubItems = new string[8];
+					// The array size matches the column count in f_InitScheduleListColumns.
+					strSubItems = new string[(int)SCHEDULELIST_SUBITEMS.MAX_SUBITEM];
 					// The displayed number is the 1-based position, so after a delete or paste the
 					// later rows are renumbered.
 					strSubItems[(int)SCHEDULELIST_SUBITEMS.NUMBER] = Convert.ToString(i + 1); // スケジュールNo
@@ -1048,7 +1047,7 @@ namespace PcCtlUtPro4
 						// The named mutex serialises access to the shared projector collection
 						// with other threads that use the same name, which here means
 						// f_InitTargetProjector.
-						Mutex mtx = new Mutex(false, "ProjectorListAccess");
+						Mutex mtx = new Mutex(false, CPcCtlUtPro4Data.MUTEXKEYWORD_PJLISTACCESS);
 						if (mtx.WaitOne(Timeout.Infinite, false))
 						{
 							try

@@ -914,7 +914,7 @@ namespace PcCtlUtPro4
 	        // The named mutex is shared by every holder of this name, so the projector list is not
 	        // walked while another holder changes it. WaitOne(-1) waits with no timeout, and the
 	        // finally block releases the mutex even if binding throws.
-	        Mutex		mtx = new Mutex( false, "ProjectorListAccess" );
+	        Mutex		mtx = new Mutex( false, CPcCtlUtPro4Data.MUTEXKEYWORD_PJLISTACCESS );
 	        
 	        if ( mtx.WaitOne( -1, false ) )
 	        {
