@@ -104,12 +104,7 @@ namespace PcCtlUtPro4
 		/// <returns>Form</returns>
 		protected override Form f_CreateForm()
 		{
-			FormAdjustment
-				fmAdjustment;
-
-			fmAdjustment = new FormAdjustment();
-
-			return (Form)fmAdjustment;
+			return new FormAdjustment();
 		}
 
 		/// <summary>

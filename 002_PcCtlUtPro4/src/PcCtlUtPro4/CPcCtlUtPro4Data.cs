@@ -1181,7 +1181,6 @@ namespace PcCtlUtPro4
 			{
 				if(idList.Length < maxnum)
 				{
-					idList = null;
 					idList = new bool[maxnum+1];
 				}
 			}
@@ -1246,7 +1245,6 @@ namespace PcCtlUtPro4
 			{
 				if(idList.Length < maxnum)
 				{
-					idList = null;
 					idList = new bool[maxnum+1];
 				}
 			}
@@ -3120,7 +3118,6 @@ namespace PcCtlUtPro4
 				m_ScheduleFilePath = m_Registry.ScheduleFilePath;
 			}
 
-			regs = m_Registry;
 			// プロジェクタ一覧詳細情報の取得
 			m_arrPjListDetailColumns = regs.PjListColumnStatus;
 			m_intPjListSortID = regs.PjListSortID;

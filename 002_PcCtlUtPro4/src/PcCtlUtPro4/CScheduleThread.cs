@@ -759,8 +759,6 @@ namespace PcCtlUtPro4
             //文字バイトを配列に取り出し
             // Spaces pad a short or empty text to len bytes.
             byte[] data = enc.GetBytes(Src + new String(' ', len));
-            //文字長バイト数を取得
-            enc.GetCharCount(data, 0, len);
             //文字長をバイト数に指定し文字列のバイトを取得
             strRet = enc.GetString(data, 0, len);
             //末尾の一文字が２バイト文字の先頭バイト（81～9f、又は、e0～fc）だったら置き換える

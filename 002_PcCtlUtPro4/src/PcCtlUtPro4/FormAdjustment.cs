@@ -279,14 +279,14 @@ namespace PcCtlUtPro4
         private void Dispose_Every_Object()
         {
             // Controls operating with string resource
-            if (this.m_Resources != null) ((IDisposable)(this.m_Resources)).Dispose();
+            if (this.m_Resources != null) this.m_Resources.Dispose();
 
             // In case of exception, it is possible to have the component being NULL
             // (member "components" is not generate on the source using control editor)
             if (this.components != null) this.components.Dispose();
 
             // Undo stack
-            if (this.m_UndoStack != null) ((IDisposable)(this.m_UndoStack)).Dispose();
+            if (this.m_UndoStack != null) this.m_UndoStack.Dispose();
         }
 
         /// <summary>

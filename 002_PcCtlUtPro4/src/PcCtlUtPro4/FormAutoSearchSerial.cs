@@ -856,8 +856,8 @@ namespace PcCtlUtPro4
         private void f_FormatList()
         {
             lsvResult.Columns.Clear();
-            lsvResult.Columns.Add(m_Resources.GetString("AutoSearchSerialPortListColumnPort"), (int)130, HorizontalAlignment.Left);
-            lsvResult.Columns.Add(m_Resources.GetString("AutoSearchSerialPortListColumnPjName"), (int)130, HorizontalAlignment.Left);
+            lsvResult.Columns.Add(m_Resources.GetString("AutoSearchSerialPortListColumnPort"), 130, HorizontalAlignment.Left);
+            lsvResult.Columns.Add(m_Resources.GetString("AutoSearchSerialPortListColumnPjName"), 130, HorizontalAlignment.Left);
         }
 
         /// <summary>

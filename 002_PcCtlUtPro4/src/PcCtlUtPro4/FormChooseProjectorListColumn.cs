@@ -62,7 +62,7 @@ namespace PcCtlUtPro4
 		protected override void Dispose(bool disposing){
 			if( disposing ){
 				if( m_Resources != null ) {
-					((IDisposable)m_Resources).Dispose();
+					m_Resources.Dispose();
 				}
 				if( components != null ){
 					components.Dispose();

@@ -254,23 +254,23 @@ namespace PcCtlUtPro4
 
 					if (this.m_Resources != null)
 					{
-						((IDisposable)this.m_Resources).Dispose();
+						this.m_Resources.Dispose();
 					}
 
 					if (this.m_smScheduleManager != null)
 					{
-						((IDisposable)this.m_smScheduleManager).Dispose();
+						this.m_smScheduleManager.Dispose();
 					}
 
 					if (this.m_nodNoOperatingDate != null)
 					{
-						((IDisposable)this.m_nodNoOperatingDate).Dispose();
+						this.m_nodNoOperatingDate.Dispose();
 					}
 
 					// The clipboard entry is owned by this form and disposed with it.
 					if (this.m_CopyScheduleData != null)
 					{
-						((IDisposable)this.m_CopyScheduleData).Dispose();
+						this.m_CopyScheduleData.Dispose();
 					}
 
 					if (this.components != null)

@@ -1142,7 +1142,7 @@ namespace PcCtlUtPro4
                     // still runs if either call throws.
                     if (m_Resources != null)
                     {
-                        ((IDisposable)m_Resources).Dispose();
+                        m_Resources.Dispose();
                     }
 
 					if (components != null)
