@@ -173,8 +173,8 @@ namespace PcCtlUtPro4
 		/// <summary>
 		/// オブジェクトの終了処理
 		/// </summary>
-		/// <param name="intAction">動作コード</param>
-		protected virtual void Dispose(bool intAction)
+		/// <param name="disposing">動作コード</param>
+		protected virtual void Dispose(bool disposing)
 		{
 		}
 

@@ -1130,23 +1130,23 @@ namespace PcCtlUtPro4
         private void lblCalendarDay_Click(object sender, System.EventArgs e)
         {
             int intI;
-            CalenderDateControlProperty CalenderDateControlProperty;
+            CalenderDateControlProperty cell;
             
             for (intI = 0; intI < m_aryCalenderDateControlProperty.Length; intI++)
             {
-                CalenderDateControlProperty = m_aryCalenderDateControlProperty[intI];
+                cell = m_aryCalenderDateControlProperty[intI];
                 // The cell is matched by comparing references to the label that raised the event,
                 // so this works only for labels that f_InitCalendar stored.
-                if (((object)CalenderDateControlProperty.ctlDayLabel) == sender)
+                if (cell.ctlDayLabel == sender)
                 {
                     // A disabled cell ignores the click and leaves the current date as it was.
-                    if (!CalenderDateControlProperty.blnEnabled)
+                    if (!cell.blnEnabled)
                     {
                         // Each label appears in only one cell, so the loop can stop once the match
                         // is a disabled cell.
                         break;
                     }
-                    f_SetCurrentDay(CalenderDateControlProperty.dtDate);
+                    f_SetCurrentDay(cell.dtDate);
                 }
             }
         }
@@ -1160,7 +1160,7 @@ namespace PcCtlUtPro4
         {
             foreach (CalenderDateControlProperty cellProperty in m_aryCalenderDateControlProperty)
             {
-                if (((object)cellProperty.ctlDayLabel) == sender && !cellProperty.blnEnabled)
+                if (cellProperty.ctlDayLabel == sender && !cellProperty.blnEnabled)
                 {
                     return;
                 }

@@ -359,49 +359,49 @@ namespace PcCtlUtPro4
 					raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
 				}
 			}
-			catch (ArgumentNullException param)
+			catch (ArgumentNullException ex)
 			{
-				Debug.Print("The Process Failed :{0}", param);
+				Debug.Print("The Process Failed :{0}", ex);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
 			}
-			catch (ArgumentOutOfRangeException param)
+			catch (ArgumentOutOfRangeException ex)
 			{
-				Debug.Print("The Process Failed :{0}", param);
+				Debug.Print("The Process Failed :{0}", ex);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
 			}
-			catch (ArgumentException param)	// an empty sender address or server
+			catch (ArgumentException ex)	// an empty sender address or server
 			{
-				Debug.Print("The Process Failed :{0}", param);
+				Debug.Print("The Process Failed :{0}", ex);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
 			}
-			catch (ObjectDisposedException param)
+			catch (ObjectDisposedException ex)
 			{
-				Debug.Print("The Process Failed :{0}", param);
+				Debug.Print("The Process Failed :{0}", ex);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_FAILED);
 			}
-			catch (InvalidOperationException param)
+			catch (InvalidOperationException ex)
 			{
-				Debug.Print("The Process Failed :{0}", param);
+				Debug.Print("The Process Failed :{0}", ex);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_FAILED);
 			}
-			catch (SmtpFailedRecipientsException param)
+			catch (SmtpFailedRecipientsException ex)
 			{
-				Debug.Print("The Process Failed :{0}", param);
+				Debug.Print("The Process Failed :{0}", ex);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_FAILEDRECIPIENT);
 			}
-			catch (SmtpFailedRecipientException param)
+			catch (SmtpFailedRecipientException ex)
 			{
-				Debug.Print("The Process Failed :{0}", param);
+				Debug.Print("The Process Failed :{0}", ex);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_FAILEDRECIPIENT);
 			}
-			catch (SmtpException param)
+			catch (SmtpException ex)
 			{
-				Debug.Print("The Process Failed :{0}", param);
+				Debug.Print("The Process Failed :{0}", ex);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_SMTPEXCEPTION);
 			}
-			catch (FormatException param)
+			catch (FormatException ex)
 			{
-				Debug.Print("The Process Failed :{0}", param);
+				Debug.Print("The Process Failed :{0}", ex);
 				raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
 			}
 		}
