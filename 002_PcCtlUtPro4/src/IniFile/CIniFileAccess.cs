@@ -378,10 +378,13 @@ namespace IniFile
 			else 
 			{
 				// キーの指定
+				// A key matches only within its own section; a comment line (Key "") matches only
+				// the same text, so each comment keeps its own line.
 				for(i = sectionStart; i < dataCnt; i ++)
 				{
 					IniData data2 = (IniData)iniDataArray[i];
-					if (String.Compare(data2.Key, strKey, true) == 0)
+					if (String.Compare(data2.Key, strKey, true) == 0 && String.Compare(data2.Section, strSection, true) == 0
+						&& (strKey != "" || data2.Parameter == strParameter))
 					{
 						if (strParameter == null)
 						{
@@ -429,15 +432,15 @@ namespace IniFile
 								break;
 							}
 							// Example: keys at 3 and 4, comments at 5 and 6, next section at 7.
-							// Then i=7 and commentCnt=2, so the key is inserted at 5 and later
-							// starts shift by 1.
+							// Then i=7 and commentCnt=2, so the key is inserted at 5 and every other
+							// section that starts at 5 or later shifts by 1.
 							iniDataArray.Insert(i - commentCnt, new IniData(strSection, strKey, strParameter, blDoubleQuotation));
 
 							int cnt = sectionList.Count;
 							for(int j = 0; j < cnt; j ++)
 							{
 								int start = (int)sectionList.GetByIndex(j);
-								if(start > sectionStart)
+								if(j != sectionNo && start >= i - commentCnt)
 								{
 									sectionList.SetByIndex(j, start + 1);
 								}
@@ -464,7 +467,7 @@ namespace IniFile
 						for(int j = 0; j < cnt; j ++)
 						{
 							int start = (int)sectionList.GetByIndex(j);
-							if(start > sectionStart)
+							if(j != sectionNo && start >= i - commentCnt)
 							{
 								sectionList.SetByIndex(j, start + 1);
 							}
@@ -525,7 +528,7 @@ namespace IniFile
 						if(sectionList.ContainsKey(strSectionN.ToUpper()))
 						{
 							bDupli = true;
-							_AddIniData(strSection, strKey, line, ref iniDataArray, blDoubleQuotation);
+							_AddIniData(strSection, "", line, ref iniDataArray, blDoubleQuotation);
 						}
 						else
 						{
@@ -544,7 +547,7 @@ namespace IniFile
 							_AddIniData(strSection, strKey, strParameter, ref iniDataArray, blDoubleQuotation);
 						else
 						{
-							_AddIniData(strSection, strKey, line, ref iniDataArray, blDoubleQuotation);
+							_AddIniData(strSection, "", line, ref iniDataArray, blDoubleQuotation);
 						}
 						if (bSectionSw) 
 						{
