@@ -245,6 +245,37 @@ namespace PcCtlUtPro4.Tests
 		}
 
 		[Fact]
+		public void Pop3ClientTakesOnlyTheBytesReadAndDisposeClosesItsConnection()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			try
+			{
+				var pop3 = new CPop3Client();
+				var connect = System.Threading.Tasks.Task.Run(() => pop3.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+				NetworkStream server = listener.AcceptTcpClient().GetStream();
+				server.ReadTimeout = 10000;
+				pop3.WriteLine(server, "+OK ready");
+				Assert.Equal(SMTP_RESULT.SR_COMPLETED, connect.Result);
+
+				var login = System.Threading.Tasks.Task.Run(() => pop3.Login(USER, PASSWORD));
+				string strLine = null;
+				Assert.Equal(SMTP_RESULT.SR_COMPLETED, pop3.ReadLine(server, ref strLine));
+				Assert.Equal("USER " + USER + "\r\n", strLine);
+				pop3.WriteLine(server, "-ERR no such mailbox");
+				Assert.Equal(SMTP_RESULT.SR_POP3_NOT_USERNAME, login.Result);
+
+				// Disposed without Close: the server sees the connection end.
+				pop3.Dispose();
+				Assert.Equal(0, server.Read(new byte[16], 0, 16));
+			}
+			finally
+			{
+				listener.Stop();
+			}
+		}
+
+		[Fact]
 		public void AlertOnlyForNewErrorsWhileSendingIsOn()
 		{
 			CMailSetting setting = f_Setting(CMailSetting.AuthorityMethod.NONE, "");

@@ -185,7 +185,7 @@ namespace PcCtlUtPro4
             {
                 byte[] aryData = new byte[256];
                 int intSize = netStream.Read(aryData, 0, aryData.Length);
-                string str = System.Text.Encoding.GetEncoding("utf-8").GetString(aryData);
+                string str = System.Text.Encoding.GetEncoding("utf-8").GetString(aryData, 0, intSize);
                 strText = str;
 
                 System.Diagnostics.Debug.Print("POP3 ReadLine:{0}", str);
@@ -269,6 +269,11 @@ namespace PcCtlUtPro4
 
         protected virtual void Dispose(bool disposing)
         {
+            // Closing the client also closes its network stream.
+            if (disposing && tcpClientB != null)
+            {
+                ((IDisposable)tcpClientB).Dispose();
+            }
         }
 
         public void Dispose()
