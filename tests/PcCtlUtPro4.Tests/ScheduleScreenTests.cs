@@ -165,6 +165,8 @@ namespace PcCtlUtPro4.Tests
 					clock.VirtualTimeApplay = true;
 				};
 				setClock(dtToday.AddHours(8).AddMinutes(29).AddSeconds(50));
+				// The clock takes the set time at its next tick; the schedule starts from there.
+				Assert.True(rig.WaitFor(() => Math.Abs(((DateTime)clock.GetNowTime() - dtToday.AddHours(8).AddMinutes(30)).TotalSeconds) < 15));
 				rig.Form.mnuScheduleStart.PerformClick();
 				using (var reread = new CPcCtlUtPro4Data(new string[0]))
 				{
