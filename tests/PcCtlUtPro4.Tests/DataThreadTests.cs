@@ -113,7 +113,16 @@ namespace PcCtlUtPro4.Tests
 			m_Thread.Enqueue(new CDataThreadEventLogEnable { Enable = true });
 			m_Thread.Enqueue(new CDataThreadEventSetPower { TargetList = new[] { m_IDs[0] }, PowerStatus = 0 });
 			Wait(CThreadCommandBase.ThreadCommand.SetPower, 1);
-			Assert.True(SpinWait.SpinUntil(() => File.Exists(strLog) && File.ReadAllText(strLog).Contains("\tReceive\t22 01"), 15000));
+			// Read as an editor would, letting the log go on writing: a read that barred writing
+			// would cost the log its next line.
+			Func<string> read = () =>
+			{
+				using (var reader = new StreamReader(new FileStream(strLog, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+				{
+					return reader.ReadToEnd();
+				}
+			};
+			Assert.True(SpinWait.SpinUntil(() => File.Exists(strLog) && read().Contains("\tReceive\t22 01"), 15000));
 			string[] lines = File.ReadAllLines(strLog);
 			Assert.Equal(2, lines.Length);
 			Assert.EndsWith("\t127.0.0.1:" + m_Ports[0] + "\tSend\t02 01 00 00 00 03", lines[0]);
